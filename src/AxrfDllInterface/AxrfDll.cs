@@ -15,6 +15,11 @@ namespace AxrfDllInterface
     /// </summary>
     public class AxrfDll
     {
+        /// <summary>
+        /// Channel number that stands for "no channel".
+        /// </summary>
+        public const UInt16 InvalidChannel = 0xFFFF;
+
         #region Internal (non exported) Dll function prototypes
         /// <summary>
         /// Both "AfAxrf.dll" and "AfAXRF.dll" are used in these imports. Windows file names ignore

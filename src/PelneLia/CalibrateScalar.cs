@@ -137,14 +137,14 @@ namespace PelneLia
             AxrfCalibrateDll.AxrfCalResult calResult = AxrfCalibrateDll.AxrfCalResult.Pass;
             if (!this.measureOnly)
             {
-                AxrfCalibrateDll.AxrfSignalSource[] sourceSelections = { AxrfCalibrateDll.AxrfSignalSource.AOnBOn };
+                AxrfCalibrateDll.AxrfSignalSource[] sourceSelections = { AxrfCalibrateDll.AxrfSignalSource.AOnNoB };
 
                 if (this.secondarySource)
                 {
                     // With a secondary source, each path is calibrated with both sources on, then
                     // each source on its own. That gives the count of 3 used in ResultCount.
                     sourceSelections = new AxrfCalibrateDll.AxrfSignalSource[]{
-                        AxrfCalibrateDll.AxrfSignalSource.AOnBOn,
+                        AxrfCalibrateDll.AxrfSignalSource.AOnNoB,
                         AxrfCalibrateDll.AxrfSignalSource.AOnBOff,
                         AxrfCalibrateDll.AxrfSignalSource.AOffBOn
                     };

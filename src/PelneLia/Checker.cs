@@ -4,7 +4,6 @@ using System.Linq;
 using AxrfDllInterface;
 using System.ComponentModel;
 using System.Threading;
-using Chassis;
 
 namespace PelneLia
 {
@@ -194,20 +193,20 @@ namespace PelneLia
                 case AxrfCalibrateDll.Checker.CheckedObject.coPortModule4: return Connections.Port4;
 
                 default:
-                    // Values from coAttenuator_Chip1Channel2 upward map one to one onto the
+                    // Values from coQrpmAttenuator1_1 upward map one to one onto the
                     // attenuator entries, so the CheckedObject values from there on must follow
                     // the same order as Attenuator1_1 through Attenuator4_4.
-                    if (checkedConnection >= AxrfCalibrateDll.Checker.CheckedObject.coAttenuator_Chip1Channel2)
-                        return (Connections)(((int)checkedConnection - (int)AxrfCalibrateDll.Checker.CheckedObject.coAttenuator_Chip1Channel2)
+                    if (checkedConnection >= AxrfCalibrateDll.Checker.CheckedObject.coQrpmAttenuator1_1)
+                        return (Connections)(((int)checkedConnection - (int)AxrfCalibrateDll.Checker.CheckedObject.coQrpmAttenuator1_1)
                             + (int)Connections.Attenuator1_1);
                     
-                    // Values from coAttenuator_Chip1Channel1 up to just before
-                    // coAttenuator_Chip1Channel2 are spread two per attenuator, with the chip as
+                    // Values from coDrpmAttenuator1_1 up to just before
+                    // coQrpmAttenuator1_1 are spread two per attenuator, with the chip as
                     // the offset within each group of four. For example, an offset of 3 gives
                     // attenuator 1, chip 1, which is Attenuator1_1 + 1 + 4, or Attenuator2_2.
-                    if (checkedConnection >= AxrfCalibrateDll.Checker.CheckedObject.coAttenuator_Chip1Channel1)
+                    if (checkedConnection >= AxrfCalibrateDll.Checker.CheckedObject.coDrpmAttenuator1_1)
                     {
-                        int val = ((int)checkedConnection - (int)AxrfCalibrateDll.Checker.CheckedObject.coAttenuator_Chip1Channel1);
+                        int val = ((int)checkedConnection - (int)AxrfCalibrateDll.Checker.CheckedObject.coDrpmAttenuator1_1);
                         int Attenuator = val / 2;
                         int Chip = val % 2;
                         // This relies on Attenuator1_1 through Attenuator4_4 being declared
@@ -355,7 +354,7 @@ namespace PelneLia
                         // reported as passing without a check.
                         if (currentConfiguration.PrimaryDigitizer.Component != currentConfiguration.PrimarySource.Component)
                         {
-                            if (currentConfiguration.PrimaryDigitizer.Clock == ConfiguredChassis.SignalComponent.ExternalClock.Internal)
+                            if (currentConfiguration.PrimaryDigitizer.Clock == ConfiguredChassis.SignalComponent.ExternalClock.DaisyChain)
                             { //Internally synchronized
                                 backgroundWorker.ReportProgress(0, new CheckerUpdateEvent(chassisIndex, Connections.RefSource1Measure1, SubsystemLoAndRfStatus.digitizer1.RF));
                                 OverallSuccess &= SubsystemLoAndRfStatus.digitizer1.RF;
@@ -388,7 +387,7 @@ namespace PelneLia
                         // reduces to whether the digitizer clock is Reference.
                         MeasureIsSourceDigitizer = ((bool)(currentConfiguration.PrimaryDigitizerConfigured
                                                      && (currentConfiguration.PrimaryDigitizer.Clock
-                                                     == Chassis.ConfiguredChassis.SignalComponent.ExternalClock.Reference)));
+                                                     == ConfiguredChassis.SignalComponent.ExternalClock.Reference)));
                         if (currentConfiguration.PrimarySourceConfigured)
                         {
                             backgroundWorker.ReportProgress(0, new CheckerUpdateEvent(chassisIndex, Connections.RefSourceLo1, SubsystemLoAndRfStatus.sigGen1.RF));
@@ -593,7 +592,7 @@ namespace PelneLia
                         // With two ports per module the walk starts at Chip1Channel1, and
                         // otherwise at Chip1Channel2. It steps one value per port, and only
                         // attenuators the DLL listed as good or bad are reported.
-                        AxrfCalibrateDll.Checker.CheckedObject attenuator = (currentConfiguration.PortsPerModule == 2 ? AxrfCalibrateDll.Checker.CheckedObject.coAttenuator_Chip1Channel1 : AxrfCalibrateDll.Checker.CheckedObject.coAttenuator_Chip1Channel2);
+                        AxrfCalibrateDll.Checker.CheckedObject attenuator = (currentConfiguration.PortsPerModule == 2 ? AxrfCalibrateDll.Checker.CheckedObject.coDrpmAttenuator1_1 : AxrfCalibrateDll.Checker.CheckedObject.coQrpmAttenuator1_1);
                         for (Int32 currentPort = 0; currentPort < currentConfiguration.TotalPorts; currentPort++)
                         {
                             bool AttenGood = goodCheckedObjects.Contains(attenuator);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using AxrfDllInterface;
-using AXRFDataAnalysis;
 
 namespace PelneLia
 {
@@ -947,7 +946,7 @@ namespace PelneLia
 
         #region private data
 
-        private DllTypes.ProgressStateCallbackFunction bootCallback;
+        private AxrfDllInterface.DllTypes.ProgressStateCallbackFunction bootCallback;
 
         private bool isInitialised;
 

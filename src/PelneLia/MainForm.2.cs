@@ -151,7 +151,7 @@ namespace PelneLia
                     }
                 }
 
-                SolretecDllInterface.AutoCal.Close();
+                AxrfDllInterface.AutoCal.Close();
             }
             catch (Exception ex)
             {
@@ -450,8 +450,8 @@ namespace PelneLia
                 {
                     // GetCalDataState fills one entry per task in taskList order, so the array
                     // length and order must match taskList.
-                    SolretecDllInterface.SolretecCalibrateDll.CalState[] taskCalibrationState = new SolretecDllInterface.SolretecCalibrateDll.CalState[taskList.Length];
-                    SolretecDllInterface.SolretecDllStatus status = SolretecDllInterface.SolretecCalibrateDll.GetCalDataState(subSys, taskCalibrationState);
+                    AxrfDllInterface.AxrfCalibrateDll.CalState[] taskCalibrationState = new AxrfDllInterface.AxrfCalibrateDll.CalState[taskList.Length];
+                    AxrfDllInterface.AxrfDllStatus status = AxrfDllInterface.AxrfCalibrateDll.GetCalDataState(subSys, taskCalibrationState);
                     // A subsystem whose state query fails adds no lines, so on its own it still
                     // gives green.
                     if (status.Success)
@@ -580,7 +580,7 @@ namespace PelneLia
         {
             // CheckStartStatus confirms the configuration is valid before anything is started.
             // Start is only attempted when it passes.
-            SolretecDllInterface.SolretecDllStatus initStatus = configuration.CheckStartStatus();
+            AxrfDllInterface.AxrfDllStatus initStatus = configuration.CheckStartStatus();
             if (initStatus.Success == true)
             {
                 // The bar is reset to 0 of 1 so that a leftover Maximum from an earlier run cannot
@@ -921,7 +921,7 @@ namespace PelneLia
             MessageBox.Show(errorMessage, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
-        private void ReportFailure(string task, SolretecDllInterface.SolretecDllStatus status)
+        private void ReportFailure(string task, AxrfDllInterface.AxrfDllStatus status)
         {
             if (status.Success == false)
             {
@@ -931,7 +931,7 @@ namespace PelneLia
 
         }
 
-        private void ReportStartFailure(SystemWorker.Task task, SolretecDllInterface.SolretecDllStatus status)
+        private void ReportStartFailure(SystemWorker.Task task, AxrfDllInterface.AxrfDllStatus status)
         {
             if (status.Success == false)
             {

@@ -7,16 +7,6 @@ using System.Windows.Forms;
 using Steema.TeeChart;
 using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Styles;
-using RsaProtectedConfiguration;
-using Instruments;
-using Instruments.AutoCal;
-using SerialComm;
-using HostCommunication;
-using CalibrationData;
-using RadioData;
-using RadioCalXml;
-using RadioControl;
-using RadioCalXmlDevice;
 
 namespace PelneLia
 {

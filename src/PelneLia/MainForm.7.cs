@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Styles;
-using Steema.TeeChart.Tools;
 using System.Text;
 using System.IO;
 
@@ -12,45 +11,6 @@ namespace PelneLia
 {
     public partial class MainForm : Form
     {
-        private CheckedListBox listCalChannels;
-        private CheckedListBox listCalFrequencies;
-        private Button btnNoiseCal;
-        private Button btnVectorCal;
-        private CheckBox checkAppendFactors;
-        private CheckBox checkMeasureOnly;
-        private Button btnScalarCal;
-        private ProgressBar progressCalibrate;
-        private Button btnCalCancel;
-        private RichTextBox textCalibrateResult;
-        private Label labelCalGraph;
-        private Steema.TeeChart.TChart graphCalibration;
-        private CheckBox checkCalibrateACL;
-        private Button btnAllCal;
-        private const string calFactorFileFilter = "Calibration frequency file (*.cal)|*.cal|All Files (*.*)|*.*";
-        private const string tableHeadings = "Test\tParameters\tMin\t\tResult\t\tMax\t\tPass/Fail";
-        private MainForm.CalibrationResultKeeper calibrationResultKeeper;
-        private CalibrateScalar calibrateScalar;
-        private CalibrateVector calibrateVector;
-        private CalibrateNoise calibrateNoise;
-        private RichTextEditHelper rtfHelp;
-        private Configuration configuration;
-        private Line currentCalibrationGraphLine;
-        private List<MainForm.CalibrationTask> calibrationTasks;
-        private int resultCounter;
-        private Settings settings;
-        private PelneLia.CustomGuiControl.StatusLight calibrationStatusLight;
-        private int currentTaskIndex;
-        private List<string> calibrationFailList;
-
-        private bool SystemIsReady
-        {
-            get
-            {
-                if (!this.InvokeRequired)
-                    return SystemWorker.Status == SystemWorker.SWStatus.Ready;
-                return (bool)this.Invoke(new MainForm.ThreadSafeBooleanGetter(() => SystemWorker.Status == SystemWorker.SWStatus.Ready));
-            }
-        }
 
         #region <Form>
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Microsoft.Win32;
 
-using SolretecDllInterface;
+using AxrfDllInterface;
 using PelneLia.CustomGuiControl;
 
 namespace PelneLia
@@ -315,7 +315,7 @@ namespace PelneLia
 
       private CalibrationResultKeeper calibrationResultKeeper;
 
-      private DllTypes.DialogResponseCallbackFunction dialogCallback;
+      private AxrfDllInterface.DllTypes.DialogResponseCallbackFunction dialogCallback;
       private CalibrateScalar calibrateScalar;
       private CalibrateVector calibrateVector;
       private CalibrateNoise calibrateNoise;
@@ -379,23 +379,23 @@ namespace PelneLia
                return "Source 1 to port module:\t";
             case Checker.Connections.RfMeasure1Port1NoMux:
                return "Port module to Digitizer 1:\t";
-            case Checker.Connections.PortModule1:
-            case Checker.Connections.PortModule2:
-            case Checker.Connections.PortModule3:
-            case Checker.Connections.PortModule4:
+            case Checker.Connections.Port1:
+            case Checker.Connections.Port2:
+            case Checker.Connections.Port3:
+            case Checker.Connections.Port4:
             {
-               // Connections PortModule1..PortModule4 are consecutive enum values, so the offset
-               // from PortModule1 plus one gives the module number 1 to 4. Reordering or inserting
+               // Connections Port1..Port4 are consecutive enum values, so the offset
+               // from Port1 plus one gives the module number 1 to 4. Reordering or inserting
                // values in that enum range would change these numbers.
-               int portModule = result.Connection - Checker.Connections.PortModule1 + 1;
+               int portModule = result.Connection - Checker.Connections.Port1 + 1;
                return string.Format("Port module #{0}:\t\t", portModule);
             }
             default:
                // Attenuator results occupy sixteen consecutive values starting at
-               // PortModule1AttLow: four port modules times four attenuator ports. Any connection
+               // Attenuator1_1: four port modules times four attenuator ports. Any connection
                // outside that range, or any value not handled above, falls through to the generic
                // "Connection N" text.
-               if (result.Connection >= Checker.Connections.PortModule1AttLow && result.Connection <= Checker.Connections.PortModule1AttLow + 15)
+               if (result.Connection >= Checker.Connections.Attenuator1_1 && result.Connection <= Checker.Connections.Attenuator1_1 + 15)
                {
                   // An attenuator that does not pass is reported as "No pass" and not in red,
                   // because redFailure is cleared here. The caller then prints it as plain text,
@@ -406,7 +406,7 @@ namespace PelneLia
                   // Offset 0..15 splits into module (offset / 4) and port (offset % 4), both shown
                   // one-based. For example, offset 9 gives module 2, port 2 (9 / 4 = 2, 9 % 4 = 1,
                   // each plus one).
-                  int moduleAtten = result.Connection - Checker.Connections.PortModule1AttLow;
+                  int moduleAtten = result.Connection - Checker.Connections.Attenuator1_1;
                   int module = moduleAtten / 4;
                   int atten = moduleAtten % 4;
                   string moduleAttenMarker = "Attenuation, port module #{0}, port #{1}:\t";
@@ -673,7 +673,7 @@ namespace PelneLia
       /// </summary>
       private void btnChecker_Click(object sender, EventArgs e)
       {
-         SolretecDllStatus status = checker.CheckStartStatus();
+         AxrfDllStatus status = checker.CheckStartStatus();
          if (status.Success)
          {
             textChecker.Clear();

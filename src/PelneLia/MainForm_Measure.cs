@@ -383,7 +383,7 @@ namespace PelneLia
          settings.Measure.SParameter.MeasureLevel = (double)numericSParamMeasureLevel.Value;
 
          // An unselected combo (-1) is cast straight into the enum.
-         settings.Measure.SParameter.AclStandard = (SolretecDllInterface.AclStandardType)comboMeasureSParamACLStandard.SelectedIndex;
+         settings.Measure.SParameter.AclStandard = (AxrfDllInterface.AclStandardType)comboMeasureSParamACLStandard.SelectedIndex;
          settings.Measure.SParameter.Iterations = (uint)numericSParamIterations.Value;
          settings.Measure.SParameter.Pause = (uint)numericSParamWait.Value;
          settings.Measure.SParameter.Append = checkSParamAppend.Checked;
@@ -400,7 +400,7 @@ namespace PelneLia
          settings.Measure.ReturnLoss.SourceLevel = (double)numericReturnLossSourceLevel.Value;
          settings.Measure.ReturnLoss.Frequency = (double)numericReturnLossFrequency.Value * 1e6;
 
-         settings.Measure.ReturnLoss.AclStandard = (SolretecDllInterface.AclStandardType)comboMeasureReturnLossACLStandard.SelectedIndex;
+         settings.Measure.ReturnLoss.AclStandard = (AxrfDllInterface.AclStandardType)comboMeasureReturnLossACLStandard.SelectedIndex;
          settings.Measure.ReturnLoss.Iterations = (uint)numericReturnLossIterations.Value;
          settings.Measure.ReturnLoss.Pause = (uint)numericReturnLossWait.Value;
          settings.Measure.ReturnLoss.Append = checkReturnLossAppend.Checked;

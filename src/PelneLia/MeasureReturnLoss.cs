@@ -69,10 +69,10 @@ namespace PelneLia
         {
             ushort channel;
             double frequency;
-            DllTypes.ComplexNumber result;
+            AxrfDllInterface.DllTypes.ComplexNumber result;
             double[] resultArray;
 
-            public MeasureReturnLossResultEvent(ushort channel, double frequency, uint iteration, uint totalIterations, DllTypes.ComplexNumber result, double[] resultArray)
+            public MeasureReturnLossResultEvent(ushort channel, double frequency, uint iteration, uint totalIterations, AxrfDllInterface.DllTypes.ComplexNumber result, double[] resultArray)
                 : base(SystemWorker.Task.MeasureReturnLoss, iteration, totalIterations)
             {
                 this.channel = channel;
@@ -97,7 +97,7 @@ namespace PelneLia
                 }
             }
 
-            public DllTypes.ComplexNumber Result
+            public AxrfDllInterface.DllTypes.ComplexNumber Result
             {
                 get
                 {
@@ -169,7 +169,7 @@ namespace PelneLia
                     if (!result.Success)
                         throw new SystemWorker.WorkerException(result, "AxrfDll.MeasureReturnLossSetup call failed");
                     PauseBeforeMeasure();
-                    DllTypes.ComplexNumber resultComplex = new DllTypes.ComplexNumber();
+                    AxrfDllInterface.DllTypes.ComplexNumber resultComplex = new AxrfDllInterface.DllTypes.ComplexNumber();
                     // The buffer holds 2 values per sample. Example: 1024 samples need 2048
                     // doubles.
                     double[] resultArray = new double[2 * measureSamples];
@@ -179,7 +179,7 @@ namespace PelneLia
                         throw new SystemWorker.WorkerException(result, "AxrfDll.MeasureReturnLossArray call failed");
                     // A new copy is made so the event does not share the struct the call filled
                     // in.
-                    var resultFloat = new DllTypes.ComplexNumber
+                    var resultFloat = new AxrfDllInterface.DllTypes.ComplexNumber
                     {
                         real = resultComplex.real,
                         imaginary = resultComplex.imaginary

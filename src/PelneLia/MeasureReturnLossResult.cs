@@ -20,7 +20,7 @@ namespace PelneLia
         /// </summary>
         public enum Rows { Last = 0, Offset };
         private enum Columns { Magnitude = 0, Phase };
-        private DllTypes.ComplexNumber latest;
+        private AxrfDllInterface.DllTypes.ComplexNumber latest;
 		/// <summary>
 		/// Separate statistics objects for magnitude and phase, indexed as display columns 0 and 1.
 		/// </summary>

@@ -22,7 +22,7 @@ namespace PelneLia
         private enum Rows { S11 = 0, S12, S21, S22, StatisticsFor, Offset };
         private enum Column { Amplitude = 0, Phase = 1 };
 
-        private DllTypes.ComplexNumber[] latest;
+        private AxrfDllInterface.DllTypes.ComplexNumber[] latest;
 
         private Rows currentRow;
 
@@ -40,7 +40,7 @@ namespace PelneLia
         /// <summary>
         /// Update the latest result
         /// </summary>
-        private void SetStatisticResult(DataItems item, DllTypes.ComplexNumber result)
+        private void SetStatisticResult(DataItems item, AxrfDllInterface.DllTypes.ComplexNumber result)
         {
             // Column 0 takes the real part and column 1 the imaginary part. In this display these
             // carry the dB value and the angle, as the CSV header names them.
@@ -51,7 +51,7 @@ namespace PelneLia
 		/// <summary>
 		/// Add to the statistics results
 		/// </summary>
-        private void AddStatisticResult(DataItems item, DllTypes.ComplexNumber result)
+        private void AddStatisticResult(DataItems item, AxrfDllInterface.DllTypes.ComplexNumber result)
         {
             // amplitude
             statisticsResults[(int)item, (int)Column.Amplitude].Add(result.real);

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using TeeChart.AddIns;
 
 
 
@@ -229,7 +228,7 @@ namespace PelneLia
             // without arming it.
             if (Iterations == 1)
             {
-                AxrfDllInterface.AXRF_TRIGGER_SOURCE triggerType = (externalTrigger == true) ? AxrfDllInterface.AXRF_TRIGGER_SOURCE.AXRF_TRIGGER_EXTERNAL_LVDS : AxrfDllInterface.AXRF_TRIGGER_SOURCE.AXRF_TRIGGER_INTERNAL;
+                AxrfDllInterface.AXRF_TRIGGER_SOURCE triggerType = (externalTrigger == true) ? AxrfDllInterface.AXRF_TRIGGER_SOURCE.AXRF_TRIGGER_FRONT : AxrfDllInterface.AXRF_TRIGGER_SOURCE.AXRF_TRIGGER_SOFTWARE;
                 aes = AxrfDllInterface.AxrfDll.ArmScalarIFMeasureTrigger(channel, Digitizer, triggerType, AxrfDllInterface.AXRF_TRIGGER_POLRATIY.AXRF_TRIGGER_POSITIVE, 1.0);
             }
             return aes;         
@@ -250,7 +249,7 @@ namespace PelneLia
 
             // Both channels are registered so the base class can reset them after the run.
             ushort[] channels = { task.sourceChannel, task.measureChannel };
-            (task as Measure).SetChannelsToReset(channels);
+            task.SetChannelsToReset(channels);
 
             // With one frequency the source is set once up front; with several it is retuned at
             // every point.

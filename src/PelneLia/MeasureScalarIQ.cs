@@ -3,7 +3,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using TeeChart.AddIns;
 
 
 
@@ -98,7 +97,7 @@ namespace PelneLia
             AxrfDllInterface.AxrfDllStatus aes = new AxrfDllInterface.AxrfDllStatus();
             if (Iterations == 1)
             {
-                AxrfDllInterface.AXRF_TRIGGER_SOURCE triggerType = (ExternalTrigger == true) ? AxrfDllInterface.AXRF_TRIGGER_SOURCE.AXRF_TRIGGER_EXTERNAL_LVDS : AxrfDllInterface.AXRF_TRIGGER_SOURCE.AXRF_TRIGGER_INTERNAL;
+                AxrfDllInterface.AXRF_TRIGGER_SOURCE triggerType = (ExternalTrigger == true) ? AxrfDllInterface.AXRF_TRIGGER_SOURCE.AXRF_TRIGGER_FRONT : AxrfDllInterface.AXRF_TRIGGER_SOURCE.AXRF_TRIGGER_SOFTWARE;
                 aes = AxrfDllInterface.AxrfDll.ArmScalarIQMeasureTrigger(channel, Digitizer, samplePOints, triggerType, AxrfDllInterface.AXRF_TRIGGER_POLRATIY.AXRF_TRIGGER_POSITIVE, 1.0);
             }
             return aes;
@@ -128,7 +127,7 @@ namespace PelneLia
             // Channels are registered for reset after the source is set up, the reverse of the
             // base class's order.
             ushort[] channels = { task.SourceChannel, task.MeasureChannel };
-            (task as Measure).SetChannelsToReset(channels);
+            task.SetChannelsToReset(channels);
 
             for (UInt32 iteration = 0; iteration < task.Iterations; iteration++)
             {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Steema.TeeChart;
 using Steema.TeeChart.Styles;
-using Steema.TeeChart.Tools;
 using System.Windows.Forms;
 
 namespace PelneLia

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SolretecDllInterface;
+using AxrfDllInterface;
 
 namespace PelneLia {
     /// <summary>
@@ -14,10 +14,10 @@ namespace PelneLia {
             // Cleared before the scan, so a failed GetModuleInfo leaves no modules rather than the
             // previous list.
             modules.Clear();
-            List<SOLRETECDevices.ModuleInfo> moduleInfo = null;
-            SolretecDllStatus status = SOLRETECDevices.GetModuleInfo(ref moduleInfo);
+            List<AXRFDevices.ModuleInfo> moduleInfo = null;
+            AxrfDllStatus status = AXRFDevices.GetModuleInfo(ref moduleInfo);
             if (status.Success) {
-                foreach (SOLRETECDevices.ModuleInfo info in moduleInfo) {
+                foreach (AXRFDevices.ModuleInfo info in moduleInfo) {
                     if (!modules.ContainsKey(info.ChassisId)) {
                         modules.Add(info.ChassisId, new Dictionary<ushort, PXIModule>());
                     }
@@ -67,7 +67,7 @@ namespace PelneLia {
             private ushort slot;
             private ModuleType type;
 
-            public PXIModule(SOLRETECDevices.ModuleInfo moduleInfo){
+            public PXIModule(AXRFDevices.ModuleInfo moduleInfo){
                 this.resource = moduleInfo.Resource;
                 this.slot = moduleInfo.SlotId;
                 this.chassis = moduleInfo.ChassisId;
