@@ -1264,7 +1264,7 @@ namespace PelneLia
             {
                 var currentConfig = MakeConfigurationFile();
                 // compare to what we have already done and determine inilisation validity
-                isInitialised = currentConfig == lastInitialisedConfig;
+                isInitialised = currentConfig.Equals(lastInitialisedConfig);
             }
             else
             {

@@ -76,9 +76,8 @@ namespace PelneLia {
                             // Splits on the first '=', so "a=b=c" gives key "a" and value "b=c".
                             int i = tmpLine.IndexOf('=');
                             string name1 = tmpLine.Substring(0, i).Trim();
-                            // This tests the file name passed in, not the parsed key, so a line
-                            // such as "=x" is still added with an empty key.
-                            if (name.Length == 0){
+                            // A line such as "=x" has no key and aborts the read.
+                            if (name1.Length == 0){
                                 throw new Exception(string.Format("Invalid name on line: {0}", lineCount));
                             }
                             string value = "";

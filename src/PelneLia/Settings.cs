@@ -142,13 +142,17 @@ namespace PelneLia
 			public bool SetPortCharacteristicsFile(ushort port, string file)
 			{
 				// A file is kept only when the port is 0 to 31 and the name exists in the
-				// calibration folder. Otherwise the current entry stays unchanged and false is
-				// returned. An INI entry that names a deleted file is therefore dropped on Read
-				// and vanishes from the next Write.
+				// calibration folder; an empty name clears the port's entry. Otherwise the current
+				// entry stays unchanged and false is returned. An INI entry that names a deleted
+				// file is therefore dropped on Read and vanishes from the next Write.
 				if (port <= 31 && !String.IsNullOrEmpty(file) && File.Exists(Path.Combine(ConfigurationFile.CalPath,file)))
 				{
 					portFiles[port] = file;
 					return true;
+				}
+				if (String.IsNullOrEmpty(file))
+				{
+					return portFiles.Remove(port);
 				}
 				return false;
 			}
@@ -447,7 +451,7 @@ namespace PelneLia
 					}
 					set
 					{
-						if (pause > 0)
+						if (value > 0)
 						{
 							pause = value;
 						}
