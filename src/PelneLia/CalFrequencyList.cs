@@ -207,8 +207,8 @@ namespace PelneLia
         {
             try
             {
-                // Only FREQ_i entries are written here, with no CHECKED_i entries. Read skips any
-                // index lacking either key, so this file loads back as an empty list.
+                // Only the selected frequencies are written, each marked as checked, so the file
+                // reads back as a list of selected frequencies.
                 List<double> selectedList = SelectedFrequencies;
 
                 IniFile ini = new IniFile();
@@ -220,6 +220,7 @@ namespace PelneLia
                 {
                     string frequencyValue = string.Format(kFrequencyEntry, i);
                     section[frequencyValue] = ValToString(selectedList[i]);
+                    section[string.Format(kFrequencyCheck, i)] = true.ToString();
                 }
 
                 ini.Write(path);

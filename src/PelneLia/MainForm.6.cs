@@ -579,8 +579,8 @@ namespace PelneLia
 			noiseMeasure.NumberPoints = (uint)numericNoisePoints.Value;
 			noiseMeasure.Iterations = (uint)numericNoiseIterations.Value;
 			noiseMeasure.Pause = (uint)numericNoiseWait.Value;
-			// The sample frequency comes from the scalar tab's fast-power field, in MHz.
-			noiseMeasure.FastPowerSampleFrequency = 1.0e6 * (double)(decimal)numericScalarFastPowerFrequency.Value;
+			// The sample frequency comes from the noise tab's fast-power field, in MHz.
+			noiseMeasure.FastPowerSampleFrequency = 1.0e6 * (double)(decimal)numericNoiseFastPowerFrequency.Value;
 			AxrfDllInterface.AxrfDllStatus status = noiseMeasure.CheckStartStatus();
 			if (status.Success)
 			{

@@ -199,8 +199,8 @@ namespace PelneLia
         private void writeSelectedCalFrequenciesToolStripMenuItem_Click(object sender, EventArgs e)
         {
             SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Filter = calFactorFileFilter;
-            dialog.FileName = settings.Calibrate.FrequencyListFileName;
+            dialog.Filter = frequencyFileFilter;
+            dialog.FileName = settings.Calibrate.SelectedFrequencyListFileName;
             dialog.Title = "Write selected cal frequencies";
             if (dialog.ShowDialog() == DialogResult.OK)
             {

@@ -77,6 +77,11 @@ namespace PelneLia
       // MeasureMode must be updated before the bars, statistics and graying below, which all read
       // it.
       MeasureMode = mode;
+      if (frequencies != null && frequencies.Count > 0)
+      {
+        minFrequency = frequencies[0];
+        maxFrequency = frequencies[frequencies.Count - 1];
+      }
       if (barFail != null)
       {
         barFail.Visible = MeasureMode == Mode.RepeatSpot;
