@@ -45,9 +45,17 @@ namespace PelneLia
 
         public bool HasAccess(DirectoryInfo directory, FileSystemRights right)
         {
-            // Getting security control of the directory using GetAccessControl() method
-            AuthorizationRuleCollection rules = directory.GetAccessControl().GetAccessRules(true,
-                                                                    true, typeof(SecurityIdentifier));
+            AuthorizationRuleCollection rules;
+            try
+            {
+                // Getting security control of the directory using GetAccessControl() method
+                rules = directory.GetAccessControl().GetAccessRules(true, true, typeof(SecurityIdentifier));
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // A platform without ACLs is judged by the directory's own writability.
+                return IsWritable(directory);
+            }
             return HasFileOrDirectoryAccess(right, rules);
         }
 
