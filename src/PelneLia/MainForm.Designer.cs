@@ -1084,6 +1084,29 @@ namespace PelneLia {
             this.checkScalarSweep.UseVisualStyleBackColor = true;
             this.checkScalarSweep.CheckedChanged += new System.EventHandler(this.checkScalarSweep_CheckedChanged);
             // 
+            // numericScalarMeasureFrequency
+            // 
+            this.numericScalarMeasureFrequency.DecimalPlaces = 6;
+            this.numericScalarMeasureFrequency.Location = new Point(188, 32);
+            this.numericScalarMeasureFrequency.Maximum = new decimal(new int[] {
+                        6000,
+                        0,
+                        0,
+                        0});
+            this.numericScalarMeasureFrequency.Minimum = new decimal(new int[] {
+                        50,
+                        0,
+                        0,
+                        0});
+            this.numericScalarMeasureFrequency.Name = "numericScalarMeasureFrequency";
+            this.numericScalarMeasureFrequency.Size = new Size(85, 20);
+            this.numericScalarMeasureFrequency.TabIndex = 414;
+            this.numericScalarMeasureFrequency.Value = new decimal(new int[] {
+                        50,
+                        0,
+                        0,
+                        0});
+            // 
             // numericScalarSource2Frequency
             // 
             this.numericScalarSource2Frequency.DecimalPlaces = 6;
