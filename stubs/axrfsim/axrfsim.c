@@ -421,7 +421,7 @@ int32_t afAXRF_Initialize(void)
     char path[512];
     lock();
     load_config();
-    inited = check_open = fastpower = 0;
+    inited = check_open = fastpower = ses.open = ses.nch = ses.nf = nfs.set = 0;
     memset(ch, 0, sizeof ch);
     for (int k = 0; k < 3; k++) { /* the stored calibration, as a booting driver would load it */
         cal_path(k, path, sizeof path);
