@@ -2,8 +2,7 @@
  * axrfsim.c - simulated stand-in for the chassis native drivers (AfAxrf.dll / AfAXRF.dll,
  * AXRFDevices.dll and TevAutoCal.dll), so that PelneLia runs without hardware. One shared
  * object serves all four DLL names (AxrfDllInterface.dll.config maps them here), so they share
- * one state. Results are computed from the inputs by a simple loopback model; see
- * /work/shared/device-standin.md (section 4) for the model and section 6 for every entry point.
+ * one state. Results are computed from the inputs by a simple loopback model.
  *
  * Build: gcc -shared -fPIC -O2 -Wall -o libaxrfsim.so axrfsim.c -lm -lpthread
  *
@@ -14,7 +13,7 @@
  *                    PelneLia.ini under /usr/share ("Fenmenia\AXRF" or, with MONO_IOMAP,
  *                    "Fenmenia/AXRF"; the newer file wins)
  *   AXRFSIM_DIR      directory of the default calibration files
- *                    (default /usr/share/PelneLia/Calibration)
+ *                    (default /usr/share/Fenmenia/AXRF/Calibration, ConfigurationFile.CalPath)
  *   AXRFSIM_DIALOG   "auto": never call the dialog callback, assume OK
  *
  * Every status is 0 or a member of AxrfDllStatus.ErrorCode. Each int32_t return also serves the
@@ -160,8 +159,8 @@ static const char *cal_dir(void)
             mkdirs(e);
             if (!realpath(e, dir))
                 snprintf(dir, sizeof dir, "%s", e);
-        } else if (mkdirs("/usr/share/PelneLia/Calibration") == 0)
-            strcpy(dir, "/usr/share/PelneLia/Calibration");
+        } else if (mkdirs("/usr/share/Fenmenia/AXRF/Calibration") == 0)
+            strcpy(dir, "/usr/share/Fenmenia/AXRF/Calibration");
         else if (h && *h && snprintf(buf, sizeof buf, "%s/.local/share/PelneLia/Calibration", h) > 0
                  && mkdirs(buf) == 0)
             strcpy(dir, buf);

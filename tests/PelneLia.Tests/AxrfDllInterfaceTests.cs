@@ -1,3 +1,6 @@
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using AxrfDllInterface;
 using Xunit;
 
@@ -34,6 +37,20 @@ namespace PelneLia.Tests
             Assert.Equal(AxrfDllStatus.ErrorCode.afAXRF_eBadParametersInternalError, AxrfDll.SetScalarSource(40, 0, 1e9).Status);
             double result = 0;
             Assert.Equal(AxrfDllStatus.ErrorCode.afAXRF_eBadParametersInternalError, AutoCal.CorrectResult(32, 1e9, ref result).Status);
+        }
+
+        [Fact]
+        public void EveryDriverImportResolves()
+        {
+            var imports = typeof(AxrfDll).Assembly.GetTypes()
+                .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(m => m.GetCustomAttributes(typeof(DllImportAttribute), false).Any())
+                .ToList();
+            Assert.Equal(73, imports.Count);
+            foreach (MethodInfo import in imports)
+            {
+                Marshal.Prelink(import);
+            }
         }
     }
 }
