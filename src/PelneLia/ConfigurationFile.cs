@@ -407,14 +407,15 @@ namespace PelneLia
         #region private methods
 
         /// <summary>
-        /// The settings folder, the same one that holds PelneLia.ini
+        /// The settings folder, the same one that holds PelneLia.ini. It is built from its parts so
+        /// that paths chosen in a file dialog start with CalPath on every platform.
         /// </summary>
         private static string SettingsPath
         {
             get
             {
                 string commonPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-                return Path.Combine(commonPath, "Fenmenia\\AXRF");
+                return Path.Combine(commonPath, "Fenmenia", "AXRF");
             }
         }
 
