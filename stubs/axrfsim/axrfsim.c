@@ -114,6 +114,7 @@ static struct {
 } ses;
 static struct { int set, s, m; double f; } nfs;
 static int acl_on, acl_conn[8], acl_std[8];
+static int pm_slot[4][4]; /* slot the configuration names for each port module; 0 unknown */
 
 static void lock(void)
 {
@@ -243,7 +244,8 @@ static void parse_type(const char *v, int *total, int *q, int *nsub)
     *nsub = (parts > 1 || (*q && sum > 16)) ? 2 : (!*q && sum > 8 ? sum / 8 : 1);
 }
 
-/* The configuration ConfigurationFile.Write() wrote: [Configuration] SubsystemCount, SystemType. */
+/* The configuration ConfigurationFile.Write() wrote: [Configuration] SubsystemCount, SystemType;
+ * [Subsystem n] PortModule k Slot. */
 static void load_config(void)
 {
     const char *cand[2] = {"/usr/share/Fenmenia/AXRF/PelneLia.cfg", "/usr/share/Fenmenia\\AXRF/PelneLia.cfg"};
@@ -253,7 +255,8 @@ static void load_config(void)
     if (!path || !*path)
         for (int i = 0; i < 2; i++)
             if (!stat(cand[i], &st) && st.st_mtime > best) { best = st.st_mtime; path = cand[i]; }
-    int n = 0, nsub = 0, total = 0, q = P->q, insec = 0;
+    int n = 0, nsub = 0, total = 0, q = P->q, insec = 0, sub = -1, k;
+    memset(pm_slot, 0, sizeof pm_slot);
     FILE *fp = path ? fopen(path, "r") : NULL;
     char line[512];
     while (fp && fgets(line, sizeof line, fp)) {
@@ -262,14 +265,18 @@ static void load_config(void)
         for (e = s + strlen(s); e > s && isspace((unsigned char)e[-1]); ) *--e = 0;
         if (*s == '[') {
             insec = !strncasecmp(s, "[Configuration]", 15);
-        } else if (insec && (eq = strchr(s, '='))) {
+            if (sscanf(s, "[Subsystem %d]", &sub) != 1 || sub < 0 || sub >= 4)
+                sub = -1;
+        } else if ((eq = strchr(s, '='))) {
             char *val = eq + 1;
             for (*eq = 0; eq > s && isspace((unsigned char)eq[-1]); ) *--eq = 0;
             while (isspace((unsigned char)*val)) val++;
-            if (!strcasecmp(s, "SubsystemCount"))
+            if (insec && !strcasecmp(s, "SubsystemCount"))
                 n = atoi(val);
-            else if (!strcasecmp(s, "SystemType"))
+            else if (insec && !strcasecmp(s, "SystemType"))
                 parse_type(val, &total, &q, &nsub);
+            else if (sub >= 0 && sscanf(s, "PortModule %d", &k) == 1 && strstr(s, " Slot") && k >= 0 && k < 4)
+                pm_slot[sub][k] = atoi(val);
         }
     }
     if (fp)
@@ -1086,6 +1093,16 @@ int32_t afAXRFCheck_FreqStd(int32_t ss, axrf_subsys_fstd_t *st)
     return done(0);
 }
 
+/* The mux's k-th output is cabled to the k-th port module slot of the chassis. */
+static int cabled_slot(int k)
+{
+    for (int i = 0; i < P->nslots; i++)
+        if ((P->type[i] == TVDRPM || P->type[i] == AFQRPM) && k-- == 0)
+            return P->slot[i];
+    return 0;
+}
+
+/* A port module passes when the configuration puts it in the slot its cable reaches. */
 int32_t afAXRFCheck_RFPortConnection(int32_t ss, uint32_t dig, int32_t *tx, uint32_t ntx, int32_t *pm, uint32_t npm)
 {
     lock();
@@ -1094,7 +1111,7 @@ int32_t afAXRFCheck_RFPortConnection(int32_t ss, uint32_t dig, int32_t *tx, uint
     for (uint32_t i = 0; tx && i < ntx; i++)
         tx[i] = 1;
     for (uint32_t i = 0; pm && i < npm; i++)
-        pm[i] = 1;
+        pm[i] = i >= 4 || !pm_slot[ss][i] || pm_slot[ss][i] == cabled_slot((int)i);
     return done(0);
 }
 
