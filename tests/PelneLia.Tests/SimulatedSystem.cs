@@ -21,13 +21,14 @@ namespace PelneLia.Tests
             chassis.PrimarySource.Clock = ConfiguredChassis.SignalComponent.ExternalClock.Reference;
             if (type == Configuration.SystemType.AXRF4)
             {
-                // The second source takes the terminated clock; the port modules go in order.
+                // The second source takes the terminated clock.
                 chassis.SecondarySource = chassis.Sources.First(s => !s.CanBePrimary);
                 chassis.SecondarySource.Clock = ConfiguredChassis.SignalComponent.ExternalClock.Terminated;
-                for (ushort index = 0; index < chassis.RequiredPortModules; index++)
-                {
-                    chassis.SetPortModule(index, chassis.PortModules[index]);
-                }
+            }
+            // The port modules go in order.
+            for (ushort index = 0; index < chassis.RequiredPortModules; index++)
+            {
+                chassis.SetPortModule(index, chassis.PortModules[index]);
             }
             Assert.True(configuration.CheckStartStatus().Success, string.Join("; ", chassis.ValidationErrors));
             configuration.Start();
