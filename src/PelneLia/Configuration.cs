@@ -844,7 +844,7 @@ namespace PelneLia
             if (index < Math.Min(SubsystemsInCurrentConfiguration, MaxSubSystems))
             {
                 // no sharing of thd source with 1st sybsystem
-                if (index == 0 && chassis != null)
+                if (index == 0 && chassis != null && chassis.UsesSharedSource)
                 {
                     // Slot 0 is the source for sharing, so it cannot share a source itself.
                     chassis.SharedSourceChassis = null;
