@@ -734,7 +734,7 @@ namespace PelneLia {
             this.deEmbeddingGrid.TabIndex = 113;
             this.deEmbeddingGrid.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.deEmbeddingGrid_CellContentClick);
             this.deEmbeddingGrid.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.deEmbeddingGrid_CellDoubleClick);
-            this.deEmbeddingGrid.RowValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.deEmbeddingGrid_RowValidated);
+            this.deEmbeddingGrid.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.deEmbeddingGrid_RowValidated);
             // 
             // deEmbedGridChannelCol
             // 
