@@ -864,7 +864,7 @@ namespace PelneLia
             get { return this.sharedSourceChassis; }
 
             // Ignored for Q-type systems and for self-reference. This copies the other chassis's
-            // current sources once; later changes there are not followed. No validation runs here.
+            // current sources once; later changes there are not followed.
             set
             {
                 if (Configuration.IsQType(this.type) || value == this) { return; }
@@ -879,6 +879,7 @@ namespace PelneLia
                     configuredSources[0] = this.sharedSourceChassis.PrimarySource;
                     configuredSources[1] = this.sharedSourceChassis.SecondarySource;
                 }
+                Validate();
             }
         }
 
