@@ -1,25 +1,227 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Xunit;
+using Clock = PelneLia.ConfiguredChassis.SignalComponent.ExternalClock;
 
 namespace PelneLia.Tests
 {
+    /// <summary>
+    /// The Configuration tab's jobs, through Configuration, ConfigurationFile and Settings as
+    /// MainForm joins them. A small de-embedding file is put under the calibration folder and left
+    /// there, since a saved configuration may name it.
+    /// </summary>
     public class ConfigurationTests
     {
+        const string DeEmbedFile = "ConfigurationTests.s2p";
+
+        public ConfigurationTests()
+        {
+            File.WriteAllText(Path.Combine(ConfigurationFile.CalPath, DeEmbedFile),
+                "# GHZ S DB R 50\n1.0 -30 0 -0.5 -36 -0.5 -36 -30 0\n6.0 -25 0 -1.3 -216 -1.3 -216 -25 0\n");
+        }
+
+        [Fact]
+        public void SystemTypeChassisAndWiringAreJudgedAsTheTabChoosesThem()
+        {
+            var configuration = new Configuration();
+            configuration.CheckPresentHardware();
+            var validity = new List<bool>();
+            configuration.OnConfigurationChange += (s, e) => validity.Add(e.Valid);
+
+            configuration.Type = Configuration.SystemType.AXRF4;
+            configuration.SetConfiguredChassis(0, null);
+            Assert.Contains("No subsystem selected", configuration.NonChassisValidationErrors);
+
+            ConfiguredChassis chassis = configuration.SubsystemsForConfiguration(Configuration.SystemType.AXRF4).First();
+            configuration.SetConfiguredChassis(0, chassis);
+            chassis.PrimarySource = chassis.Sources.First(s => s.CanBePrimary);
+            chassis.PrimarySource.Clock = Clock.Reference;
+            chassis.SecondarySource = null;
+            chassis.SetPortModule(0, chassis.PortModules[0]);
+            chassis.SetPortModule(1, null);
+            Assert.False(validity.Last());
+            Assert.Contains("Port module 2 not specified", chassis.ValidationErrors);
+            Assert.False(configuration.CheckStartStatus().Success);
+
+            chassis.SetPortModule(1, chassis.PortModules[1]);
+            Assert.True(validity.Last());
+            Assert.True(configuration.CheckStartStatus().Success);
+        }
+
+        [Theory]
+        [InlineData(Clock.Unknown, false, false, "Secondary source has no reference clock mode specified")]
+        [InlineData(Clock.Reference, false, false, "No more than one clock reference allowed in subsystem")]
+        [InlineData(Clock.Terminated, true, false, "Secondary source may not be same module as primary source")]
+        [InlineData(Clock.Terminated, false, true, "Port module specified in multiple locations")]
+        public void InvalidWiringIsRefusedWithItsReason(Clock secondaryClock, bool secondaryIsPrimary, bool samePortModule, string error)
+        {
+            Configuration configuration = SimulatedSystem.Initialise(Configuration.SystemType.AXRF4);
+            ConfiguredChassis chassis = configuration.GetConfiguredChassis(0);
+
+            chassis.SecondarySource.Clock = secondaryClock;
+            if (secondaryIsPrimary)
+            {
+                chassis.SecondarySource = chassis.PrimarySource;
+            }
+            if (samePortModule)
+            {
+                chassis.SetPortModule(1, chassis.GetPortModule(0));
+            }
+
+            Assert.Contains(error, chassis.ValidationErrors);
+            Assert.False(configuration.HasValidConfiguration);
+            Assert.False(configuration.IsInitilaised);
+        }
+
+        [Fact]
+        public void DeEmbeddingFileIsAppliedAndClearedWithItsSavedEntry()
+        {
+            var settings = new Settings();
+            Configuration configuration = SimulatedSystem.Initialise(Configuration.SystemType.AXRF2);
+            configuration.PortCharacteristicFiles.Keys.ToList().ForEach(port => configuration.SetPortCharacteristicsFile(port, ""));
+
+            // A file chosen for channel 2 with its Use box ticked, as the grid sets it
+            Assert.True(settings.Common.SetPortCharacteristicsFile(1, DeEmbedFile));
+            configuration.SetPortCharacteristicsFile(1, DeEmbedFile);
+            Assert.False(configuration.IsInitilaised);
+            configuration.Start();
+            configuration.DeEmbeddingEnabled = true;
+            Assert.True(configuration.DeEmbeddingEnabled);
+            Assert.Equal(DeEmbedFile, configuration.MakeConfigurationFile().PortCharacteristicFiles[1]);
+
+            // Clearing the file passes an empty name to both
+            Assert.True(settings.Common.SetPortCharacteristicsFile(1, ""));
+            configuration.SetPortCharacteristicsFile(1, "");
+            Assert.False(settings.Common.PortCharacteristicFiles.ContainsKey(1));
+            Assert.Empty(configuration.MakeConfigurationFile().PortCharacteristicFiles);
+            Assert.False(configuration.DeEmbeddingEnabled);
+        }
+
+        [Fact]
+        public void DeEmbeddingFileMissingFromTheCalibrationFolderIsRefused()
+        {
+            var settings = new Settings();
+            Configuration configuration = SimulatedSystem.Initialise(Configuration.SystemType.AXRF2);
+
+            Assert.False(settings.Common.SetPortCharacteristicsFile(0, "missing.s2p"));
+            configuration.SetPortCharacteristicsFile(0, "missing.s2p");
+
+            Assert.False(configuration.HasValidConfiguration);
+            Assert.Contains("Specified de-embed file for channel 1 does not exist", configuration.NonChassisValidationErrors);
+        }
+
+        [Fact]
+        public void InitialiseReportsProgressAndLeavesTheSystemReady()
+        {
+            Configuration configuration = SimulatedSystem.Initialise(Configuration.SystemType.AXRF2);
+            var progress = new List<Configuration.InitialiseUpdateEvent>();
+            var working = new List<SystemWorker.SystemWorkingUpdateEvent>();
+            configuration.OnInitialiseUpdate += (s, e) => progress.Add(e);
+            configuration.OnSystemWorkingChange += (s, e) => working.Add(e);
+
+            Assert.True(configuration.CheckStartStatus().Success);
+            configuration.Start();
+
+            Assert.True(progress.Last().Finished);
+            Assert.Equal(progress.Select(e => e.Complete).OrderBy(c => c), progress.Select(e => e.Complete));
+            Assert.Equal(new[] { true, false }, working.Select(e => e.Busy));
+            Assert.True(working.Last().Success);
+            // The Checker, Calibrate and Measure buttons follow initialised and not busy.
+            Assert.True(configuration.IsInitilaised && !SystemWorker.Busy);
+            var state = new AxrfDllInterface.AxrfCalibrateDll.CalState[3];
+            Assert.True(AxrfDllInterface.AxrfCalibrateDll.GetCalDataState(0, state).Success);
+        }
+
         [Fact]
         public void InitialisedConfigurationComesBackAfterRestart()
         {
-            Configuration first = SimulatedSystem.Initialise(Configuration.SystemType.AXRF2);
+            Configuration first = SimulatedSystem.Initialise(Configuration.SystemType.AXRF4);
             ConfiguredChassis saved = first.GetConfiguredChassis(0);
+            first.SetPortCharacteristicsFile(0, DeEmbedFile);
+            // Closing writes a valid configuration.
+            Assert.True(first.Write().Success);
 
-            // A new start: the hardware is scanned and the saved configuration read.
+            // A new start: the hardware is scanned and the saved configuration read, then the
+            // tab selects the chassis again.
             var configuration = new Configuration();
             configuration.CheckPresentHardware();
             ConfiguredChassis chassis = configuration.GetConfiguredChassis(0);
+            configuration.SetConfiguredChassis(0, chassis);
 
-            Assert.Equal(Configuration.SystemType.AXRF2, configuration.Type);
+            Assert.Equal(Configuration.SystemType.AXRF4, configuration.Type);
             Assert.Equal(saved.PrimarySource.Component.Main.Slot, chassis.PrimarySource.Component.Main.Slot);
-            Assert.Equal(ConfiguredChassis.SignalComponent.ExternalClock.Reference, chassis.PrimarySource.Clock);
+            Assert.Equal(Clock.Reference, chassis.PrimarySource.Clock);
+            Assert.Equal(saved.SecondarySource.Component.Main.Slot, chassis.SecondarySource.Component.Main.Slot);
+            Assert.Equal(Clock.Terminated, chassis.SecondarySource.Clock);
+            Assert.Equal(DeEmbedFile, configuration.PortCharacteristicFiles[0]);
             Assert.True(configuration.HasValidConfiguration, string.Join("; ", chassis.ValidationErrors));
+            Assert.Equal(first.MakeConfigurationFile(), configuration.MakeConfigurationFile());
+        }
+
+        [Fact]
+        public void ChangeUndoneAfterInitialiseLeavesTheSystemInitialised()
+        {
+            Configuration configuration = SimulatedSystem.Initialise(Configuration.SystemType.AXRF2);
+            ConfiguredChassis.PortComponent module = configuration.GetConfiguredChassis(0).GetPortModule(0);
+            ushort attenuation = module.GetAttenuation(0);
+
+            module.SetAttenuation(0, (ushort)(attenuation == 0 ? 1 : 0));
+            Assert.False(configuration.IsInitilaised);
+            module.SetAttenuation(0, attenuation);
+            Assert.True(configuration.IsInitilaised);
+        }
+
+        [Fact]
+        public void SettingsComeBackAfterRestart()
+        {
+            string file = Path.Combine(ConfigurationFile.CalPath, "..", "PelneLia.ini");
+            string kept = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                var settings = new Settings();
+                settings.Read();
+                settings.Common.UseFastPower = !settings.Common.UseFastPower;
+                settings.Common.SetPortCharacteristicsFile(2, DeEmbedFile);
+                settings.Common.SetPortCharacteristicsFile(3, DeEmbedFile);
+                settings.Common.SetPortCharacteristicsFile(3, "");
+                settings.Measure.Scalar.Pause = settings.Measure.Scalar.Pause + 7;
+                settings.Write();
+
+                var restarted = new Settings();
+                restarted.Read();
+                Assert.Equal(settings.Common.UseFastPower, restarted.Common.UseFastPower);
+                Assert.Equal(settings.Common.PortCharacteristicFiles, restarted.Common.PortCharacteristicFiles);
+                Assert.False(restarted.Common.PortCharacteristicFiles.ContainsKey(3));
+                Assert.Equal(settings.Measure.Scalar.Pause, restarted.Measure.Scalar.Pause);
+            }
+            finally
+            {
+                if (kept != null)
+                {
+                    File.WriteAllText(file, kept);
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData("word", "Invalid line: 3")]
+        [InlineData("= value", "Invalid name on line: 3")]
+        [InlineData("[Common", "Invalid line: 3")]
+        public void MalformedSettingsLineStopsTheReadAtItsLine(string line, string message)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "ConfigurationTests.ini");
+            File.WriteAllText(file, "[Common]\nUseAcl = True\n" + line + "\n");
+            try
+            {
+                var error = Assert.Throws<Exception>(() => new IniFile(file));
+                Assert.Equal(message, error.Message);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }
