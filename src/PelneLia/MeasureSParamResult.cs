@@ -313,11 +313,11 @@ namespace PelneLia
 					// setup sweep graph
                     SetupSweepGraph("S-Parameters - Frequency sweep", frequencies[0], frequencies[frequencies.Count - 1], "Magnitude [dB]", "##0.00;-##0.00");
 				}
-				// the next line is neccessary to refresh the statistics display if a previous result is still visible
-				currentRow = Rows.StatisticsFor;
-				// Setting currentRow to StatisticsFor first, which no selection can produce,
-				// guarantees that GridCellChanged sees a change and redraws.
+				// Picks up a changed grid selection and names the parameter the statistics belong to.
+				// currentRow keeps an S parameter row, as CurrentResult needs, when the selection is
+				// elsewhere.
 				GridCellChanged();
+				SetStatisticsText((int)Rows.StatisticsFor,0,currentRow.ToString());
 			}
         }
 
@@ -373,8 +373,8 @@ namespace PelneLia
 				{
 					case ResultKeeper.Mode.RepeatSpot:
 						AppendText(string.Format("Measure channel {0} at {1:.000} MHz, loop {2}/{3}", result.Channel + 1, result.Frequency/1.0e6,result.Iteration+1, result.TotalIterations));
-						// The histogram shows the amplitude of the row selected in the grid.
-						SetHistogramData(CurrentResult(Column.Amplitude));
+						// The histogram shows the amplitude of the item chosen for it, as its title says.
+						SetHistogramData(statisticsResults[(int)histogramDataItem,(int)Column.Amplitude]);
 						break;
 					case ResultKeeper.Mode.RepeatSweep:
 						AppendText(string.Format("Measure channel {0} at {1:0.000} MHz, loop {2}/{3}", result.Channel + 1, result.Frequency/1.0e6,result.Iteration+1, result.TotalIterations));
