@@ -830,8 +830,13 @@ namespace PelneLia
 		}
 
 		// Shows a message box on behalf of the DLL's dialog callback; returns 0 for OK, -1 otherwise.
+		// The DLL calls from the calibration worker thread, so the box is shown on the UI thread.
 		private int DialogCallback(string title, string message)
 		{
+			if (InvokeRequired)
+			{
+				return (int)Invoke(dialogCallback, title, message);
+			}
 			// Any result other than OK, including closing the box, counts as cancel.
 			if (System.Windows.Forms.MessageBox.Show(message, title, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) != DialogResult.OK)
 			{
