@@ -405,7 +405,7 @@ namespace PelneLia
                 else
                 {
                     status = this.calibrationTasks[this.currentTaskIndex].DoTask();
-                    if (status.Success)
+                    if (status.Success && this.currentTaskIndex + 1 < this.calibrationTasks.Count)
                     {
                         ++this.currentTaskIndex;
                         status = this.StartCurrentCalibrationTask();
