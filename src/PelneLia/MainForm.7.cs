@@ -572,15 +572,18 @@ namespace PelneLia
             {
                 case CalibrateScalar.Test.SourcePath0:
                     hasFactor = true;
-                    testFormat = "Source A {0}";
+                    // With a second source this path runs with both sources on, as CalibrateScalar
+                    // decides it.
+                    ConfiguredChassis chassis = this.configuration.GetConfiguredChassis(this.configuration.GetChassisIndexConfiguredWithChannel(scalarResultEvent.Channel));
+                    testFormat = chassis.SupportsSecondarySource && chassis.SecondarySourceConfigured ? "Source AB {0}" : "Source A {0}";
                     break;
                 case CalibrateScalar.Test.SourcePath1:
                     hasFactor = true;
-                    testFormat = "Source B {0}";
+                    testFormat = "Source A {0}";
                     break;
                 case CalibrateScalar.Test.SourcePath2:
                     hasFactor = true;
-                    testFormat = "Source AB {0}";
+                    testFormat = "Source B {0}";
                     break;
                 case CalibrateScalar.Test.MeasureLevel:
                     hasFactor = false;
