@@ -102,8 +102,8 @@ namespace PelneLia
             {
                 File.Delete(tempfilename);
                 tempfilename = null;
-                total        = 0;
             }
+            total = 0;
         }
 
         // Save the cached lines to disk
@@ -182,8 +182,10 @@ namespace PelneLia
                         }
                     }
                 }
-                // Clear out the cache if we were successful
-                lines.Clear();
+                // Clear out the cache if we were successful and the lines are kept in the
+                // temporary file; a save straight to the target keeps them for the next save.
+                if (filename == tempfilename)
+                    lines.Clear();
             }
         }
 
