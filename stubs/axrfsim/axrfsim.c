@@ -983,6 +983,20 @@ int32_t afAXRFCalibrate_GetMeasureSourceLevel(uint32_t ci, uint32_t r, uint32_t 
     return done(0);
 }
 
+/* Without AutoCal the user connects the calibration hardware by hand: asks through the dialog
+ * callback (0 = OK), with the lock released around the call. */
+static int ask(const char *title, const char *msg)
+{
+    const char *e = getenv("AXRFSIM_DIALOG");
+    axrf_dialog_fn dlg = cb_dialog;
+    if (ses.acl || !dlg || (e && !strcmp(e, "auto")))
+        return 0;
+    pthread_mutex_unlock(&mx);
+    int answer = dlg(title, msg);
+    pthread_mutex_lock(&mx);
+    return answer;
+}
+
 int32_t afAXRFCalibrate_CalibrateVector(uint32_t ci, uint32_t dig, uint32_t r, uint32_t fi, int32_t std,
                                         axrf_complex_t *res, int32_t *over, double *raw)
 {
@@ -991,15 +1005,10 @@ int32_t afAXRFCalibrate_CalibrateVector(uint32_t ci, uint32_t dig, uint32_t r, u
     SES_CHECKS(ci, fi, r, 2);
     CHECK(res && std >= 0 && std <= 3, E_PARAM);
     int c = ses.chans[ci];
-    const char *e = getenv("AXRFSIM_DIALOG");
-    axrf_dialog_fn dlg = cb_dialog;
-    if (!ses.acl && dlg && !(e && !strcmp(e, "auto")) && (std != ses.last_std || c != ses.last_ch)) {
+    if (std != ses.last_std || c != ses.last_ch) {
         char msg[80];
         snprintf(msg, sizeof msg, "Connect %s standard to channel %d", names[std], c + 1);
-        pthread_mutex_unlock(&mx);
-        int answer = dlg("Vector calibration", msg);
-        pthread_mutex_lock(&mx);
-        CHECK(answer == 0, E_ABORTED);
+        CHECK(ask("Vector calibration", msg) == 0, E_ABORTED);
     }
     ses.last_std = std;
     ses.last_ch = c;
@@ -1055,9 +1064,16 @@ int32_t afAXRFCalibrate_CalibrateNoise(uint32_t ci, uint32_t dig, uint32_t fi, i
     lock();
     SES_CHECKS(ci, fi, 0, 1);
     CHECK(w && nm >= 0 && nm <= 3, E_PARAM);
+    int c = ses.chans[ci];
+    if (c != ses.last_ch) {
+        char msg[80];
+        snprintf(msg, sizeof msg, "Connect noise source to channel %d", c + 1);
+        CHECK(ask("Noise calibration", msg) == 0, E_ABORTED);
+    }
+    ses.last_ch = c;
     double off = 1.380649e-23 * 290 * 1e6; /* kTB in 1 MHz, about 4e-15 W */
     *w = (nm & 1) ? off * pow(10, 15.0 / 10) : off;
-    ch[ses.chans[ci]].pnoise = 1;
+    ch[c].pnoise = 1;
     return done(0);
 }
 
