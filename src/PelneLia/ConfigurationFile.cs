@@ -388,20 +388,6 @@ namespace PelneLia
             return SystemType.GetHashCode() ^ SubsystemCount;
         }
 
-        public static bool operator ==(ConfigurationFile left, ConfigurationFile right)
-        {
-            if (ReferenceEquals(left, null))
-            {
-                return ReferenceEquals(right, null);
-            }
-            return left.Equals(right);
-        }
-
-        public static bool operator !=(ConfigurationFile left, ConfigurationFile right)
-        {
-            return !(left == right);
-        }
-
         #endregion
 
         #region private methods
