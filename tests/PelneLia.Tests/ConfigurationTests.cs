@@ -18,6 +18,7 @@ namespace PelneLia.Tests
 
         public ConfigurationTests()
         {
+            Directory.CreateDirectory(ConfigurationFile.CalPath);
             File.WriteAllText(Path.Combine(ConfigurationFile.CalPath, DeEmbedFile),
                 "# GHZ S DB R 50\n1.0 -30 0 -0.5 -36 -0.5 -36 -30 0\n6.0 -25 0 -1.3 -216 -1.3 -216 -25 0\n");
         }

@@ -112,20 +112,23 @@ namespace PelneLia.Tests
         [Fact]
         public void SaveAsCsvWritesTheLinesUnderTheHeaderEachTime()
         {
-            MeasureSParamResult keeper = MeasureSParameters(1e9, 1.5e9);
-            Assert.True(keeper.EnableCsv);
-
-            foreach (string name in new[] { "first.csv", "second.csv" })
+            UiThread.Run(() =>
             {
-                keeper.CsvFileName = Path.Combine(folder, name);
-                AcceptNextDialog();
-                Assert.True(keeper.WriteCsv());
-                string[] lines = File.ReadAllLines(keeper.CsvFileName);
-                Assert.Equal(3, lines.Length);
-                Assert.StartsWith("Channel,Frequency,S11 dB", lines[0]);
-                Assert.StartsWith("1,1000.0,", lines[1]);
-                Assert.StartsWith("1,1500.0,", lines[2]);
-            }
+                MeasureSParamResult keeper = MeasureSParameters(1e9, 1.5e9);
+                Assert.True(keeper.EnableCsv);
+
+                foreach (string name in new[] { "first.csv", "second.csv" })
+                {
+                    keeper.CsvFileName = Path.Combine(folder, name);
+                    AcceptNextDialog();
+                    Assert.True(keeper.WriteCsv());
+                    string[] lines = File.ReadAllLines(keeper.CsvFileName);
+                    Assert.Equal(3, lines.Length);
+                    Assert.StartsWith("Channel,Frequency,S11 dB", lines[0]);
+                    Assert.StartsWith("1,1000.0,", lines[1]);
+                    Assert.StartsWith("1,1500.0,", lines[2]);
+                }
+            });
         }
 
         [Theory]
@@ -133,121 +136,139 @@ namespace PelneLia.Tests
         [InlineData(true, "S11", 2)]
         public void SaveAsSnPWritesTheOptionLineAndOneRowPerFrequency(bool returnLoss, string header, int values)
         {
-            Configuration configuration = SimulatedSystem.Initialise(Configuration.SystemType.AXRF4);
-            MeasureVectorResult keeper;
-            if (returnLoss)
+            UiThread.Run(() =>
             {
-                keeper = ReturnLossResult();
-                Run(new MeasureReturnLoss(configuration) { SourceChannel = 1 }, keeper, new List<double> { 2e9, 1e9 });
-            }
-            else
-            {
-                keeper = new MeasureSParamResult(Grid(), new TextBox(), new Steema.TeeChart.TChart());
-                Run(new MeasureSParameter(configuration) { SourceChannel = 1 }, keeper, new List<double> { 2e9, 1e9 });
-            }
-            Assert.True(keeper.EnableSnP);
+                Configuration configuration = SimulatedSystem.Initialise(Configuration.SystemType.AXRF4);
+                MeasureVectorResult keeper;
+                if (returnLoss)
+                {
+                    keeper = ReturnLossResult();
+                    Run(new MeasureReturnLoss(configuration) { SourceChannel = 1 }, keeper, new List<double> { 2e9, 1e9 });
+                }
+                else
+                {
+                    keeper = new MeasureSParamResult(Grid(), new TextBox(), new Steema.TeeChart.TChart());
+                    Run(new MeasureSParameter(configuration) { SourceChannel = 1 }, keeper, new List<double> { 2e9, 1e9 });
+                }
+                Assert.True(keeper.EnableSnP);
 
-            keeper.SnPFileName = Path.Combine(folder, returnLoss ? "result.s1p" : "result.s2p");
-            AcceptNextDialog();
-            Assert.True(keeper.WriteSnP());
-            string[] lines = File.ReadAllLines(keeper.SnPFileName);
-            Assert.Contains("! Channel 2", lines);
-            Assert.Contains("! Frequency     " + header, lines);
-            string[] rows = lines.SkipWhile(l => l != "# MHZ S DB R 50").Skip(1).ToArray();
-            Assert.Equal(new[] { "1000.000", "2000.000" }, rows.Select(r => r.Split(' ')[0]));
-            Assert.All(rows, r => Assert.Equal(values + 1, r.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Length));
+                keeper.SnPFileName = Path.Combine(folder, returnLoss ? "result.s1p" : "result.s2p");
+                AcceptNextDialog();
+                Assert.True(keeper.WriteSnP());
+                string[] lines = File.ReadAllLines(keeper.SnPFileName);
+                Assert.Contains("! Channel 2", lines);
+                Assert.Contains("! Frequency     " + header, lines);
+                string[] rows = lines.SkipWhile(l => l != "# MHZ S DB R 50").Skip(1).ToArray();
+                Assert.Equal(new[] { "1000.000", "2000.000" }, rows.Select(r => r.Split(' ')[0]));
+                Assert.All(rows, r => Assert.Equal(values + 1, r.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Length));
+            });
         }
 
         [Fact]
         public void SaveAsCsvPastTenThousandLinesKeepsEveryLineUnderOneHeader()
         {
-            var keeper = new MeasureSParamResult(Grid(), new TextBox(), new Steema.TeeChart.TChart());
-            for (int i = 0; i < 25001; i++)
+            UiThread.Run(() =>
             {
-                keeper.AddCsvLine(i.ToString());
-            }
+                var keeper = new MeasureSParamResult(Grid(), new TextBox(), new Steema.TeeChart.TChart());
+                for (int i = 0; i < 25001; i++)
+                {
+                    keeper.AddCsvLine(i.ToString());
+                }
 
-            keeper.CsvFileName = Path.Combine(folder, "long.csv");
-            AcceptNextDialog();
-            Assert.True(keeper.WriteCsv());
-            string[] lines = File.ReadAllLines(keeper.CsvFileName);
-            Assert.Equal(25002, lines.Length);
-            Assert.StartsWith("Channel,Frequency", lines[0]);
-            Assert.Equal(Enumerable.Range(0, 25001).Select(i => i.ToString()), lines.Skip(1));
+                keeper.CsvFileName = Path.Combine(folder, "long.csv");
+                AcceptNextDialog();
+                Assert.True(keeper.WriteCsv());
+                string[] lines = File.ReadAllLines(keeper.CsvFileName);
+                Assert.Equal(25002, lines.Length);
+                Assert.StartsWith("Channel,Frequency", lines[0]);
+                Assert.Equal(Enumerable.Range(0, 25001).Select(i => i.ToString()), lines.Skip(1));
+            });
         }
 
         [Fact]
         public void ClearTextEmptiesTheTextAndTheKeptLines()
         {
-            MeasureSParamResult keeper = MeasureSParameters(1e9);
-            Assert.True(keeper.EnableClearText);
+            UiThread.Run(() =>
+            {
+                MeasureSParamResult keeper = MeasureSParameters(1e9);
+                Assert.True(keeper.EnableClearText);
 
-            Assert.True(keeper.ClearText());
-            Assert.False(keeper.EnableClearText);
-            Assert.False(keeper.EnableCsv);
-            Assert.False(keeper.EnableSnP);
+                Assert.True(keeper.ClearText());
+                Assert.False(keeper.EnableClearText);
+                Assert.False(keeper.EnableCsv);
+                Assert.False(keeper.EnableSnP);
+            });
         }
 
         [Fact]
         public void CopyGraphPutsThePictureOfTheChartOnTheClipboard()
         {
-            var graph = new Steema.TeeChart.TChart { Dock = DockStyle.Fill };
-            var tabs = new TabControl { Dock = DockStyle.Fill };
-            var textPage = new TabPage("Text");
-            var graphPage = new TabPage("Graph");
-            graphPage.Controls.Add(graph);
-            tabs.TabPages.Add(textPage);
-            tabs.TabPages.Add(graphPage);
-            using (var form = new Form { ClientSize = new Size(400, 300) })
+            UiThread.Run(() =>
             {
-                form.Controls.Add(tabs);
-                var keeper = new MeasureSParamResult(Grid(), new TextBox(), graph);
-                form.Show();
-                Application.DoEvents();
+                var graph = new Steema.TeeChart.TChart { Dock = DockStyle.Fill };
+                var tabs = new TabControl { Dock = DockStyle.Fill };
+                var textPage = new TabPage("Text");
+                var graphPage = new TabPage("Graph");
+                graphPage.Controls.Add(graph);
+                tabs.TabPages.Add(textPage);
+                tabs.TabPages.Add(graphPage);
+                using (var form = new Form { ClientSize = new Size(400, 300) })
+                {
+                    form.Controls.Add(tabs);
+                    var keeper = new MeasureSParamResult(Grid(), new TextBox(), graph);
+                    form.Show();
+                    Application.DoEvents();
 
-                // Under Mono an image on the clipboard can be seen but not read back in the same
-                // process, so the test sees the clipboard go from empty to holding an image.
-                Clipboard.Clear();
-                Assert.False(Clipboard.ContainsImage());
-                Assert.True(keeper.CopyGraph());
-                Assert.Same(graphPage, tabs.SelectedTab);
-                Assert.True(Clipboard.ContainsImage());
-            }
+                    // Under Mono an image on the clipboard can be seen but not read back in the same
+                    // process, so the test sees the clipboard go from empty to holding an image.
+                    Clipboard.Clear();
+                    Assert.False(Clipboard.ContainsImage());
+                    Assert.True(keeper.CopyGraph());
+                    Assert.Same(graphPage, tabs.SelectedTab);
+                    Assert.True(Clipboard.ContainsImage());
+                }
+            });
         }
 
         [Fact]
         public void AboutNamesTheProgramAndItsVersion()
         {
-            using (var about = new About())
+            UiThread.Run(() =>
             {
-                Assert.Equal("About PelneLia", about.Text);
-                string version = "Version " + typeof(About).Assembly.GetName().Version;
-                Assert.Contains(about.Controls.Cast<Control>(), c => c.Text == version);
-            }
+                using (var about = new About())
+                {
+                    Assert.Equal("About PelneLia", about.Text);
+                    string version = "Version " + typeof(About).Assembly.GetName().Version;
+                    Assert.Contains(about.Controls.Cast<Control>(), c => c.Text == version);
+                }
+            });
         }
 
         [Fact]
         public void ExitWaitsForTheRunningTaskThenWritesTheSettings()
         {
-            string ini = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Fenmenia", "AXRF", "PelneLia.ini");
-            var form = new MainForm(false);
-            form.Show();
-            Configuration configuration = SimulatedSystem.Initialise(Configuration.SystemType.AXRF4);
-            var measure = new MeasureSParameter(configuration) { SourceChannel = 0, Iterations = 100000, UseAcl = false, Frequencies = new List<double> { 1e9 } };
-            var done = new ManualResetEvent(false);
-            measure.OnSystemWorkingChange += (s, e) => { if (!e.Busy) done.Set(); };
-            Assert.True(measure.Start().Success);
+            UiThread.Run(() =>
+            {
+                string ini = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Fenmenia", "AXRF", "PelneLia.ini");
+                var form = new MainForm(false);
+                form.Show();
+                Configuration configuration = SimulatedSystem.Initialise(Configuration.SystemType.AXRF4);
+                var measure = new MeasureSParameter(configuration) { SourceChannel = 0, Iterations = 100000, UseAcl = false, Frequencies = new List<double> { 1e9 } };
+                var done = new ManualResetEvent(false);
+                measure.OnSystemWorkingChange += (s, e) => { if (!e.Busy) done.Set(); };
+                Assert.True(measure.Start().Success);
 
-            AcceptNextDialog();
-            form.Close();
-            Assert.False(form.IsDisposed);
+                AcceptNextDialog();
+                form.Close();
+                Assert.False(form.IsDisposed);
 
-            measure.Cancel();
-            Assert.True(Pump(done));
-            DateTime closing = DateTime.Now.AddSeconds(-1);
-            form.Close();
-            Assert.True(form.IsDisposed);
-            Assert.True(File.GetLastWriteTime(ini) >= closing);
+                measure.Cancel();
+                Assert.True(Pump(done));
+                DateTime closing = DateTime.Now.AddSeconds(-1);
+                form.Close();
+                Assert.True(form.IsDisposed);
+                Assert.True(File.GetLastWriteTime(ini) >= closing);
+            });
         }
     }
 }
