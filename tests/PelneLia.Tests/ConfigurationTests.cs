@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using PelneLia.CustomGuiControl;
 using Xunit;
 using Clock = PelneLia.ConfiguredChassis.SignalComponent.ExternalClock;
 
@@ -74,6 +76,30 @@ namespace PelneLia.Tests
             Assert.Contains(error, chassis.ValidationErrors);
             Assert.False(configuration.HasValidConfiguration);
             Assert.False(configuration.IsInitilaised);
+        }
+
+        [Fact]
+        public void SecondarySourceTakesTheClockClickedOnTheTab()
+        {
+            UiThread.Run(() =>
+            {
+                Configuration configuration = SimulatedSystem.Initialise(Configuration.SystemType.AXRF4);
+                ConfiguredChassis chassis = configuration.GetConfiguredChassis(0);
+                chassis.PrimarySource.Clock = Clock.Terminated;
+                chassis.SecondarySource.Clock = Clock.Unknown;
+                using (var form = new Form())
+                {
+                    var control = new ChassisConfigurationControl();
+                    form.Controls.Add(control);
+                    control.SetConfiguration(chassis, null);
+                    control.Enabled = true;
+                    form.Show();
+                    ((RadioButton)control.Controls.Find("radioSourceReference2", true).Single()).PerformClick();
+                }
+
+                Assert.Equal(Clock.Reference, chassis.SecondarySource.Clock);
+                Assert.True(configuration.CheckStartStatus().Success);
+            });
         }
 
         [Fact]

@@ -671,6 +671,7 @@ namespace PelneLia.CustomGuiControl
             this.radioSourceReference2.TabStop = true;
             this.radioSourceReference2.Text = "Reference";
             this.radioSourceReference2.UseVisualStyleBackColor = true;
+            this.radioSourceReference2.CheckedChanged += new System.EventHandler(this.radioSigSource2_CheckedChanged);
             // 
             // radioSourceTerminated2
             // 
