@@ -2,7 +2,8 @@
  * axrfsim.c - simulated stand-in for the chassis native drivers (AfAxrf.dll / AfAXRF.dll,
  * AXRFDevices.dll and TevAutoCal.dll), so that PelneLia runs without hardware. One shared
  * object serves all four DLL names (AxrfDllInterface.dll.config maps them here), so they share
- * one state. Results are computed from the inputs by a simple loopback model.
+ * one state. Results are computed from the inputs by a simple loopback model; each calibration
+ * acquisition takes 20 ms, as on a chassis.
  *
  * Build: gcc -shared -fPIC -O2 -Wall -o libaxrfsim.so axrfsim.c -lm -lpthread
  *
@@ -336,6 +337,36 @@ static void trace(int m, double fm, double x0, double dx, int n, double *y)
         }
 }
 
+/* Noise calibration: the noise source's ENR over frequency (its table, interpolated) and its
+ * noise temperature (290 K when off), read in 1 MHz by channel c's receiver, which adds the 2 dB
+ * of noise figure the noise figure measurement shows uncalibrated and has a gain of
+ * 30 - 0.1c - 0.5f/GHz dB; straight in, or through the channel's port path (loss Lpath + 0.1c
+ * dB, at 290 K). */
+#define T0 290.0
+static double enr(double f)
+{
+    static const double ghz[] = {0, 1, 2, 3, 4, 5, 6}, db[] = {15.6, 15.3, 15.1, 14.9, 14.7, 14.5, 14.3};
+    int i = 0;
+    while (i < 5 && f / 1e9 > ghz[i + 1])
+        i++;
+    return db[i] + (db[i + 1] - db[i]) * (f / 1e9 - ghz[i]) / (ghz[i + 1] - ghz[i]);
+}
+static double noise_power(int c, double f, int on, int through_port)
+{
+    double tsrc = on ? T0 * (1 + pow(10, enr(f) / 10)) : T0, gp = pow(10, -(Lpath(f) + 0.1 * c) / 10);
+    double t = through_port ? tsrc * gp + T0 * (1 - gp) : tsrc;
+    return 1.380649e-23 * 1e6 * pow(10, (30 - 0.1 * c - 0.5 * f / 1e9) / 10) * (t + T0 * (pow(10, 0.2) - 1));
+}
+
+/* A device takes time over each calibration acquisition; the lock is released meanwhile. */
+#define ACQUISITION_US 20000
+static void acquire(void)
+{
+    pthread_mutex_unlock(&mx);
+    usleep(ACQUISITION_US);
+    pthread_mutex_lock(&mx);
+}
+
 static double complex cdeg(double mag, double deg) { return mag * cexp(I * deg * M_PI / 180); }
 static double wrap(double deg)
 {
@@ -656,7 +687,7 @@ int32_t afAXRF_GetIQTraceData(int32_t c, int32_t dig, double *x, double *y, uint
     CHECK(x && y, E_PARAM);
     double span = ch[c].iq_span, dx = n > 1 ? span / (n - 1) : 1, x0 = ch[c].iq_f - (n > 1 ? span / 2 : 0);
     for (uint32_t i = 0; i < n; i++)
-        x[i] = x0 + i * (n > 1 ? dx : 0);
+        x[i] = (x0 + i * (n > 1 ? dx : 0)) / 1e3; /* kHz */
     trace(c, ch[c].iq_f, x0, dx, (int)n, y);
     return done(0);
 }
@@ -904,6 +935,7 @@ int32_t afAXRFCalibrate_CalibrateSourcePath(uint32_t ci, uint32_t dig, int32_t s
     lock();
     SES_CHECKS(ci, fi, r, 2);
     CHECK(res && fac, E_PARAM);
+    acquire();
     int c = ses.chans[ci];
     double f = ses.freqs[fi], err = -(0.5 + 0.1 * c + 0.2 * f / 1e9), ls = -20.0 * r;
     *res = ls + err;
@@ -921,6 +953,7 @@ int32_t afAXRFCalibrate_MeasureCalLevel(uint32_t ci, uint32_t r, uint32_t fi, do
     lock();
     SES_CHECKS(ci, fi, r, 3);
     CHECK(lvl, E_PARAM);
+    acquire();
     double nominal = -20.0 * r - 5;
     *lvl = nominal - 0.2; /* what the power meter reads of the cal source */
     if (lo) lo[0] = lo[1] = nominal - 1;
@@ -936,6 +969,7 @@ int32_t afAXRFCalibrate_CalibrateMeasurePath(uint32_t ci, uint32_t dig, uint32_t
     lock();
     SES_CHECKS(ci, fi, r, 3);
     CHECK(res && fac, E_PARAM);
+    acquire();
     int c = ses.chans[ci];
     double err = -(1.0 + 0.1 * c + 0.3 * ses.freqs[fi] / 1e9);
     *res = actual + err;
@@ -1012,6 +1046,7 @@ int32_t afAXRFCalibrate_CalibrateVector(uint32_t ci, uint32_t dig, uint32_t r, u
     }
     ses.last_std = std;
     ses.last_ch = c;
+    acquire();
     double complex S[4];
     sparams(ses.freqs[fi], std, 0, S);
     for (int i = 0; i < 4; i++)
@@ -1071,18 +1106,21 @@ int32_t afAXRFCalibrate_CalibrateNoise(uint32_t ci, uint32_t dig, uint32_t fi, i
         CHECK(ask("Noise calibration", msg) == 0, E_ABORTED);
     }
     ses.last_ch = c;
-    double off = 1.380649e-23 * 290 * 1e6; /* kTB in 1 MHz, about 4e-15 W */
-    *w = (nm & 1) ? off * pow(10, 15.0 / 10) : off;
+    acquire();
+    /* Modes 0/1 (reference, source off/on): the source straight into the receiver, in W.
+     * Modes 2/3 (cal): through the port path, relative to the reference with the source on. */
+    double f = ses.freqs[fi];
+    *w = nm < 2 ? noise_power(c, f, nm & 1, 0) : noise_power(c, f, nm & 1, 1) / noise_power(c, f, 1, 0);
     ch[c].pnoise = 1;
     return done(0);
 }
 
-int32_t afAXRFCalibrate_GetNoiseENR(uint32_t ci, uint32_t dig, uint32_t fi, double *enr)
+int32_t afAXRFCalibrate_GetNoiseENR(uint32_t ci, uint32_t dig, uint32_t fi, double *e)
 {
     lock();
     SES_CHECKS(ci, fi, 0, 1);
-    CHECK(enr, E_PARAM);
-    *enr = 15.0;
+    CHECK(e, E_PARAM);
+    *e = enr(ses.freqs[fi]);
     return done(0);
 }
 

@@ -164,11 +164,18 @@ namespace PelneLia.Tests
             {
                 foreach (double frequency in frequencies)
                 {
-                    // The noise source adds power when it is on.
+                    // The noise source adds power when it is on. The readings show inside the limits
+                    // of -1 to 1 at four decimals, the reference ones in nV; the ENR passes the
+                    // limits of every system type.
                     Assert.True(power(CalibrateNoise.Test.PowerOnRef, channel, frequency) > power(CalibrateNoise.Test.PowerOffRef, channel, frequency));
                     Assert.True(power(CalibrateNoise.Test.PowerOnCal, channel, frequency) > power(CalibrateNoise.Test.PowerOffCal, channel, frequency));
-                    Assert.InRange(power(CalibrateNoise.Test.ENRCal, channel, frequency), -40.0, 40.0);
+                    Assert.InRange(power(CalibrateNoise.Test.PowerOffRef, channel, frequency) * 1e9, 0.0001, 1.0);
+                    Assert.InRange(power(CalibrateNoise.Test.PowerOnRef, channel, frequency) * 1e9, 0.0001, 1.0);
+                    Assert.InRange(power(CalibrateNoise.Test.PowerOffCal, channel, frequency), 0.0001, 1.0);
+                    Assert.InRange(power(CalibrateNoise.Test.PowerOnCal, channel, frequency), 0.0001, 1.0);
+                    Assert.InRange(power(CalibrateNoise.Test.ENRCal, channel, frequency), 14.0, 40.0);
                 }
+                Assert.NotEqual(power(CalibrateNoise.Test.PowerOnCal, channel, frequencies[0]), power(CalibrateNoise.Test.PowerOnCal, channel, frequencies[1]));
             }
             Assert.Equal(new[] { noise.FileName }, observer.Written);
         }
