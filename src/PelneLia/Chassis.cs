@@ -113,7 +113,7 @@ namespace PelneLia
                             else
                                 this.modules.Add(entry);
                         }
-                        else if (supported.Main.Type == AxrfDllInterface.ModuleType.TvRFSM)
+                        else if ((supported.Main.Type == AxrfDllInterface.ModuleType.TvRFSM) && !supported.Supported)
                             supported.SetSupporting(current);
                         else
                             this.modules.Add(entry);
@@ -170,10 +170,8 @@ namespace PelneLia
             else
             {
                 if (modulecount.ContainsKey(AxrfDllInterface.ModuleType.AfQRPM) &&
-                    modulecount.ContainsKey(AxrfDllInterface.ModuleType.AfRFDM))
+                    modulecount.ContainsKey(AxrfDllInterface.ModuleType.AfRFDM) && (axrfSources > 0))
                 {
-                    if (axrfSources < 1)
-                        return;
                     // The split layouts need at least two NiVST and two AfRFDM. Example: 2 VST, 2
                     // RFDM and 4 QRPM give Q4, Q8, Q4_4, Q12, Q16 and Q8_8.
                     bool fast = modulecount.ContainsKey(AxrfDllInterface.ModuleType.NiVST) &&

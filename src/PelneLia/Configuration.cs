@@ -392,7 +392,7 @@ namespace PelneLia
                 throw new Exception("Error scanning for modules", e);
             }
 
-            // check if we've got enough (two) AXRF8 chassis' to support 16 and 32 configurations
+            // check if we've got enough (two) AXRF8 chassis' to support 16, 24 and 32 configurations
             if (systemtypecount.ContainsKey(SystemType.AXRF8))
             {
                 // 2 or more - enable the 16
@@ -401,6 +401,12 @@ namespace PelneLia
                     // Add throws if AXRF16 is already a key. That happens when a chassis itself
                     // reports AXRF16 as supported and two or more AXRF8 chassis are also found.
                     systemtypecount.Add(SystemType.AXRF16, 1);
+
+                    // 3 or more - enable the 24
+                    if (systemtypecount[SystemType.AXRF8] >= 3)
+                    {
+                        systemtypecount.Add(SystemType.AXRF24, 1);
+                    }
 
                     // 4 or more - enable the 32
                     if (systemtypecount[SystemType.AXRF8] >= 4)

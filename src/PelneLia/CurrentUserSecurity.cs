@@ -13,7 +13,7 @@ namespace PelneLia
         public CurrentUserSecurity()
         {
             currentUser = WindowsIdentity.GetCurrent();
-            currentPrincipal = new WindowsPrincipal(WindowsIdentity.GetCurrent());
+            currentPrincipal = new WindowsPrincipal(currentUser);
         }
 
         public static bool IsWritable(FileInfo path)
@@ -37,9 +37,9 @@ namespace PelneLia
             }
             else
             {
-                // See if parent directory can be created, then child can be created.
+                // See if the nearest existing ancestor is writable, so the missing ones can be created.
                 // Assumes that permissions are same for both parent and child directory.
-                return path.Parent.Exists;
+                return (path.Parent != null) && IsWritable(path.Parent);
             }
         }
 
@@ -68,7 +68,7 @@ namespace PelneLia
         }
 
         /// <summary>
-        /// A matching non-inherited deny returns false at once. Explicit allow beats inherited
+        /// A non-inherited deny of any requested bit returns false at once. Explicit allow beats inherited
         /// deny, and an inherited allow counts only without an inherited deny. Rules for other
         /// identities are skipped.
         /// </summary>
@@ -87,8 +87,8 @@ namespace PelneLia
                 }
                 if (currentRule.AccessControlType.Equals(AccessControlType.Deny))
                 {
-                    // A rule counts only if it covers every bit of the requested right.
-                    if ((currentRule.FileSystemRights & right) == right)
+                    // A deny rule counts if it covers any bit of the requested right.
+                    if ((currentRule.FileSystemRights & right) != 0)
                     {
                         if (currentRule.IsInherited) inheritedDeny = true;
                         else return false;

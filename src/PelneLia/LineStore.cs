@@ -149,7 +149,8 @@ namespace PelneLia
         // On any error an exception is thrown
         private void Flush(string filename)
         {
-            if (lines.Count > 0)
+            // A missing file is created even with no lines, so a save always leaves the header.
+            if (lines.Count > 0 || !File.Exists(filename))
             {
                 // The header is written only when the file is being created or is still empty, so
                 // it appears once, ahead of the first batch.

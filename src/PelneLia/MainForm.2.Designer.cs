@@ -977,6 +977,7 @@ public partial class MainForm {
         //
         this.gridColumnMeasureReturnLossPhase.HeaderText = "Phase";
         this.gridColumnMeasureReturnLossPhase.Name = "gridColumnMeasureReturnLossPhase";
+        this.gridColumnMeasureReturnLossPhase.ReadOnly = true;
         //
         // textMeasureReturnLossResult
         //

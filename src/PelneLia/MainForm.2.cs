@@ -98,7 +98,7 @@ namespace PelneLia
 
                 // Fast power can only be applied once initialisation has succeeded on hardware
                 // that supports it, and the stored preference is pushed each time that happens.
-                if (e.Task == SystemWorker.Task.ConfigurationInitialise && e.Success &&
+                if (e.Task == SystemWorker.Task.ConfigurationInitialise && !e.Busy && e.Success &&
                     configuration.FastPowerSupported)
                 {
                     configuration.FastPower = settings.Common.UseFastPower;
@@ -389,14 +389,14 @@ namespace PelneLia
             configTabControl.Enabled = !e.Busy;
             comboSystemType.Enabled = !e.Busy;
             labelSystemType.Enabled = !e.Busy;
-            // Subsystem combo N is enabled only if the configuration has more than N subsystems
+            // Subsystem combo N is enabled only if the configuration has at least N subsystems
             // and combo N-1 already has a selection, so chassis are chosen in order.
-            comboSubsystem1.Enabled = !e.Busy && configuration.SubsystemsInCurrentConfiguration > 1;
-            labelSubsystem1.Enabled = !e.Busy && configuration.SubsystemsInCurrentConfiguration > 1;
-            comboSubsystem2.Enabled = !e.Busy && configuration.SubsystemsInCurrentConfiguration > 2 && !(comboSubsystem1.SelectedIndex == -1);
-            labelSubsystem2.Enabled = !e.Busy && configuration.SubsystemsInCurrentConfiguration > 2 && !(comboSubsystem1.SelectedIndex == -1);
-            comboSubsystem3.Enabled = !e.Busy && configuration.SubsystemsInCurrentConfiguration > 3 && !(comboSubsystem2.SelectedIndex == -1);
-            labelSubsystem3.Enabled = !e.Busy && configuration.SubsystemsInCurrentConfiguration > 3 && !(comboSubsystem2.SelectedIndex == -1);
+            comboSubsystem1.Enabled = !e.Busy && configuration.SubsystemsInCurrentConfiguration > 0;
+            labelSubsystem1.Enabled = !e.Busy && configuration.SubsystemsInCurrentConfiguration > 0;
+            comboSubsystem2.Enabled = !e.Busy && configuration.SubsystemsInCurrentConfiguration > 1 && !(comboSubsystem1.SelectedIndex == -1);
+            labelSubsystem2.Enabled = !e.Busy && configuration.SubsystemsInCurrentConfiguration > 1 && !(comboSubsystem1.SelectedIndex == -1);
+            comboSubsystem3.Enabled = !e.Busy && configuration.SubsystemsInCurrentConfiguration > 2 && !(comboSubsystem2.SelectedIndex == -1);
+            labelSubsystem3.Enabled = !e.Busy && configuration.SubsystemsInCurrentConfiguration > 2 && !(comboSubsystem2.SelectedIndex == -1);
             initialiseConfigBtn.Enabled = !e.Busy && configuration.HasValidConfiguration;
             for (int count = 0; count < configuration.MaxSubSystems; count++)
                 this.chassisConfiguration[count].Enabled = !e.Busy;
@@ -787,7 +787,7 @@ namespace PelneLia
                         // resets that page's title.
                         combos[prevIndex].SelectedIndex = -1;
                         combos[prevIndex].SelectedText = "";
-                        configuration.SetConfiguredChassis((ushort)prevIndex, firstCc);
+                        configuration.SetConfiguredChassis((ushort)prevIndex, null);
                     }
                     // When only one chassis can fill the last subsystem and it is still empty,
                     // that chassis is assigned automatically.

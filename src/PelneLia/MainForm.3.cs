@@ -15,7 +15,7 @@ namespace PelneLia
             if (!string.IsNullOrEmpty(file))
             {
                 var calPath = ConfigurationFile.CalPath;
-                if (!file.StartsWith(calPath, StringComparison.CurrentCultureIgnoreCase))
+                if (!file.StartsWith(calPath + Path.DirectorySeparatorChar, StringComparison.CurrentCultureIgnoreCase))
                 {
                     MessageBox.Show(
                         string.Format("Characteristics file must be in\n{0}\nor a subfolder", calPath),

@@ -564,6 +564,7 @@ namespace PelneLia
             // 
             this.gridColumnMeasureNoiseGain.HeaderText = "Gain";
             this.gridColumnMeasureNoiseGain.Name = "gridColumnMeasureNoiseGain";
+            this.gridColumnMeasureNoiseGain.ReadOnly = true;
             // 
             // textMeasureNoiseResult
             // 

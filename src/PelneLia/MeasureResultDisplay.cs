@@ -593,6 +593,7 @@ namespace PelneLia
         }
         spotGraphLine.Brush.Color = Color.Red;
         spotGraphLine.Add((Array)xvalues, (Array)yvalues);
+        AdjustGraphMax();
         return;
       }
       graph.Series.Clear();

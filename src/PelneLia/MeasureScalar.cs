@@ -243,8 +243,7 @@ namespace PelneLia
             // samples give 2048 bins.
             UInt32 samples = AxrfDllInterface.AxrfDll.GetMeasureSamples();
 
-            // This status is overwritten by SetupSource when there is one frequency, so an ACL
-            // status only counts in a sweep.
+            // A failed ACL status skips the source setup below and stops the run.
             aes = SetupACL(worker);
 
             // Both channels are registered so the base class can reset them after the run.
@@ -254,7 +253,7 @@ namespace PelneLia
             // With one frequency the source is set once up front; with several it is retuned at
             // every point.
             bool sweep = (task.Frequencies.Count > 1);
-            if (sweep == false)
+            if ((sweep == false) && aes.Success)
             {
                 // Frequencies must hold at least one entry, otherwise this index throws.
                 aes = SetupSource(task, task.Frequencies[0]);

@@ -110,12 +110,12 @@ namespace PelneLia
             MeasureScalarIQ task = workArgs.Argument as MeasureScalarIQ;
             UInt32 samples = AxrfDllInterface.AxrfDll.GetMeasureSamples();
 
-            // This status is overwritten by SetupSource when there is one frequency, as in the
-            // base class.
+            // A failed ACL status skips the source setup below and stops the run, as in the base
+            // class.
             aes = SetupACL(worker);
 
             bool sweep = (task.Frequencies.Count > 1);
-            if (sweep == false)
+            if ((sweep == false) && aes.Success)
             {
                 aes = SetupSource(task, task.Frequencies[0]);
             }

@@ -130,21 +130,23 @@ namespace PelneLia
 
         public bool WriteCsv()
         {
-            SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Filter = csvFileFilter;
-            dialog.FileName = CsvFileName;
-            dialog.Title = CsvPrompt;
-            if (dialog.ShowDialog() == DialogResult.OK)
+            using (SaveFileDialog dialog = new SaveFileDialog())
             {
-                try
+                dialog.Filter = csvFileFilter;
+                dialog.FileName = CsvFileName;
+                dialog.Title = CsvPrompt;
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    csvLines.SaveTo(dialog.FileName);
-                    CsvFileName = dialog.FileName;
-                    return true;
-                }
-                catch (Exception e)
-                {
-                    MainForm.ReportError(e);
+                    try
+                    {
+                        csvLines.SaveTo(dialog.FileName);
+                        CsvFileName = dialog.FileName;
+                        return true;
+                    }
+                    catch (Exception e)
+                    {
+                        MainForm.ReportError(e);
+                    }
                 }
             }
             return false;
@@ -201,6 +203,7 @@ namespace PelneLia
                 Point location = graph.PointToScreen(Point.Empty);
                 // A screen capture, so anything covering the chart appears in the copy.
                 graphics.CopyFromScreen(location.X, location.Y, 0, 0, bitmap.Size, CopyPixelOperation.SourceCopy);
+                graphics.Dispose();
                 Clipboard.SetImage(bitmap);
                 return true;
             }

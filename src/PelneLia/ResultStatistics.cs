@@ -193,9 +193,8 @@ namespace PelneLia {
         * If there is no maximum then the result is null.
         */
         public double[] GetVerticalLabels(int maxSize){
-            // Only statistics are computed here, so maxHistogramSize is that of the last histogram
-            // built, which may be out of date.
-            this.CalculateStatistics();
+            // The histogram is brought up to date first, so maxHistogramSize fits the current data.
+            this.CalculateHistogram();
             int[] tmp = new int[] { 1, 2, 5, 10, 20, 50, 100, 200, 500, 1000, 2000, 5000, 10000 };
             int i = 0;
             // Picks the smallest step from the table that gives no more than maxSize labels, for

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using PelneLia.CustomGuiControl;
 using Xunit;
 using Clock = PelneLia.ConfiguredChassis.SignalComponent.ExternalClock;
+using ModuleType = AxrfDllInterface.ModuleType;
 
 namespace PelneLia.Tests
 {
@@ -99,6 +100,21 @@ namespace PelneLia.Tests
 
                 Assert.Equal(Clock.Reference, chassis.SecondarySource.Clock);
                 Assert.True(configuration.CheckStartStatus().Success);
+            });
+        }
+
+        [Fact]
+        public void ChassisIsNeverOfferedASourceSharedWithItself()
+        {
+            UiThread.Run(() =>
+            {
+                var configuration = new Configuration();
+                configuration.CheckPresentHardware();
+                ConfiguredChassis chassis = configuration.SubsystemsForConfiguration(Configuration.SystemType.AXRF4).First();
+                var control = new ChassisConfigurationControl();
+                control.SetConfiguration(chassis, chassis);
+                var sources = (ComboBox)control.Controls.Find("comboSource1", true).Single();
+                Assert.DoesNotContain(sources.Items.Cast<string>(), item => item.StartsWith("Shared with"));
             });
         }
 
@@ -249,6 +265,24 @@ namespace PelneLia.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void ChassisPairsOneSwitchPairAndOffersAxrfLayoutsWithoutASource()
+        {
+            // A 3010/3030 digitizer, no source, a TvRFM/TvRFSM pair and a third switch.
+            var types = new[] { ModuleType.Af3010, ModuleType.Af3030, ModuleType.TvRFM, ModuleType.TvRFSM, ModuleType.TvRFM,
+                ModuleType.TvDRPM, ModuleType.TvDRPM, ModuleType.AfQRPM, ModuleType.AfRFDM };
+            var modules = new Dictionary<ushort, PXIModules.PXIModule>();
+            for (ushort slot = 0; slot < types.Length; slot++)
+            {
+                modules.Add(slot, new PXIModules.PXIModule(new AxrfDllInterface.AXRFDevices.ModuleInfo(1, slot, types[slot], 0, "", "")));
+            }
+            var chassis = new Chassis(modules);
+            Assert.Equal(1, chassis.GetModuleCount(ModuleType.TvRFSM));
+            Assert.Equal(1, chassis.GetModuleCount(ModuleType.TvRFM));
+            Assert.Equal(3, chassis.Muxes.Count);
+            Assert.Equal(new List<Configuration.SystemType> { Configuration.SystemType.AXRF2, Configuration.SystemType.AXRF4 }, chassis.SupportedConfigurations);
         }
     }
 }

@@ -117,11 +117,8 @@ namespace PelneLia.CustomGuiControl
             {
             configuration = config;
             // A chassis is never offered a source shared with itself; in that case the field is
-            // not assigned here.
-            if (!ReferenceEquals(firstSolretecChassis, config))
-                {
-                this.firstSolretecChassis = firstSolretecChassis;
-                }
+            // cleared.
+            this.firstSolretecChassis = ReferenceEquals(firstSolretecChassis, config) ? null : firstSolretecChassis;
 
             // Everything is cleared before the null check, so a null configuration leaves empty
             // lists and no selections. The method then returns without EnableForConfiguration,
@@ -192,9 +189,9 @@ namespace PelneLia.CustomGuiControl
                         }
                     }
                 }
-            if (firstSolretecChassis != null)
+            if (this.firstSolretecChassis != null)
                 {
-                string shared = string.Format(SharedWith, firstSolretecChassis.Description);
+                string shared = string.Format(SharedWith, this.firstSolretecChassis.Description);
                 // The shared entry is stored with a null value.
                 // comboSigSource1_SelectedIndexChanged tells it apart from an unknown key because
                 // the key is present but its value is null.

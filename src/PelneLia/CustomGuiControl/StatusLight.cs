@@ -31,7 +31,10 @@ namespace PelneLia.CustomGuiControl
                 if (picture != null)
                 {
                     picture.SizeMode = PictureBoxSizeMode.StretchImage;
-                    // A tooltip is created per assigned picture, carrying the current text.
+                    // A tooltip is created per assigned picture, carrying the current text; the
+                    // previous one is released.
+                    if (toolTip != null)
+                        toolTip.Dispose();
                     toolTip = new ToolTip();
                     toolTip.SetToolTip(picture, toolTipText);
                 }
