@@ -376,9 +376,9 @@ namespace AxrfDllInterface
             }
             else
             {
-                // The verdict comes from passFail, not from result. Callers that pass a literal 0,
-                // such as CalibrateVector and the noise calls, therefore always get Fail when the
-                // call succeeds.
+                // The verdict comes from passFail, not from result. Calls whose native side gives
+                // no passFail, such as CalibrateVector and the noise calls, pass Pass, so a
+                // successful call gives Pass.
                 calResult = (passFail == (int)AxrfCalResult.Fail ? AxrfCalResult.Fail : AxrfCalResult.Pass);
                 return new AxrfDllStatus();  // Success!
             }
@@ -778,9 +778,9 @@ namespace AxrfDllInterface
 
             overRange = overRangeCheck != 0;
 
-            // A passFail of 0 means any non-negative native return gives Fail. Only a negative
-            // return is distinguished, as Error.
-            return ParseCalResult(dllResult, 0, ref calResult);
+            // The native call gives no passFail: any non-negative native return gives Pass and a
+            // negative return gives Error.
+            return ParseCalResult(dllResult, (int)AxrfCalResult.Pass, ref calResult);
         }
 
         /// <summary>
@@ -854,9 +854,8 @@ namespace AxrfDllInterface
         /// <returns></returns>
         public static AxrfDllStatus NoiseCalMeasure(AxrfNoiseMode mode, ushort digitizerIndex, ushort channelIndex, ushort freqIndex, ref double noisePower, ref AxrfCalResult calResult)
         {
-            // A passFail of 0 means a successful measurement is reported as Fail in calResult.
-            // Only the status and noisePower carry the real outcome.
-            return ParseCalResult(DoNoiseCalMeasure(channelIndex, digitizerIndex, freqIndex, mode, ref noisePower), 0, ref calResult);
+            // The native call gives no passFail, so a successful measurement is reported as Pass.
+            return ParseCalResult(DoNoiseCalMeasure(channelIndex, digitizerIndex, freqIndex, mode, ref noisePower), (int)AxrfCalResult.Pass, ref calResult);
         }
 
         /// <summary>
@@ -870,9 +869,8 @@ namespace AxrfDllInterface
         /// <returns></returns>
         public static AxrfDllStatus GetNoiseENR(ushort digitizerIndex, ushort channelIndex, ushort freqIndex, ref double enr, ref AxrfCalResult calResult)
         {
-            // Same as NoiseCalMeasure: a successful call gives calResult Fail. Use the status and
-            // enr instead.
-            return ParseCalResult(DoGetNoiseENR(channelIndex, digitizerIndex, freqIndex, ref enr), 0, ref calResult);
+            // Same as NoiseCalMeasure: a successful call gives calResult Pass.
+            return ParseCalResult(DoGetNoiseENR(channelIndex, digitizerIndex, freqIndex, ref enr), (int)AxrfCalResult.Pass, ref calResult);
         }
 
         /// <summary>

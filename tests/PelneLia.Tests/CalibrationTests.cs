@@ -138,6 +138,7 @@ namespace PelneLia.Tests
                     Assert.Equal(8, prompts.Count);
                     Assert.True(observer.End.Success);
                     Assert.Equal(expected, observer.Results.Count);
+                    Assert.All(observer.Results, r => Assert.Equal(AxrfCalibrateDll.AxrfCalResult.Pass, r.CalResult));
                     Assert.Equal(new[] { vector.FileName }, observer.Written);
                 }
                 else
@@ -157,6 +158,7 @@ namespace PelneLia.Tests
             Observer observer = Run(noise, channels);
 
             Assert.True(observer.End.Success);
+            Assert.All(observer.Results, r => Assert.Equal(AxrfCalibrateDll.AxrfCalResult.Pass, r.CalResult));
             var results = observer.Results.Cast<CalibrateNoise.CalibrateNoiseResultEvent>().ToList();
             Func<CalibrateNoise.Test, ushort, double, double> power = (test, channel, frequency) =>
                 results.Single(r => r.Test == test && r.Channel == channel && r.Frequency == frequency).Power;
