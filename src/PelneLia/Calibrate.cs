@@ -30,7 +30,8 @@ namespace PelneLia
         /// </summary>
         private static bool calHasBeenSetUp = false;
         /// <summary>
-        /// Sample count read before calibration changed it, so Reset can put it back.
+        /// Sample count read before calibration changed it, so Reset can put it back; 0 until
+        /// read since the last Reset.
         /// </summary>
         private static uint previousSampleCount = 0;
         
@@ -573,6 +574,7 @@ namespace PelneLia
                     AxrfDllInterface.AxrfDll.ResetRfPortModule(chanIndex);
                 }
                 channelsToReset = null;
+                previousSampleCount = 0;
                 calHasBeenSetUp = false;
             }
         }
@@ -776,8 +778,11 @@ namespace PelneLia
                 // Setup standard number of sample for cal (minimum frequency resolution)
                 if (setSamples)
                 {
-                    // The current count is saved before overwriting so Reset can restore it.
-                    previousSampleCount = AxrfDllInterface.AxrfDll.GetMeasureSamples();
+                    // The current count is saved before overwriting so Reset can restore it. A
+                    // later run before Reset keeps the saved count rather than the one set here;
+                    // the default saved by a noise run stands for the unchanged count.
+                    if (previousSampleCount == 0 || previousSampleCount == kDefaultSampleCount)
+                        previousSampleCount = AxrfDllInterface.AxrfDll.GetMeasureSamples();
                     status = AxrfDllInterface.AxrfDll.SetMeasureSamples(AxrfDllInterface.DigitizerIndex.Primary, kDefaultSampleCount);
                     if (!status.Success)
                     {

@@ -205,12 +205,18 @@ namespace PelneLia.Tests
                     }
                 };
             }
+            // The operator's sample count, which scalar and vector calibration change, comes back
+            // once the sequence is reset.
+            Assert.True(AxrfDll.SetMeasureSamples(DigitizerIndex.Primary, 4096).Success);
             Assert.True(sequence[0].Start().Success);
             Assert.True(done.WaitOne(60000));
             Calibrate.Reset();
+            uint samples = AxrfDll.GetMeasureSamples();
+            AxrfDll.SetMeasureSamples(DigitizerIndex.Primary, 2048);
 
             Assert.Equal(sequence.Length, current);
             Assert.Equal(sequence.Select(c => c.FileName), written);
+            Assert.Equal(4096u, samples);
         }
 
         [Fact]
