@@ -423,15 +423,15 @@ namespace AxrfDllInterface
                 // There are three results to read - for each calibration mode
                 AxrfCalMode[] modes = new AxrfCalMode[] { AxrfCalMode.CalModeScalar, AxrfCalMode.CalModeVector, AxrfCalMode.CalModeNoise };
 
-                // Loop through these modes, performing a separate call for each one
-                for (int i = 0; i < modes.Length; i++)
+                // Loop through these modes, performing a separate call for each one, until one
+                // fails
+                for (int i = 0; i < modes.Length && status.Success; i++)
                 {
                     // The mode is recorded even when the native call fails. In that case partial
                     // and valid keep whatever the caller put in.
                     states[i].mode = modes[i];
                     status = new AxrfDllStatus(DoIsCalDataValid(state, modes[i], ref result));
-                    // The returned status reflects only the last mode queried. An earlier failure
-                    // is overwritten if a later call succeeds.
+                    // A failure ends the loop and is the returned status.
                     if (status.Success)
                     {
                         // Set partial if bit 18 is set
@@ -1133,16 +1133,19 @@ namespace AxrfDllInterface
                 // For two attenuators per module, index 3 gives 8 + 3 = 11, which is
                 // coDrpmAttenuator2_2.
                 int baseNum = (quadPortModule) ? (int)CheckedObject.coQrpmAttenuator1_1 : (int)CheckedObject.coDrpmAttenuator1_1;
-                // The lists are filled even if the native call fails. The status is only returned
-                // afterwards.
-                for (index = 0; index < (portModules * attenuatorsPerModule); ++index)
+                // The lists are filled only if the native call succeeds, so on failure the caller
+                // gets empty lists.
+                if (new AxrfDllStatus(status).Success)
                 {
-                    // Only exactly 0 or 1 is classified. Any other value is left out of both
-                    // lists.
-                    if (attenuatorPass[index] == 0)
-                        failedAttenuators.Add((CheckedObject)(index + baseNum));
-                    else if (attenuatorPass[index] == 1)
-                        passedAttenuators.Add((CheckedObject)(index + baseNum));
+                    for (index = 0; index < (portModules * attenuatorsPerModule); ++index)
+                    {
+                        // Only exactly 0 or 1 is classified. Any other value is left out of both
+                        // lists.
+                        if (attenuatorPass[index] == 0)
+                            failedAttenuators.Add((CheckedObject)(index + baseNum));
+                        else if (attenuatorPass[index] == 1)
+                            passedAttenuators.Add((CheckedObject)(index + baseNum));
+                    }
                 }
 
                 return new AxrfDllStatus(status);
