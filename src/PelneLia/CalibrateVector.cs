@@ -51,7 +51,11 @@ namespace PelneLia
 
         protected override void PrepareFirst()
         {
-            ReadRangeDetails();
+            if (!ReadRangeDetails())
+            {
+                throw new WorkerException(new AxrfDllInterface.AxrfDllStatus(AxrfDllInterface.AxrfDllStatus.ErrorCode.afAXRF_eUnknownError),
+                    "AxrfCalibrateDll.GetNumberOfVectorRanges call failed");
+            }
         }
 
         #region Support events and classes
