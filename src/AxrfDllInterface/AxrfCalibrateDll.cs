@@ -376,9 +376,9 @@ namespace AxrfDllInterface
             }
             else
             {
-                // The verdict comes from passFail, not from result. Callers that pass a literal 0,
-                // such as CalibrateVector and the noise calls, therefore always get Fail when the
-                // call succeeds.
+                // The verdict comes from passFail, not from result. Calls whose native side gives
+                // no passFail, such as CalibrateVector and the noise calls, pass Pass, so a
+                // successful call gives Pass.
                 calResult = (passFail == (int)AxrfCalResult.Fail ? AxrfCalResult.Fail : AxrfCalResult.Pass);
                 return new AxrfDllStatus();  // Success!
             }
@@ -423,15 +423,15 @@ namespace AxrfDllInterface
                 // There are three results to read - for each calibration mode
                 AxrfCalMode[] modes = new AxrfCalMode[] { AxrfCalMode.CalModeScalar, AxrfCalMode.CalModeVector, AxrfCalMode.CalModeNoise };
 
-                // Loop through these modes, performing a separate call for each one
-                for (int i = 0; i < modes.Length; i++)
+                // Loop through these modes, performing a separate call for each one, until one
+                // fails
+                for (int i = 0; i < modes.Length && status.Success; i++)
                 {
                     // The mode is recorded even when the native call fails. In that case partial
                     // and valid keep whatever the caller put in.
                     states[i].mode = modes[i];
                     status = new AxrfDllStatus(DoIsCalDataValid(state, modes[i], ref result));
-                    // The returned status reflects only the last mode queried. An earlier failure
-                    // is overwritten if a later call succeeds.
+                    // A failure ends the loop and is the returned status.
                     if (status.Success)
                     {
                         // Set partial if bit 18 is set
@@ -778,9 +778,9 @@ namespace AxrfDllInterface
 
             overRange = overRangeCheck != 0;
 
-            // A passFail of 0 means any non-negative native return gives Fail. Only a negative
-            // return is distinguished, as Error.
-            return ParseCalResult(dllResult, 0, ref calResult);
+            // The native call gives no passFail: any non-negative native return gives Pass and a
+            // negative return gives Error.
+            return ParseCalResult(dllResult, (int)AxrfCalResult.Pass, ref calResult);
         }
 
         /// <summary>
@@ -854,9 +854,8 @@ namespace AxrfDllInterface
         /// <returns></returns>
         public static AxrfDllStatus NoiseCalMeasure(AxrfNoiseMode mode, ushort digitizerIndex, ushort channelIndex, ushort freqIndex, ref double noisePower, ref AxrfCalResult calResult)
         {
-            // A passFail of 0 means a successful measurement is reported as Fail in calResult.
-            // Only the status and noisePower carry the real outcome.
-            return ParseCalResult(DoNoiseCalMeasure(channelIndex, digitizerIndex, freqIndex, mode, ref noisePower), 0, ref calResult);
+            // The native call gives no passFail, so a successful measurement is reported as Pass.
+            return ParseCalResult(DoNoiseCalMeasure(channelIndex, digitizerIndex, freqIndex, mode, ref noisePower), (int)AxrfCalResult.Pass, ref calResult);
         }
 
         /// <summary>
@@ -870,9 +869,8 @@ namespace AxrfDllInterface
         /// <returns></returns>
         public static AxrfDllStatus GetNoiseENR(ushort digitizerIndex, ushort channelIndex, ushort freqIndex, ref double enr, ref AxrfCalResult calResult)
         {
-            // Same as NoiseCalMeasure: a successful call gives calResult Fail. Use the status and
-            // enr instead.
-            return ParseCalResult(DoGetNoiseENR(channelIndex, digitizerIndex, freqIndex, ref enr), 0, ref calResult);
+            // Same as NoiseCalMeasure: a successful call gives calResult Pass.
+            return ParseCalResult(DoGetNoiseENR(channelIndex, digitizerIndex, freqIndex, ref enr), (int)AxrfCalResult.Pass, ref calResult);
         }
 
         /// <summary>
@@ -1135,16 +1133,19 @@ namespace AxrfDllInterface
                 // For two attenuators per module, index 3 gives 8 + 3 = 11, which is
                 // coDrpmAttenuator2_2.
                 int baseNum = (quadPortModule) ? (int)CheckedObject.coQrpmAttenuator1_1 : (int)CheckedObject.coDrpmAttenuator1_1;
-                // The lists are filled even if the native call fails. The status is only returned
-                // afterwards.
-                for (index = 0; index < (portModules * attenuatorsPerModule); ++index)
+                // The lists are filled only if the native call succeeds, so on failure the caller
+                // gets empty lists.
+                if (new AxrfDllStatus(status).Success)
                 {
-                    // Only exactly 0 or 1 is classified. Any other value is left out of both
-                    // lists.
-                    if (attenuatorPass[index] == 0)
-                        failedAttenuators.Add((CheckedObject)(index + baseNum));
-                    else if (attenuatorPass[index] == 1)
-                        passedAttenuators.Add((CheckedObject)(index + baseNum));
+                    for (index = 0; index < (portModules * attenuatorsPerModule); ++index)
+                    {
+                        // Only exactly 0 or 1 is classified. Any other value is left out of both
+                        // lists.
+                        if (attenuatorPass[index] == 0)
+                            failedAttenuators.Add((CheckedObject)(index + baseNum));
+                        else if (attenuatorPass[index] == 1)
+                            passedAttenuators.Add((CheckedObject)(index + baseNum));
+                    }
                 }
 
                 return new AxrfDllStatus(status);

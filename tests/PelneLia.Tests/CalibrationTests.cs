@@ -138,6 +138,7 @@ namespace PelneLia.Tests
                     Assert.Equal(8, prompts.Count);
                     Assert.True(observer.End.Success);
                     Assert.Equal(expected, observer.Results.Count);
+                    Assert.All(observer.Results, r => Assert.Equal(AxrfCalibrateDll.AxrfCalResult.Pass, r.CalResult));
                     Assert.Equal(new[] { vector.FileName }, observer.Written);
                 }
                 else
@@ -157,6 +158,7 @@ namespace PelneLia.Tests
             Observer observer = Run(noise, channels);
 
             Assert.True(observer.End.Success);
+            Assert.All(observer.Results, r => Assert.Equal(AxrfCalibrateDll.AxrfCalResult.Pass, r.CalResult));
             var results = observer.Results.Cast<CalibrateNoise.CalibrateNoiseResultEvent>().ToList();
             Func<CalibrateNoise.Test, ushort, double, double> power = (test, channel, frequency) =>
                 results.Single(r => r.Test == test && r.Channel == channel && r.Frequency == frequency).Power;
@@ -203,12 +205,18 @@ namespace PelneLia.Tests
                     }
                 };
             }
+            // The operator's sample count, which scalar and vector calibration change, comes back
+            // once the sequence is reset.
+            Assert.True(AxrfDll.SetMeasureSamples(DigitizerIndex.Primary, 4096).Success);
             Assert.True(sequence[0].Start().Success);
             Assert.True(done.WaitOne(60000));
             Calibrate.Reset();
+            uint samples = AxrfDll.GetMeasureSamples();
+            AxrfDll.SetMeasureSamples(DigitizerIndex.Primary, 2048);
 
             Assert.Equal(sequence.Length, current);
             Assert.Equal(sequence.Select(c => c.FileName), written);
+            Assert.Equal(4096u, samples);
         }
 
         [Fact]
