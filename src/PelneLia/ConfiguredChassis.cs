@@ -314,8 +314,7 @@ namespace PelneLia
 
                 if (!PrimarySource.CanBePrimary)
                 {
-                    // This adds an error but leaves valid unchanged, so the list can hold errors
-                    // while Valid is still true.
+                    valid = false;
                     validationErrors.Add("Module type not permitted as primary source");
                 }
             }

@@ -54,11 +54,12 @@ namespace PelneLia.Tests
         }
 
         [Theory]
-        [InlineData(Clock.Unknown, false, false, "Secondary source has no reference clock mode specified")]
-        [InlineData(Clock.Reference, false, false, "No more than one clock reference allowed in subsystem")]
-        [InlineData(Clock.Terminated, true, false, "Secondary source may not be same module as primary source")]
-        [InlineData(Clock.Terminated, false, true, "Port module specified in multiple locations")]
-        public void InvalidWiringIsRefusedWithItsReason(Clock secondaryClock, bool secondaryIsPrimary, bool samePortModule, string error)
+        [InlineData(Clock.Unknown, false, false, false, "Secondary source has no reference clock mode specified")]
+        [InlineData(Clock.Reference, false, false, false, "No more than one clock reference allowed in subsystem")]
+        [InlineData(Clock.Terminated, true, false, false, "Secondary source may not be same module as primary source")]
+        [InlineData(Clock.Terminated, false, true, false, "Port module specified in multiple locations")]
+        [InlineData(Clock.Terminated, false, false, true, "Module type not permitted as primary source")]
+        public void InvalidWiringIsRefusedWithItsReason(Clock secondaryClock, bool secondaryIsPrimary, bool samePortModule, bool sourcesSwapped, string error)
         {
             Configuration configuration = SimulatedSystem.Initialise(Configuration.SystemType.AXRF4);
             ConfiguredChassis chassis = configuration.GetConfiguredChassis(0);
@@ -71,6 +72,12 @@ namespace PelneLia.Tests
             if (samePortModule)
             {
                 chassis.SetPortModule(1, chassis.GetPortModule(0));
+            }
+            if (sourcesSwapped)
+            {
+                ConfiguredChassis.SignalComponent primary = chassis.PrimarySource;
+                chassis.PrimarySource = chassis.SecondarySource;
+                chassis.SecondarySource = primary;
             }
 
             Assert.Contains(error, chassis.ValidationErrors);
