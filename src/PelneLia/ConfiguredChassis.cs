@@ -425,7 +425,8 @@ namespace PelneLia
                     }
                 }
 
-                if (SecondaryDigitizer.Clock == SignalComponent.ExternalClock.Reference)
+                if (SecondaryDigitizer.Clock == SignalComponent.ExternalClock.Reference &&
+                    !configuredSources.Any(s => s != null && s.Component == SecondaryDigitizer.Component))
                 {
                     ++dcCount;
                 }
@@ -443,8 +444,8 @@ namespace PelneLia
                     }
                 }
 
-                // Unlike the primary digitizer, a shared secondary digitizer has already been
-                // counted above, whatever it is shared with.
+                // As for the primary digitizer, a secondary digitizer shared with a source was
+                // counted in its source role, not above.
                 if (SecondaryDigitizer.Component.IsComponentType(Chassis.ComponentType.SourceDigitizer))
                 {
                     // source/digitizers must agree on external clock mode
