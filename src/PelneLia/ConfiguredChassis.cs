@@ -609,7 +609,8 @@ namespace PelneLia
         /// <summary>
         /// Moves the lowest-slot AfRFDM mux, the lowest NiVST source and digitizer, the lowest
         /// Ni5652 if there is one, and half the AfQRPM modules into a new low-half sibling. This
-        /// instance becomes the high half. All assignments on both halves are cleared.
+        /// instance becomes the high half. All assignments on both halves are cleared, and both
+        /// halves are validated again.
         /// </summary>
         public ConfiguredChassis Split(Configuration.SystemType type)
         {
@@ -637,14 +638,11 @@ namespace PelneLia
             {
                 if (sc.Component.Main.Type == ModuleType.NiVST)
                 {
-                    // The handler swap happens on every new minimum found. Earlier candidates that
-                    // are later passed over have already been detached from this instance and
-                    // attached to the sibling, yet they stay in this list.
+                    // Only the module finally chosen has its handler moved to the sibling, after
+                    // the search.
                     if (csmMod == null || sc.Component.Main.Slot < csmMod.Component.Main.Slot)
                     {
                         csmMod = sc;
-                        csmMod.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
-                        csmMod.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
                     }
                 }
                 else if (sc.Component.Main.Type == ModuleType.Ni5652)
@@ -652,17 +650,19 @@ namespace PelneLia
                     if (fiveSixFiveTwoMod == null || sc.Component.Main.Slot < fiveSixFiveTwoMod.Component.Main.Slot)
                     {
                         fiveSixFiveTwoMod = sc;
-                        fiveSixFiveTwoMod.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
-                        fiveSixFiveTwoMod.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
                     }
                 }
             }
             this.sibling.sourceComponents.Add(csmMod);
             this.sourceComponents.Remove(csmMod);
+            csmMod.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
+            csmMod.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
             if (fiveSixFiveTwoMod != null)
             {
                 this.sibling.sourceComponents.Add(fiveSixFiveTwoMod);
                 this.sourceComponents.Remove(fiveSixFiveTwoMod);
+                fiveSixFiveTwoMod.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
+                fiveSixFiveTwoMod.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
             }
 
             SignalComponent digCsmMod = null;
@@ -670,18 +670,21 @@ namespace PelneLia
             {
                 if (sc.Component.Main.Type == ModuleType.NiVST)
                 {
-                    // For a source/digitizer module, this is the same wrapper moved above. The -=
-                    // here finds nothing to remove, and += adds a second sibling handler.
                     if (digCsmMod == null || sc.Component.Main.Slot < digCsmMod.Component.Main.Slot)
                     {
                         digCsmMod = sc;
-                        digCsmMod.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
-                        digCsmMod.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
                     }
                 }
             }
             this.sibling.digitizerComponents.Add(digCsmMod);
             this.digitizerComponents.Remove(digCsmMod);
+            // For a source/digitizer module, this is the same wrapper moved above, whose handler
+            // has already moved.
+            if (digCsmMod != csmMod)
+            {
+                digCsmMod.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
+                digCsmMod.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
+            }
 
             UInt16 nQrpms = this.chassis.GetModuleCount(ModuleType.AfQRPM);
             // Each pass moves the lowest-slot QRPM still left, so the sibling gets the lowest half
@@ -697,13 +700,13 @@ namespace PelneLia
                         if (qrpm == null || pc.Component.Main.Slot < qrpm.Component.Main.Slot)
                         {
                             qrpm = pc;
-                            qrpm.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
-                            qrpm.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
                         }
                     }
                 }
                 this.sibling.portComponents.Add(qrpm);
                 this.portComponents.Remove(qrpm);
+                qrpm.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
+                qrpm.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
             }
 
             for (int i = 0; i < 2; i++)
@@ -724,6 +727,8 @@ namespace PelneLia
             // had when Split ran. Later subscriptions are not shared.
             this.sibling.OnConfigurationChange = this.OnConfigurationChange;
             this.sibling.sibling = this;
+            this.sibling.Validate();
+            Validate();
 
             return this.sibling;
         }
@@ -731,12 +736,22 @@ namespace PelneLia
         /// <summary>
         /// Called on either half, it pulls every module back into this instance, which becomes full
         /// again. The other half becomes merged, which reports type None and no supported
-        /// configurations. Component handlers still point at whichever half they were last moved
-        /// to.
+        /// configurations. The other half's components report to this instance again.
         /// </summary>
         public void Merge()
         {
             if (!this.IsSplit) { return; }
+            // A source/digitizer wrapper sits in both lists, so its handler is moved once.
+            foreach (SignalComponent sc in this.sibling.sourceComponents.Union(this.sibling.digitizerComponents))
+            {
+                sc.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
+                sc.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
+            }
+            foreach (PortComponent pc in this.sibling.portComponents)
+            {
+                pc.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
+                pc.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
+            }
             this.muxComponents.AddRange(this.sibling.muxComponents);
             this.sibling.muxComponents.Clear();            
             this.sourceComponents.AddRange(this.sibling.sourceComponents);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using AxrfDllInterface;
 using PelneLia.CustomGuiControl;
 using Xunit;
 using Clock = PelneLia.ConfiguredChassis.SignalComponent.ExternalClock;
@@ -12,7 +13,8 @@ namespace PelneLia.Tests
     /// <summary>
     /// The Configuration tab's jobs, through Configuration, ConfigurationFile and Settings as
     /// MainForm joins them. A small de-embedding file is put under the calibration folder and left
-    /// there, since a saved configuration may name it.
+    /// there, since a saved configuration may name it. Layouts the simulated chassis does not offer
+    /// are built from their modules.
     /// </summary>
     public class ConfigurationTests
     {
@@ -83,6 +85,38 @@ namespace PelneLia.Tests
             Assert.Contains(error, chassis.ValidationErrors);
             Assert.False(configuration.HasValidConfiguration);
             Assert.False(configuration.IsInitilaised);
+        }
+
+        [Fact]
+        public void SplitAndMergedHalvesJudgeTheModulesTheyHold()
+        {
+            ConfiguredChassis chassis = BuiltChassis(1, ModuleType.NiVST, ModuleType.AfRFDM, ModuleType.AfQRPM,
+                ModuleType.NiVST, ModuleType.AfRFDM, ModuleType.AfQRPM);
+            chassis.Type = Configuration.SystemType.AXRFQ4;
+            chassis.PrimarySource = chassis.Sources[0];
+            chassis.PrimarySource.Clock = Clock.Reference;
+            chassis.PrimaryDigitizer = chassis.PrimarySource;
+            chassis.Mux = chassis.Muxes[0];
+            chassis.SetPortModule(0, chassis.PortModules[0]);
+            Assert.True(chassis.Valid);
+
+            // Splitting clears the choices of both halves.
+            ConfiguredChassis low = chassis.Split(Configuration.SystemType.AXRFQ4_4);
+            Assert.False(chassis.Valid);
+            Assert.Contains("Primary source not specified", low.ValidationErrors);
+
+            // A module of the low half is judged by the chassis it is merged back into.
+            ConfiguredChassis.SignalComponent lowSource = low.Sources.Single();
+            chassis.Merge();
+            chassis.PrimarySource = lowSource;
+            lowSource.Clock = Clock.Unknown;
+            Assert.Contains("Primary source has no reference clock mode specified", chassis.ValidationErrors);
+
+            // The merge lists the high slots first; split again, they still report to this half.
+            chassis.Split(Configuration.SystemType.AXRFQ4_4);
+            chassis.PrimarySource = chassis.Sources.Single();
+            chassis.PrimarySource.Clock = Clock.Reference;
+            Assert.DoesNotContain("Primary source has no reference clock mode specified", chassis.ValidationErrors);
         }
 
         [Fact]
@@ -256,6 +290,20 @@ namespace PelneLia.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        /// <summary>
+        /// A chassis with the given modules from slot 2 on, as a scan reports them.
+        /// </summary>
+        static ConfiguredChassis BuiltChassis(ushort chassisId, params ModuleType[] types)
+        {
+            var modules = new Dictionary<ushort, PXIModules.PXIModule>();
+            for (ushort slot = 2; slot < types.Length + 2; slot++)
+            {
+                ModuleType type = types[slot - 2];
+                modules[slot] = new PXIModules.PXIModule(new AXRFDevices.ModuleInfo(chassisId, slot, type, 0, type.ToString(), ""));
+            }
+            return new ConfiguredChassis(new Chassis(modules));
         }
     }
 }
