@@ -1017,10 +1017,9 @@ namespace PelneLia
         {
             if (portModuleIndex >= RequiredPortModules) { return false; }
             if (module != null && !portComponents.Contains(module)) { return false; }
-            // Replacement is refused when the module already in the slot is of the wrong family (Q
-            // or not) for the type. The incoming module itself is not checked.
-            if (configuredPortComponents[portModuleIndex] != null &&
-                configuredPortComponents[portModuleIndex].IsQ != Configuration.IsQType(this.Type)) { return false; }
+            // A module of the wrong family (Q or not) for the type is refused.
+            if (module != null &&
+                module.IsQ != Configuration.IsQType(this.Type)) { return false; }
             changed = (configuredPortComponents[portModuleIndex] != module);
             configuredPortComponents[portModuleIndex] = module;
             Validate();
@@ -1063,9 +1062,9 @@ namespace PelneLia
         {
             get
             {
-                // Assumes every pool module has the same port count as the first. An empty pool
-                // defaults to 2.
-                return (UInt16)(portComponents.Count > 0 ? portComponents[0].Ports : 2); 
+                // Takes the port count of the first pool module of the type's family (Q or not). An
+                // empty pool defaults to 2.
+                return (UInt16)(PortModules.Count > 0 ? PortModules[0].Ports : 2); 
             }
         }
 

@@ -120,6 +120,23 @@ namespace PelneLia.Tests
         }
 
         [Fact]
+        public void PortModulesOfTheOtherFamilyAreLeftOut()
+        {
+            // The Q module sits in the lower slot.
+            ConfiguredChassis chassis = BuiltChassis(1, ModuleType.NiVST, ModuleType.AfRFDM, ModuleType.AfQRPM, ModuleType.TvDRPM);
+            var qrpm = (ConfiguredChassis.PortComponent)chassis.GetComponentInSlot(4);
+            var drpm = (ConfiguredChassis.PortComponent)chassis.GetComponentInSlot(5);
+            chassis.Type = Configuration.SystemType.AXRFQ4;
+            Assert.True(chassis.SetPortModule(0, qrpm));
+
+            // Changed to AXRF 2, the Q module left in the slot can be replaced, and not put back.
+            chassis.Type = Configuration.SystemType.AXRF2;
+            Assert.Equal(2, chassis.TotalPorts);
+            Assert.True(chassis.SetPortModule(0, drpm));
+            Assert.False(chassis.SetPortModule(0, qrpm));
+        }
+
+        [Fact]
         public void SecondarySourceTakesTheClockClickedOnTheTab()
         {
             UiThread.Run(() =>
