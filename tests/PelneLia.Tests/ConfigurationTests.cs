@@ -88,6 +88,22 @@ namespace PelneLia.Tests
         }
 
         [Fact]
+        public void SharedSourceIsJudgedWhenChosen()
+        {
+            ConfiguredChassis first = BuiltChassis(1, ModuleType.NiVST, ModuleType.TvDRPM);
+            ConfiguredChassis second = BuiltChassis(2, ModuleType.NiVST, ModuleType.TvDRPM);
+            first.Type = Configuration.SystemType.AXRF2;
+            second.Type = Configuration.SystemType.AXRF2;
+            var validity = new List<bool>();
+            second.OnConfigurationChange += (s, e) => validity.Add(e.Valid);
+
+            // Both chassis' modules start on the reference clock.
+            second.SharedSourceChassis = first;
+            Assert.Equal(new[] { false }, validity);
+            Assert.Contains("No more than one clock reference allowed in subsystem", second.ValidationErrors);
+        }
+
+        [Fact]
         public void SplitAndMergedHalvesJudgeTheModulesTheyHold()
         {
             ConfiguredChassis chassis = BuiltChassis(1, ModuleType.NiVST, ModuleType.AfRFDM, ModuleType.AfQRPM,
