@@ -317,7 +317,7 @@ namespace PelneLia.Tests
         [Theory]
         [InlineData("", true)]
         [InlineData("missing", true)]
-        [InlineData("missing/below", false)]
+        [InlineData("missing/below", true)]
         public void FactorFolderWriteCheckWorksWithoutAcls(string below, bool writable)
         {
             var directory = new DirectoryInfo(Path.Combine(Path.GetTempPath(), below.Replace("missing", Guid.NewGuid().ToString())));

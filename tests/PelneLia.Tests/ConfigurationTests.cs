@@ -3,17 +3,18 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using AxrfDllInterface;
 using PelneLia.CustomGuiControl;
 using Xunit;
 using Clock = PelneLia.ConfiguredChassis.SignalComponent.ExternalClock;
-using ModuleType = AxrfDllInterface.ModuleType;
 
 namespace PelneLia.Tests
 {
     /// <summary>
     /// The Configuration tab's jobs, through Configuration, ConfigurationFile and Settings as
     /// MainForm joins them. A small de-embedding file is put under the calibration folder and left
-    /// there, since a saved configuration may name it.
+    /// there, since a saved configuration may name it. Layouts the simulated chassis does not offer
+    /// are built from their modules.
     /// </summary>
     public class ConfigurationTests
     {
@@ -55,11 +56,12 @@ namespace PelneLia.Tests
         }
 
         [Theory]
-        [InlineData(Clock.Unknown, false, false, "Secondary source has no reference clock mode specified")]
-        [InlineData(Clock.Reference, false, false, "No more than one clock reference allowed in subsystem")]
-        [InlineData(Clock.Terminated, true, false, "Secondary source may not be same module as primary source")]
-        [InlineData(Clock.Terminated, false, true, "Port module specified in multiple locations")]
-        public void InvalidWiringIsRefusedWithItsReason(Clock secondaryClock, bool secondaryIsPrimary, bool samePortModule, string error)
+        [InlineData(Clock.Unknown, false, false, false, "Secondary source has no reference clock mode specified")]
+        [InlineData(Clock.Reference, false, false, false, "No more than one clock reference allowed in subsystem")]
+        [InlineData(Clock.Terminated, true, false, false, "Secondary source may not be same module as primary source")]
+        [InlineData(Clock.Terminated, false, true, false, "Port module specified in multiple locations")]
+        [InlineData(Clock.Terminated, false, false, true, "Module type not permitted as primary source")]
+        public void InvalidWiringIsRefusedWithItsReason(Clock secondaryClock, bool secondaryIsPrimary, bool samePortModule, bool sourcesSwapped, string error)
         {
             Configuration configuration = SimulatedSystem.Initialise(Configuration.SystemType.AXRF4);
             ConfiguredChassis chassis = configuration.GetConfiguredChassis(0);
@@ -73,10 +75,81 @@ namespace PelneLia.Tests
             {
                 chassis.SetPortModule(1, chassis.GetPortModule(0));
             }
+            if (sourcesSwapped)
+            {
+                ConfiguredChassis.SignalComponent primary = chassis.PrimarySource;
+                chassis.PrimarySource = chassis.SecondarySource;
+                chassis.SecondarySource = primary;
+            }
 
             Assert.Contains(error, chassis.ValidationErrors);
             Assert.False(configuration.HasValidConfiguration);
             Assert.False(configuration.IsInitilaised);
+        }
+
+        [Fact]
+        public void SharedSourceIsJudgedWhenChosen()
+        {
+            ConfiguredChassis first = BuiltChassis(1, ModuleType.NiVST, ModuleType.TvDRPM);
+            ConfiguredChassis second = BuiltChassis(2, ModuleType.NiVST, ModuleType.TvDRPM);
+            first.Type = Configuration.SystemType.AXRF2;
+            second.Type = Configuration.SystemType.AXRF2;
+            var validity = new List<bool>();
+            second.OnConfigurationChange += (s, e) => validity.Add(e.Valid);
+
+            // Both chassis' modules start on the reference clock.
+            second.SharedSourceChassis = first;
+            Assert.Equal(new[] { false }, validity);
+            Assert.Contains("No more than one clock reference allowed in subsystem", second.ValidationErrors);
+        }
+
+        [Fact]
+        public void SplitAndMergedHalvesJudgeTheModulesTheyHold()
+        {
+            ConfiguredChassis chassis = BuiltChassis(1, ModuleType.NiVST, ModuleType.AfRFDM, ModuleType.AfQRPM,
+                ModuleType.NiVST, ModuleType.AfRFDM, ModuleType.AfQRPM);
+            chassis.Type = Configuration.SystemType.AXRFQ4;
+            chassis.PrimarySource = chassis.Sources[0];
+            chassis.PrimarySource.Clock = Clock.Reference;
+            chassis.PrimaryDigitizer = chassis.PrimarySource;
+            chassis.Mux = chassis.Muxes[0];
+            chassis.SetPortModule(0, chassis.PortModules[0]);
+            Assert.True(chassis.Valid);
+
+            // Splitting clears the choices of both halves.
+            ConfiguredChassis low = chassis.Split(Configuration.SystemType.AXRFQ4_4);
+            Assert.False(chassis.Valid);
+            Assert.Contains("Primary source not specified", low.ValidationErrors);
+
+            // A module of the low half is judged by the chassis it is merged back into.
+            ConfiguredChassis.SignalComponent lowSource = low.Sources.Single();
+            chassis.Merge();
+            chassis.PrimarySource = lowSource;
+            lowSource.Clock = Clock.Unknown;
+            Assert.Contains("Primary source has no reference clock mode specified", chassis.ValidationErrors);
+
+            // The merge lists the high slots first; split again, they still report to this half.
+            chassis.Split(Configuration.SystemType.AXRFQ4_4);
+            chassis.PrimarySource = chassis.Sources.Single();
+            chassis.PrimarySource.Clock = Clock.Reference;
+            Assert.DoesNotContain("Primary source has no reference clock mode specified", chassis.ValidationErrors);
+        }
+
+        [Fact]
+        public void PortModulesOfTheOtherFamilyAreLeftOut()
+        {
+            // The Q module sits in the lower slot.
+            ConfiguredChassis chassis = BuiltChassis(1, ModuleType.NiVST, ModuleType.AfRFDM, ModuleType.AfQRPM, ModuleType.TvDRPM);
+            var qrpm = (ConfiguredChassis.PortComponent)chassis.GetComponentInSlot(4);
+            var drpm = (ConfiguredChassis.PortComponent)chassis.GetComponentInSlot(5);
+            chassis.Type = Configuration.SystemType.AXRFQ4;
+            Assert.True(chassis.SetPortModule(0, qrpm));
+
+            // Changed to AXRF 2, the Q module left in the slot can be replaced, and not put back.
+            chassis.Type = Configuration.SystemType.AXRF2;
+            Assert.Equal(2, chassis.TotalPorts);
+            Assert.True(chassis.SetPortModule(0, drpm));
+            Assert.False(chassis.SetPortModule(0, qrpm));
         }
 
         [Fact]
@@ -276,13 +349,27 @@ namespace PelneLia.Tests
             var modules = new Dictionary<ushort, PXIModules.PXIModule>();
             for (ushort slot = 0; slot < types.Length; slot++)
             {
-                modules.Add(slot, new PXIModules.PXIModule(new AxrfDllInterface.AXRFDevices.ModuleInfo(1, slot, types[slot], 0, "", "")));
+                modules.Add(slot, new PXIModules.PXIModule(new AXRFDevices.ModuleInfo(1, slot, types[slot], 0, "", "")));
             }
             var chassis = new Chassis(modules);
             Assert.Equal(1, chassis.GetModuleCount(ModuleType.TvRFSM));
             Assert.Equal(1, chassis.GetModuleCount(ModuleType.TvRFM));
             Assert.Equal(3, chassis.Muxes.Count);
             Assert.Equal(new List<Configuration.SystemType> { Configuration.SystemType.AXRF2, Configuration.SystemType.AXRF4 }, chassis.SupportedConfigurations);
+        }
+
+        /// <summary>
+        /// A chassis with the given modules from slot 2 on, as a scan reports them.
+        /// </summary>
+        static ConfiguredChassis BuiltChassis(ushort chassisId, params ModuleType[] types)
+        {
+            var modules = new Dictionary<ushort, PXIModules.PXIModule>();
+            for (ushort slot = 2; slot < types.Length + 2; slot++)
+            {
+                ModuleType type = types[slot - 2];
+                modules[slot] = new PXIModules.PXIModule(new AXRFDevices.ModuleInfo(chassisId, slot, type, 0, type.ToString(), ""));
+            }
+            return new ConfiguredChassis(new Chassis(modules));
         }
     }
 }
