@@ -344,14 +344,8 @@ namespace PelneLia.Tests
         public void ChassisPairsOneSwitchPairAndOffersAxrfLayoutsWithoutASource()
         {
             // A 3010/3030 digitizer, no source, a TvRFM/TvRFSM pair and a third switch.
-            var types = new[] { ModuleType.Af3010, ModuleType.Af3030, ModuleType.TvRFM, ModuleType.TvRFSM, ModuleType.TvRFM,
-                ModuleType.TvDRPM, ModuleType.TvDRPM, ModuleType.AfQRPM, ModuleType.AfRFDM };
-            var modules = new Dictionary<ushort, PXIModules.PXIModule>();
-            for (ushort slot = 0; slot < types.Length; slot++)
-            {
-                modules.Add(slot, new PXIModules.PXIModule(new AXRFDevices.ModuleInfo(1, slot, types[slot], 0, "", "")));
-            }
-            var chassis = new Chassis(modules);
+            Chassis chassis = ChassisOf(1, ModuleType.Af3010, ModuleType.Af3030, ModuleType.TvRFM, ModuleType.TvRFSM, ModuleType.TvRFM,
+                ModuleType.TvDRPM, ModuleType.TvDRPM, ModuleType.AfQRPM, ModuleType.AfRFDM);
             Assert.Equal(1, chassis.GetModuleCount(ModuleType.TvRFSM));
             Assert.Equal(1, chassis.GetModuleCount(ModuleType.TvRFM));
             Assert.Equal(3, chassis.Muxes.Count);
@@ -361,7 +355,7 @@ namespace PelneLia.Tests
         /// <summary>
         /// A chassis with the given modules from slot 2 on, as a scan reports them.
         /// </summary>
-        static ConfiguredChassis BuiltChassis(ushort chassisId, params ModuleType[] types)
+        static Chassis ChassisOf(ushort chassisId, params ModuleType[] types)
         {
             var modules = new Dictionary<ushort, PXIModules.PXIModule>();
             for (ushort slot = 2; slot < types.Length + 2; slot++)
@@ -369,7 +363,12 @@ namespace PelneLia.Tests
                 ModuleType type = types[slot - 2];
                 modules[slot] = new PXIModules.PXIModule(new AXRFDevices.ModuleInfo(chassisId, slot, type, 0, type.ToString(), ""));
             }
-            return new ConfiguredChassis(new Chassis(modules));
+            return new Chassis(modules);
+        }
+
+        static ConfiguredChassis BuiltChassis(ushort chassisId, params ModuleType[] types)
+        {
+            return new ConfiguredChassis(ChassisOf(chassisId, types));
         }
     }
 }
