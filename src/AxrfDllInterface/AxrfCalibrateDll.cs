@@ -55,7 +55,7 @@ namespace AxrfDllInterface
         /// Passes the raw state bitmask through. GetCalDataState decodes the bits, and this wrapper
         /// interprets nothing.
         /// </summary>
-        static int DoIsCalDataValid(uint subSystemIndex, AxrfCalMode mode, ref uint result)
+        static int DoGetCalDataState(uint subSystemIndex, AxrfCalMode mode, ref uint result)
         {
             return afAXRF_GetCalDataState(subSystemIndex, mode, ref result);
         }
@@ -416,7 +416,7 @@ namespace AxrfDllInterface
             {
                 // The subsystem is passed through as the native index. The native doc comment
                 // describes 0 and 1.
-                uint state = subSystem;
+                uint subSystemIndex = subSystem;
                 // This result is shared across loop iterations. Because it is passed by ref, it
                 // carries the previous mode's mask if the native call leaves it untouched.
                 uint result = 0;
@@ -430,7 +430,7 @@ namespace AxrfDllInterface
                     // The mode is recorded even when the native call fails. In that case partial
                     // and valid keep whatever the caller put in.
                     states[i].mode = modes[i];
-                    status = new AxrfDllStatus(DoIsCalDataValid(state, modes[i], ref result));
+                    status = new AxrfDllStatus(DoGetCalDataState(subSystemIndex, modes[i], ref result));
                     // A failure ends the loop and is the returned status.
                     if (status.Success)
                     {
@@ -461,9 +461,9 @@ namespace AxrfDllInterface
             AxrfDllStatus status = CheckLibraryLoaded();
             if (status.Success)
             {
-                int state = subSystem;
+                int subSystemIndex = subSystem;
                 // The native call takes int flags, so each bool is converted to 1 or 0.
-                status = new AxrfDllStatus(DoInitialize(state, mode, append ? 1 : 0, useAcl ? 1 : 0));
+                status = new AxrfDllStatus(DoInitialize(subSystemIndex, mode, append ? 1 : 0, useAcl ? 1 : 0));
             }
 
             return status;
