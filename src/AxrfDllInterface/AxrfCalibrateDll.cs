@@ -508,13 +508,13 @@ namespace AxrfDllInterface
                 return new AxrfDllStatus(AxrfDllStatus.ErrorCode.afAXRF_eBadParametersInternalError);
 
             // Each ushort is widened into an int array because the native signature takes int[].
-            int[] chnnels = new int[channels.Count];
+            int[] channelArray = new int[channels.Count];
             for (int index = 0; index < channels.Count; index++)
             {
-                chnnels[index] = channels[index];
+                channelArray[index] = channels[index];
             }
 
-            return new AxrfDllStatus(DoSetChannels(chnnels, channels.Count));
+            return new AxrfDllStatus(DoSetChannels(channelArray, channels.Count));
         }
 
         /// <summary>
@@ -1123,12 +1123,12 @@ namespace AxrfDllInterface
                 // This sets the stride used for numbering below.
                 uint numAttenPorts = quadPortModule ? (uint)4 : (uint)2;
 
-                uint port = digitizerIndex;
+                uint digitizer = digitizerIndex;
                 // Overrides the initial value of 4 set above.
                 attenuatorsPerModule = (uint)(numAttenPorts);
                 attenuatorPass = new int[(portModules * attenuatorsPerModule)];
 
-                status = DoCheckPortAttenuators(subSystemIndex, port, rfpmPass, portModules, attenuatorPass, (portModules * attenuatorsPerModule));
+                status = DoCheckPortAttenuators(subSystemIndex, digitizer, rfpmPass, portModules, attenuatorPass, (portModules * attenuatorsPerModule));
                 // The attenuator results are numbered from the matching block in CheckedObject.
                 // For two attenuators per module, index 3 gives 8 + 3 = 11, which is
                 // coDrpmAttenuator2_2.
