@@ -407,7 +407,7 @@ namespace AxrfDllInterface
         {
             // states must have exactly one slot per mode in modes, which is three. A subsystem
             // value of 3 still passes this guard.
-            if (subSystem > kSubSystemMax || states == null || states.Length != (int)kSubSystemMax)
+            if (subSystem > kSubSystemMax || states == null || states.Length != kSubSystemMax)
                 return new AxrfDllStatus(AxrfDllStatus.ErrorCode.afAXRF_eBadParametersInternalError);
 
             AxrfDllStatus status = CheckLibraryLoaded();
@@ -526,7 +526,7 @@ namespace AxrfDllInterface
         {
             uint dll_ranges = 0;
             // Only subsystem 0 is ever queried, whatever subsystem was initialised.
-            AxrfDllStatus status = new AxrfDllStatus(DoGetNumberOfSourceRanges((uint)0, ref dll_ranges));
+            AxrfDllStatus status = new AxrfDllStatus(DoGetNumberOfSourceRanges(0, ref dll_ranges));
             if (status.Success)
                 ranges = (ushort)dll_ranges;
 
@@ -542,7 +542,7 @@ namespace AxrfDllInterface
         {
             uint dll_ranges = 0;
             // Queries subsystem 0 only, as GetNumberOfSourceRanges does.
-            AxrfDllStatus status = new AxrfDllStatus(DoGetNumberOfMeasureRanges((uint)0, ref dll_ranges));
+            AxrfDllStatus status = new AxrfDllStatus(DoGetNumberOfMeasureRanges(0, ref dll_ranges));
             if (status.Success)
                 ranges = (ushort)dll_ranges;
 
@@ -558,7 +558,7 @@ namespace AxrfDllInterface
         {
             uint dll_ranges = 0;
             // Queries subsystem 0 only, as GetNumberOfSourceRanges does.
-            AxrfDllStatus status = new AxrfDllStatus(DoGetNumberOfVectorRanges((uint)0, ref dll_ranges));
+            AxrfDllStatus status = new AxrfDllStatus(DoGetNumberOfVectorRanges(0, ref dll_ranges));
             if (status.Success)
                 ranges = (ushort)dll_ranges;
 
@@ -1125,7 +1125,7 @@ namespace AxrfDllInterface
 
                 uint digitizer = digitizerIndex;
                 // Overrides the initial value of 4 set above.
-                attenuatorsPerModule = (uint)(numAttenPorts);
+                attenuatorsPerModule = numAttenPorts;
                 attenuatorPass = new int[(portModules * attenuatorsPerModule)];
 
                 status = DoCheckPortAttenuators(subSystemIndex, digitizer, rfpmPass, portModules, attenuatorPass, (portModules * attenuatorsPerModule));
