@@ -629,11 +629,11 @@ namespace AxrfDllInterface
             if (sourceChannel > 31 || measureChannel > 31)
                 return new AxrfDllStatus(AxrfDllStatus.ErrorCode.afAXRF_eBadParametersInternalError);
 
-            int numPoints = (int)aveCount;
+            int averageCount = (int)aveCount;
             Int32 source = sourceChannel;
             Int32 measure = measureChannel;
             int digitizerIndex = (int)digitizer;
-            return new AxrfDllStatus(DoMeasureNoiseFigureYfactor(source, measure, digitizerIndex, numPoints, ref noiseFigure, ref noiseGain));
+            return new AxrfDllStatus(DoMeasureNoiseFigureYfactor(source, measure, digitizerIndex, averageCount, ref noiseFigure, ref noiseGain));
         }
 
         /// <summary>
