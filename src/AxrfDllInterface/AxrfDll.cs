@@ -677,8 +677,7 @@ namespace AxrfDllInterface
 
         public static AxrfDllStatus SetRunMode(AXRF_RUN_MODE mode)
         {
-            AxrfDllStatus status = new AxrfDllStatus();
-            return status;
+            return new AxrfDllStatus();
         }
 
         public static AxrfDllStatus WriteCalFactors(string scalarCalFile, string vectorCalFile, string noiseCalFile)
