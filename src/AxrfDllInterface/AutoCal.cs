@@ -16,7 +16,7 @@ namespace AxrfDllInterface
         private static extern Int32 TevACL_ConnectStandard(ACL_CHANNEL channel, ACL_STANDARD standard);
 
         [DllImport("TevAutoCal.dll")]
-        private static extern Int32 TevACL_ReadActualStandards(ACL_STANDARD load, Int32 numChans);
+        private static extern Int32 TevACL_ReadActualStandards(ACL_STANDARD standard, Int32 numChans);
 
         [DllImport("TevAutoCal.dll")]
         private static extern Int32 TevACL_CorrectResult(ACL_CHANNEL channel, Double frequency, ref Double result);
@@ -133,15 +133,15 @@ namespace AxrfDllInterface
             return ConvertAclStatus(TevACL_ConnectStandard(channel, standard));
         }
 
-        public static AxrfDllStatus ReadActualStandards(ACL_STANDARD load, Int32 numChans)
+        public static AxrfDllStatus ReadActualStandards(ACL_STANDARD standard, Int32 numChans)
         {
             AxrfDllStatus status = new AxrfDllStatus();
             // Each standard is read only once per process, after its first successful read. A
             // failed read is tried again on the next call.
-            if (!standardsRead.ContainsKey(load) || !standardsRead[load])
+            if (!standardsRead.ContainsKey(standard) || !standardsRead[standard])
             {
-                status = ConvertAclStatus(TevACL_ReadActualStandards(load, numChans));
-                standardsRead[load] = status.Success;
+                status = ConvertAclStatus(TevACL_ReadActualStandards(standard, numChans));
+                standardsRead[standard] = status.Success;
             }
             return status;
         }
