@@ -35,7 +35,7 @@ namespace AxrfDllInterface
         /// </summary>
         public static Boolean ValidConnection( UInt16 source, UInt16 destination )
         {
-            if ( source == 0xffff || destination == 0xffff )
+            if ( source == AxrfDll.InvalidChannel || destination == AxrfDll.InvalidChannel )
             {
                 return false;
             }
