@@ -253,11 +253,11 @@ namespace AxrfDllInterface
                 // the exception message. It maps to -6004, and every other exception maps to -1.
                 if(e.Message.Contains("load"))
                 {
-                    return new AxrfDllStatus(-6004);
+                    return new AxrfDllStatus(AxrfDllStatus.ErrorCode.afAXRF_eFailToLoadLibrary);
                 }
                 else
                 {
-                    return new AxrfDllStatus(-1);
+                    return new AxrfDllStatus(AxrfDllStatus.ErrorCode.afAXRF_eUnknownError);
                 }
             }
         }

@@ -102,11 +102,11 @@ namespace AxrfDllInterface
                 // exception message, as in AXRFDevices.
                 if(e.Message.Contains("load"))
                 {
-                    return new AxrfDllStatus(-6004);
+                    return new AxrfDllStatus(AxrfDllStatus.ErrorCode.afAXRF_eFailToLoadLibrary);
                 }
                 else
                 {
-                    return new AxrfDllStatus(-1);
+                    return new AxrfDllStatus(AxrfDllStatus.ErrorCode.afAXRF_eUnknownError);
                 }
             }
             return new AxrfDllStatus();
