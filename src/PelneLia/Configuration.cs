@@ -348,16 +348,16 @@ namespace PelneLia
             try
             {
                 // new up an instance of the class that scans for hardware.
-                PXIModules chassisIdentifiers = new PXIModules ();
+                PXIModules pxiModules = new PXIModules ();
 
                 // actually scan for hardware.
-                chassisIdentifiers.ScanForModules ();
+                pxiModules.ScanForModules ();
 
                 // loop through any chassis that were found.
-                foreach (ushort chassisId in chassisIdentifiers.ChassisIds)
+                foreach (ushort chassisId in pxiModules.ChassisIds)
                 {
                     // new up a ConfiguredChassis object using the detected modules
-                    Chassis chassis = new Chassis (chassisIdentifiers.GetModules (chassisId));
+                    Chassis chassis = new Chassis (pxiModules.GetModules (chassisId));
 
                     // add the new ConfiguredChassis object to our list
                     ConfiguredChassis configuredChassis = new ConfiguredChassis (chassis);
@@ -382,7 +382,7 @@ namespace PelneLia
                 }
 
                 // check that we found at least one chassis or throw an exception so the calling code can deal with it.
-                if (chassisIdentifiers.ChassisCount == 0)
+                if (pxiModules.ChassisCount == 0)
                     throw new Exception ("No modules found");
             }
             catch (Exception e)
@@ -445,8 +445,8 @@ namespace PelneLia
                 int max = 0;
                 foreach (SystemType type in PossibleConfigurations)
                 {
-                    var x = SubsystemsNeededForConfiguration(type);
-                    max = max < x ? x : max;
+                    var needed = SubsystemsNeededForConfiguration(type);
+                    max = max < needed ? needed : max;
                 }
                 return max;
             }
@@ -1066,27 +1066,27 @@ namespace PelneLia
                         var slot = configFile.GetFirstPortModuleLocation(subsystemIndex);
                         if (slot != null)
                         {
-                            foreach (ConfiguredChassis victim in chassies)
+                            foreach (ConfiguredChassis candidate in chassies)
                             {
                                 // find if it's available in our list and grab it if so
-                                if (victim.ChassisId == slot.chassisId)
+                                if (candidate.ChassisId == slot.chassisId)
                                 {
-                                    if (victim.GetComponentInSlot(slot.slotId) != null)
+                                    if (candidate.GetComponentInSlot(slot.slotId) != null)
                                     {
-                                        configFile.ConfigureChassis(victim, ref shareChassisId);
+                                        configFile.ConfigureChassis(candidate, ref shareChassisId);
                                         if (shareChassisId != ushort.MaxValue)
                                         {
                                             foreach (var chassis in chassies)
                                             {
                                                 if (chassis.ChassisId == shareChassisId)
                                                 {
-                                                    victim.SharedSourceChassis = chassis;
+                                                    candidate.SharedSourceChassis = chassis;
                                                     break;
                                                 }
                                             }
                                             
                                         }
-                                        SetConfiguredChassis(subsystemIndex, victim);
+                                        SetConfiguredChassis(subsystemIndex, candidate);
                                         break;
                                     }
                                 }
