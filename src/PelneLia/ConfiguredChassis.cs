@@ -588,11 +588,11 @@ namespace PelneLia
 
             // AfRFDM is counted over the whole chassis, but Split takes its paired mux from
             // muxComponents.
-            UInt16 nCsm = this.chassis.GetModuleCount(ModuleType.NiVST);
-            UInt16 nSrdm = this.chassis.GetModuleCount(ModuleType.AfRFDM);
+            UInt16 nVst = this.chassis.GetModuleCount(ModuleType.NiVST);
+            UInt16 nRfdm = this.chassis.GetModuleCount(ModuleType.AfRFDM);
             UInt16 nQrpm = this.chassis.GetModuleCount(ModuleType.AfQRPM);
 
-            if (nCsm < 2 || nSrdm < 2) { return false; }
+            if (nVst < 2 || nRfdm < 2) { return false; }
 
             switch (type)
             {
@@ -632,7 +632,7 @@ namespace PelneLia
             this.sibling.muxComponents.Add(pairedMux);
             this.muxComponents.Remove(pairedMux);
 
-            SignalComponent csmMod = null;
+            SignalComponent vstMod = null;
             SignalComponent fiveSixFiveTwoMod = null;
             foreach (SignalComponent sc in this.sourceComponents)
             {
@@ -640,9 +640,9 @@ namespace PelneLia
                 {
                     // Only the module finally chosen has its handler moved to the sibling, after
                     // the search.
-                    if (csmMod == null || sc.Component.Main.Slot < csmMod.Component.Main.Slot)
+                    if (vstMod == null || sc.Component.Main.Slot < vstMod.Component.Main.Slot)
                     {
-                        csmMod = sc;
+                        vstMod = sc;
                     }
                 }
                 else if (sc.Component.Main.Type == ModuleType.Ni5652)
@@ -653,10 +653,10 @@ namespace PelneLia
                     }
                 }
             }
-            this.sibling.sourceComponents.Add(csmMod);
-            this.sourceComponents.Remove(csmMod);
-            csmMod.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
-            csmMod.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
+            this.sibling.sourceComponents.Add(vstMod);
+            this.sourceComponents.Remove(vstMod);
+            vstMod.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
+            vstMod.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
             if (fiveSixFiveTwoMod != null)
             {
                 this.sibling.sourceComponents.Add(fiveSixFiveTwoMod);
@@ -665,25 +665,25 @@ namespace PelneLia
                 fiveSixFiveTwoMod.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
             }
 
-            SignalComponent digCsmMod = null;
+            SignalComponent digVstMod = null;
             foreach (SignalComponent sc in this.digitizerComponents)
             {
                 if (sc.Component.Main.Type == ModuleType.NiVST)
                 {
-                    if (digCsmMod == null || sc.Component.Main.Slot < digCsmMod.Component.Main.Slot)
+                    if (digVstMod == null || sc.Component.Main.Slot < digVstMod.Component.Main.Slot)
                     {
-                        digCsmMod = sc;
+                        digVstMod = sc;
                     }
                 }
             }
-            this.sibling.digitizerComponents.Add(digCsmMod);
-            this.digitizerComponents.Remove(digCsmMod);
+            this.sibling.digitizerComponents.Add(digVstMod);
+            this.digitizerComponents.Remove(digVstMod);
             // For a source/digitizer module, this is the same wrapper moved above, whose handler
             // has already moved.
-            if (digCsmMod != csmMod)
+            if (digVstMod != vstMod)
             {
-                digCsmMod.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
-                digCsmMod.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
+                digVstMod.OnConfigurationChange -= new Configuration.ConfigurationChangeHandler(component_OnConfigurationChange);
+                digVstMod.OnConfigurationChange += new Configuration.ConfigurationChangeHandler(sibling.component_OnConfigurationChange);
             }
 
             UInt16 nQrpms = this.chassis.GetModuleCount(ModuleType.AfQRPM);
