@@ -1009,8 +1009,7 @@ namespace PelneLia
             channel -= this.portChannelOffset;
             UInt16 portsPerModule = PortsPerModule;
             if (channel >= (RequiredPortModules * portsPerModule)) { return null; }
-            UInt16 moduleInd = (UInt16)(channel / portsPerModule);
-            return configuredPortComponents[moduleInd];
+            return configuredPortComponents[channel / portsPerModule];
         }
 
         public Boolean SetPortModule(UInt16 portModuleIndex, PortComponent module)
