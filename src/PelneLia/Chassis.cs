@@ -32,7 +32,7 @@ namespace PelneLia
                 PXIModules.PXIModule additional = null;
                 // Stays None for module types that are not listed, and such modules are left out
                 // of the list.
-                ComponentType lookahead = ComponentType.None;
+                ComponentType componentType = ComponentType.None;
                 // Check for a divided module pair
                 if (current.Type == AxrfDllInterface.ModuleType.Af3010)
                 {
@@ -48,7 +48,7 @@ namespace PelneLia
                         // Digitizer. The 3020 or 3030 is Main and the 3010 is Supporting.
                         if ((current.Type == AxrfDllInterface.ModuleType.Af3020) ||
                             (current.Type == AxrfDllInterface.ModuleType.Af3030))
-                            lookahead = (current.Type == AxrfDllInterface.ModuleType.Af3020) ? ComponentType.Source : ComponentType.Digitizer;
+                            componentType = (current.Type == AxrfDllInterface.ModuleType.Af3020) ? ComponentType.Source : ComponentType.Digitizer;
                         else
                             ptr--;
                     }
@@ -64,7 +64,7 @@ namespace PelneLia
                     {
                         additional = modules[moduleIds[ptr]];
                         if (additional.Type == AxrfDllInterface.ModuleType.Af3010)
-                            lookahead = (current.Type == AxrfDllInterface.ModuleType.Af3020) ? ComponentType.Source : ComponentType.Digitizer;
+                            componentType = (current.Type == AxrfDllInterface.ModuleType.Af3020) ? ComponentType.Source : ComponentType.Digitizer;
                         else
                             ptr--;
                     }
@@ -73,28 +73,28 @@ namespace PelneLia
                     switch (current.Type)
                     {
                         case AxrfDllInterface.ModuleType.Ni5652:
-                            lookahead = ComponentType.Source;
+                            componentType = ComponentType.Source;
                             break;
                         case AxrfDllInterface.ModuleType.NiVST:
-                            lookahead = ComponentType.SourceDigitizer;
+                            componentType = ComponentType.SourceDigitizer;
                             break;
                         case AxrfDllInterface.ModuleType.AfQRPM:
                         case AxrfDllInterface.ModuleType.TvDRPM:
-                            lookahead = ComponentType.PortModule;
+                            componentType = ComponentType.PortModule;
                             break;
                         case AxrfDllInterface.ModuleType.AfRFDM:
                         case AxrfDllInterface.ModuleType.TvRFM:
                         case AxrfDllInterface.ModuleType.TvRFSM:
-                            lookahead = ComponentType.Mux;
+                            componentType = ComponentType.Mux;
                             break;
                     }
-                if (lookahead != ComponentType.None)
+                if (componentType != ComponentType.None)
                 {
-                    Component entry = new Component(this, current, additional, lookahead);
+                    Component entry = new Component(this, current, additional, componentType);
                     // TvRFM and TvRFSM switches join with the first such switch into one supported
                     // component. Later ones are added on their own. AfRFDM switches are always
                     // kept on their own.
-                    if ((lookahead == ComponentType.Mux) && (current.Type != AxrfDllInterface.ModuleType.AfRFDM))
+                    if ((componentType == ComponentType.Mux) && (current.Type != AxrfDllInterface.ModuleType.AfRFDM))
                     {
                         if (supported == null)
                         {
@@ -174,7 +174,7 @@ namespace PelneLia
                 {
                     // The split layouts need at least two NiVST and two AfRFDM. Example: 2 VST, 2
                     // RFDM and 4 QRPM give Q4, Q8, Q4_4, Q12, Q16 and Q8_8.
-                    bool fast = modulecount.ContainsKey(AxrfDllInterface.ModuleType.NiVST) &&
+                    bool canSplit = modulecount.ContainsKey(AxrfDllInterface.ModuleType.NiVST) &&
                         modulecount.ContainsKey(AxrfDllInterface.ModuleType.AfRFDM) &&
                         (modulecount[AxrfDllInterface.ModuleType.NiVST] > 1) &&
                         (modulecount[AxrfDllInterface.ModuleType.AfRFDM] > 1);
@@ -182,7 +182,7 @@ namespace PelneLia
                     if (modulecount[AxrfDllInterface.ModuleType.AfQRPM] > 1)
                     {
                         configurationtypes.Add(Configuration.SystemType.AXRFQ8);
-                        if (fast)
+                        if (canSplit)
                             configurationtypes.Add(Configuration.SystemType.AXRFQ4_4);
                     }
                     if (modulecount[AxrfDllInterface.ModuleType.AfQRPM] > 2)
@@ -190,11 +190,11 @@ namespace PelneLia
                     if (modulecount[AxrfDllInterface.ModuleType.AfQRPM] > 3)
                     {
                         configurationtypes.Add(Configuration.SystemType.AXRFQ16);
-                        if (fast)
+                        if (canSplit)
                             configurationtypes.Add(Configuration.SystemType.AXRFQ8_8);
                     }
-                    // Q24 needs fast plus 6 QRPM. Q32 needs 8 QRPM.
-                    if (fast && (modulecount[AxrfDllInterface.ModuleType.AfQRPM] > 5))
+                    // Q24 needs canSplit plus 6 QRPM. Q32 needs 8 QRPM.
+                    if (canSplit && (modulecount[AxrfDllInterface.ModuleType.AfQRPM] > 5))
                     {
                         configurationtypes.Add(Configuration.SystemType.AXRFQ24);
                         if (modulecount[AxrfDllInterface.ModuleType.AfQRPM] > 7)
