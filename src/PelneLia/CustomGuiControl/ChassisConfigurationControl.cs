@@ -423,7 +423,7 @@ namespace PelneLia.CustomGuiControl
             /// <param name="clock2">The clock 2.</param>
             public void SynchWithOtherClock(ReferenceClock clock1, ReferenceClock clock2)
                 {
-                bool differentComponent = false;
+                bool sharedComponent = false;
                 if (component != null)
                     {
                     // This compares object identity, not values. A component that is both source
@@ -432,21 +432,21 @@ namespace PelneLia.CustomGuiControl
                     // itself, so the clock is edited only through the source panel.
                     if (clock1 != null && clock1.component != null && component == clock1.component)
                         {
-                        differentComponent = true;
+                        sharedComponent = true;
                         }
                     else if (clock2 != null && clock2.component != null && component == clock2.component)
                         {
-                        differentComponent = true;
+                        sharedComponent = true;
                         }
                     }
 
-                if (differentComponent)
+                if (sharedComponent)
                     {
                     RetrieveClockConfiguration();
                     }
                 // With no component, the Enabled setter keeps the panel disabled whatever value is
                 // passed.
-                Enabled = !differentComponent;
+                Enabled = !sharedComponent;
                 }
 
             /// <summary>
