@@ -39,8 +39,7 @@ namespace PelneLia {
             get { 
                 // A copy of the keys, so callers may change the list without touching the module
                 // map.
-                List<ushort> chassisIds = new List<ushort>(modules.Keys);
-                return chassisIds; }
+                return new List<ushort>(modules.Keys); }
         }
 
         public Dictionary<ushort,PXIModule> GetModules(ushort chassis){
