@@ -25,8 +25,7 @@ namespace PelneLia
                 return (path.Attributes & (FileAttributes.ReadOnly | FileAttributes.Offline)) == 0;
             }
             // A missing file is judged by whether its directory is writable, or could be created.
-            DirectoryInfo dir = new DirectoryInfo(path.DirectoryName);
-            return IsWritable(dir);
+            return IsWritable(new DirectoryInfo(path.DirectoryName));
         }
 
         public static bool IsWritable(DirectoryInfo path)
