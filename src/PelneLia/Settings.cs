@@ -68,15 +68,15 @@ namespace PelneLia
 			/// <param name="iniFile">INI file writer to use</param>
 			public void Write(IniFile iniFile)
 			{
-				var stuff = iniFile.GetSection(kCommon);
-				stuff[kUseAcl] = UseAcl.ToString();
-				stuff[kUseFastPower] = UseFastPower.ToString();
-				stuff[kApplyDeEmbedding] = ApplyDeEmbedding.ToString();
+				var section = iniFile.GetSection(kCommon);
+				section[kUseAcl] = UseAcl.ToString();
+				section[kUseFastPower] = UseFastPower.ToString();
+				section[kApplyDeEmbedding] = ApplyDeEmbedding.ToString();
 				// Keys take the form "RefPlaneExtFile 3" so that Read can find them by port
 				// number.
 				foreach (var port in portFiles)
 				{
-					stuff.Add(String.Format(kRefPlaneExtFile, port.Key), port.Value);
+					section.Add(String.Format(kRefPlaneExtFile, port.Key), port.Value);
 				}
 			}
 			#endregion
@@ -343,15 +343,15 @@ namespace PelneLia
 				/// <param name="iniFile">INI file writer to use</param>
 				public virtual void Write(IniFile iniFile)
 				{
-					var stuff = iniFile.GetSection(SectionName);
-					stuff[kMeasureAppend] = Append.ToString();
-					stuff[kMeasureIterations] = Iterations.ToString();
-					stuff[kMeasurePause] = Pause.ToString();
-					stuff[kSweep] = DoSweep.ToString();
+					var section = iniFile.GetSection(SectionName);
+					section[kMeasureAppend] = Append.ToString();
+					section[kMeasureIterations] = Iterations.ToString();
+					section[kMeasurePause] = Pause.ToString();
+					section[kSweep] = DoSweep.ToString();
 					// Doubles are written with ToString in the current culture. Read has to parse
 					// them back the same way for values to round-trip.
-					stuff[kSweepStep] = SweepStep.ToString();
-					stuff[kSweepStop] = SweepStop.ToString();
+					section[kSweepStep] = SweepStep.ToString();
+					section[kSweepStop] = SweepStop.ToString();
 				}
 				#endregion
 				#region Static Members
@@ -651,21 +651,21 @@ namespace PelneLia
 					// The base call writes the shared keys. This class then adds its own keys to
 					// the same section object.
 					base.Write(iniFile);
-					var stuff = iniFile.GetSection(SectionName);
-					stuff[kSourceChannel] = SourceChannel.ToString();
-					stuff[kSourceLevel] = SourceLevel.ToString();
-					stuff[kSourceFrequency] = SourceFrequency.ToString();
-					stuff[kUseSecondarySource] = UseSecondarySource.ToString();
-					stuff[kSecondarySourceLevel] = SecondarySourceLevel.ToString();
-					stuff[kSecondarySourceFrequency] = SecondarySourceFrequency.ToString();
-					stuff[kMeasureChannel] = MeasureChannel.ToString();
-					stuff[kMeasureLevel] = MeasureLevel.ToString();
-					stuff[kMeasureFrequency] = MeasureFrequency.ToString();
-					stuff[kUseIQ] = UseIQ.ToString();
-					stuff[kIQSamplingFrequency] = IQSamplingFrequency.ToString();
-					stuff[kIQSpan] = IQSpan.ToString();
-					stuff[kIQRbw] = IQRbw.ToString();
-					stuff[kIQPoints] = IQPoints.ToString();
+					var section = iniFile.GetSection(SectionName);
+					section[kSourceChannel] = SourceChannel.ToString();
+					section[kSourceLevel] = SourceLevel.ToString();
+					section[kSourceFrequency] = SourceFrequency.ToString();
+					section[kUseSecondarySource] = UseSecondarySource.ToString();
+					section[kSecondarySourceLevel] = SecondarySourceLevel.ToString();
+					section[kSecondarySourceFrequency] = SecondarySourceFrequency.ToString();
+					section[kMeasureChannel] = MeasureChannel.ToString();
+					section[kMeasureLevel] = MeasureLevel.ToString();
+					section[kMeasureFrequency] = MeasureFrequency.ToString();
+					section[kUseIQ] = UseIQ.ToString();
+					section[kIQSamplingFrequency] = IQSamplingFrequency.ToString();
+					section[kIQSpan] = IQSpan.ToString();
+					section[kIQRbw] = IQRbw.ToString();
+					section[kIQPoints] = IQPoints.ToString();
 				}
 				#endregion
 
@@ -1015,17 +1015,17 @@ namespace PelneLia
 				public override void Write(IniFile iniFile)
 				{
 					base.Write(iniFile);
-					var stuff = iniFile.GetSection(SectionName);
-					stuff[kSourceChannel] = SourceChannel.ToString();
-					stuff[kSourceLevel] = SourceLevel.ToString();
-					stuff[kSourceFrequency] = Frequency.ToString();
-					stuff[kMeasureLevel] = MeasureLevel.ToString();
-					stuff[kAclStandard] = AclStandard.ToString();
-					stuff[kHistogramDataItem] = HistogramDataItem.ToString();
+					var section = iniFile.GetSection(SectionName);
+					section[kSourceChannel] = SourceChannel.ToString();
+					section[kSourceLevel] = SourceLevel.ToString();
+					section[kSourceFrequency] = Frequency.ToString();
+					section[kMeasureLevel] = MeasureLevel.ToString();
+					section[kAclStandard] = AclStandard.ToString();
+					section[kHistogramDataItem] = HistogramDataItem.ToString();
 					// No selection is saved as an empty value.
 					if (sweepDataItems == null || sweepDataItems.GetLength(0) == 0)
 					{
-						stuff[kSweepGraphDataItem] = "";
+						section[kSweepGraphDataItem] = "";
 					}
 					else
 					{
@@ -1036,7 +1036,7 @@ namespace PelneLia
 							// Gain become " Figure Gain".
 							sb.AppendFormat(" {0}", i.ToString());
 						}
-						stuff[kSweepGraphDataItem] = sb.ToString();
+						section[kSweepGraphDataItem] = sb.ToString();
 					}
 				}
 				#endregion
@@ -1216,11 +1216,11 @@ namespace PelneLia
 				public override void Write(IniFile iniFile)
 				{
 					base.Write(iniFile);
-					var stuff = iniFile.GetSection(SectionName);
-					stuff[kSourceChannel] = SourceChannel.ToString();
-					stuff[kSourceLevel] = SourceLevel.ToString();
-					stuff[kSourceFrequency] = Frequency.ToString();
-					stuff[kAclStandard] = AclStandard.ToString();
+					var section = iniFile.GetSection(SectionName);
+					section[kSourceChannel] = SourceChannel.ToString();
+					section[kSourceLevel] = SourceLevel.ToString();
+					section[kSourceFrequency] = Frequency.ToString();
+					section[kAclStandard] = AclStandard.ToString();
 				}
 				#endregion
 				#region Public Properties
@@ -1389,15 +1389,15 @@ namespace PelneLia
 				public override void Write(IniFile iniFile)
 				{
 					base.Write(iniFile);
-					var stuff = iniFile.GetSection(SectionName);
-					stuff[kSourceChannel] = SourceChannel.ToString();
-					stuff[kMeasureChannel] = MeasureChannel.ToString();
-					stuff[kMeasureFrequency] = Frequency.ToString();
-					stuff[kNumberPoints] = NumberPoints.ToString();
-					stuff[kHistogramDataItem] = HistogramDataItem.ToString();
+					var section = iniFile.GetSection(SectionName);
+					section[kSourceChannel] = SourceChannel.ToString();
+					section[kMeasureChannel] = MeasureChannel.ToString();
+					section[kMeasureFrequency] = Frequency.ToString();
+					section[kNumberPoints] = NumberPoints.ToString();
+					section[kHistogramDataItem] = HistogramDataItem.ToString();
 					if (sweepDataItems == null || sweepDataItems.GetLength(0) == 0)
 					{
-						stuff[kSweepGraphDataItem] = "";
+						section[kSweepGraphDataItem] = "";
 					}
 					else
 					{
@@ -1406,7 +1406,7 @@ namespace PelneLia
 						{
 							sb.AppendFormat(" {0}", i.ToString());
 						}
-						stuff[kSweepGraphDataItem] = sb.ToString();
+						section[kSweepGraphDataItem] = sb.ToString();
 					}
 				}
 				#endregion
