@@ -982,29 +982,29 @@ namespace PelneLia
 					{
 						MeasureLevel = temp2;
 					}
-					string temp3 = "";
-					if (iniFile.TryGet(SectionName, kAclStandard, ref temp3))
+					string aclStandardName = "";
+					if (iniFile.TryGet(SectionName, kAclStandard, ref aclStandardName))
 					{
 						// Enum.Parse is case-sensitive here and throws on an unknown name. The
 						// exception ends the whole Read.
-						AclStandard = (AxrfDllInterface.AclStandardType)Enum.Parse(typeof(AxrfDllInterface.AclStandardType), temp3);
+						AclStandard = (AxrfDllInterface.AclStandardType)Enum.Parse(typeof(AxrfDllInterface.AclStandardType), aclStandardName);
 					}
 					// Starts at -1 so that nothing is assigned unless the key parses. The property
 					// is set only when TryGetEnum succeeds.
-					int temp4 = -1;
-					if (iniFile.TryGetEnum(SectionName, kHistogramDataItem, typeof(MeasureSParamResult.DataItems), ref temp4))
+					int histogramItem = -1;
+					if (iniFile.TryGetEnum(SectionName, kHistogramDataItem, typeof(MeasureSParamResult.DataItems), ref histogramItem))
 					{
-						HistogramDataItem = (MeasureSParamResult.DataItems)temp4;
+						HistogramDataItem = (MeasureSParamResult.DataItems)histogramItem;
 					}
-					int[] temp5 = null;
+					int[] sweepItems = null;
 					// A parsed list replaces the whole default selection, whatever its length.
-					if (iniFile.TryGetEnum(SectionName, kSweepGraphDataItem, typeof(MeasureSParamResult.DataItems), ref temp5))
+					if (iniFile.TryGetEnum(SectionName, kSweepGraphDataItem, typeof(MeasureSParamResult.DataItems), ref sweepItems))
 					{
-						var count = temp5.GetLength(0);
+						var count = sweepItems.GetLength(0);
 						sweepDataItems = new MeasureSParamResult.DataItems[count];
 						for (var i = 0; i < count; i++)
 						{
-							sweepDataItems[i] = (MeasureSParamResult.DataItems)temp5[i];
+							sweepDataItems[i] = (MeasureSParamResult.DataItems)sweepItems[i];
 						}
 					}
 				}
@@ -1201,12 +1201,12 @@ namespace PelneLia
 					{
 						Frequency = temp2;
 					}
-					string temp3 = "";
-					if (iniFile.TryGet(SectionName, kAclStandard, ref temp3))
+					string aclStandardName = "";
+					if (iniFile.TryGet(SectionName, kAclStandard, ref aclStandardName))
 					{
 						// An unknown ACL standard name throws here and stops the whole settings
 						// Read.
-						AclStandard = (AxrfDllInterface.AclStandardType)Enum.Parse(typeof(AxrfDllInterface.AclStandardType), temp3);
+						AclStandard = (AxrfDllInterface.AclStandardType)Enum.Parse(typeof(AxrfDllInterface.AclStandardType), aclStandardName);
 					}
 				}
 				/// <summary>
@@ -1365,20 +1365,20 @@ namespace PelneLia
 					{
 						NumberPoints = temp3;
 					}
-					int temp4 = -1;
-					if (iniFile.TryGetEnum(SectionName, kHistogramDataItem, typeof(MeasureNoiseResult.DataItems), ref temp4))
+					int histogramItem = -1;
+					if (iniFile.TryGetEnum(SectionName, kHistogramDataItem, typeof(MeasureNoiseResult.DataItems), ref histogramItem))
 					{
-						HistogramDataItem = (MeasureNoiseResult.DataItems)temp4;
+						HistogramDataItem = (MeasureNoiseResult.DataItems)histogramItem;
 					}
-					int[] temp5 = null;
+					int[] sweepItems = null;
 					// A parsed list replaces the default two-item selection.
-					if (iniFile.TryGetEnum(SectionName, kSweepGraphDataItem, typeof(MeasureNoiseResult.DataItems), ref temp5))
+					if (iniFile.TryGetEnum(SectionName, kSweepGraphDataItem, typeof(MeasureNoiseResult.DataItems), ref sweepItems))
 					{
-						var count = temp5.GetLength(0);
+						var count = sweepItems.GetLength(0);
 						sweepDataItems = new MeasureNoiseResult.DataItems[count];
 						for (var i = 0; i < count; i++)
 						{
-							sweepDataItems[i] = (MeasureNoiseResult.DataItems)temp5[i];
+							sweepDataItems[i] = (MeasureNoiseResult.DataItems)sweepItems[i];
 						}
 					}
 				}
@@ -1591,39 +1591,39 @@ namespace PelneLia
 					CsvFileName = temp2;
 				}
 				// Channels
-				short temp3 = 0;
+				short count = 0;
 				// The count is read as a short. A negative count reads no channels. Channel keys
 				// are numbered from 1, for example "Channel 1".
-				if (iniFile.TryGet(kCalibrateChannels, kCalibrateChannelCount, ref temp3))
+				if (iniFile.TryGet(kCalibrateChannels, kCalibrateChannelCount, ref count))
 				{
-					ushort temp4 = 0;
-					var temp5 = new List<ushort>();
-					for (int i = 0; i < temp3; i++)
+					ushort channel = 0;
+					var channels = new List<ushort>();
+					for (int i = 0; i < count; i++)
 					{
-						if (iniFile.TryGet(kCalibrateChannels, String.Format(kCalibrateChannelName, i + 1), ref temp4))
+						if (iniFile.TryGet(kCalibrateChannels, String.Format(kCalibrateChannelName, i + 1), ref channel))
 						{
 							// An unreadable channel entry is skipped, so the list can be shorter
 							// than the count. The next Write renumbers the entries without gaps.
-							temp5.Add(temp4);
+							channels.Add(channel);
 						}
 					}
 					// Replaces the selection, even with an empty list when no entries parsed.
-					SelectedChannels = temp5;
+					SelectedChannels = channels;
 				}
 				// Frequencies
-				if (iniFile.TryGet(kCalibrateFreqs, kCalibrateFrequencyCount, ref temp3))
+				if (iniFile.TryGet(kCalibrateFreqs, kCalibrateFrequencyCount, ref count))
 				{
-					double temp7 = 0;
-					bool temp6 = false;
-					for (int i = 0; i < temp3; i++)
+					double freq = 0;
+					bool check = false;
+					for (int i = 0; i < count; i++)
 					{
 						// A frequency is added only when both its value key and its check key
 						// parse.
-						if (iniFile.TryGet(kCalibrateFreqs, String.Format(kCalibrateFrequencyName, i + 1), ref temp7) &&
-							iniFile.TryGet(kCalibrateFreqs, String.Format(kCalibrateFrequencyCheck, i + 1), ref temp6))
+						if (iniFile.TryGet(kCalibrateFreqs, String.Format(kCalibrateFrequencyName, i + 1), ref freq) &&
+							iniFile.TryGet(kCalibrateFreqs, String.Format(kCalibrateFrequencyCheck, i + 1), ref check))
 						{
 							// Adds to the existing list. It does not clear it first.
-							Frequencies.Add(temp7, temp6);
+							Frequencies.Add(freq, check);
 						}
 					}
 				}
