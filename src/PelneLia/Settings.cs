@@ -1883,10 +1883,10 @@ namespace PelneLia
 		/// </summary>
 		private void ReadTevSettings()
 		{
-			string txtFile = GetTevSettingsFileName();
-			if (File.Exists(txtFile))
+			string fileName = GetTevSettingsFileName();
+			if (File.Exists(fileName))
 			{
-				var ini = new IniFile(txtFile);
+				var ini = new IniFile(fileName);
 				// Read Cal old selected channels
 				short count = 0;// Written as a short
 				if (ini.TryGet(kOldCalibrateSection, kOldCalibrateChannelCount, ref count))
