@@ -758,7 +758,7 @@ namespace PelneLia
 		    BackgroundWorker worker = sender as BackgroundWorker;
 		    // This is the instance passed to RunWorkerAsync in Start.
 		    MeasureNoise work = workArgs.Argument as MeasureNoise;
-		    uint dummy = 1;
+		    uint averageCount = 1;
 
 		    // Storing both channels here means the completion handler resets them even when a call
 		    // below throws.
@@ -781,7 +781,7 @@ namespace PelneLia
 				    double gain = 0.0;
 
 				    // The fourth argument is always 1 here.
-				    status = AxrfDll.MeasureNoiseFigureYfactor(work.sourceChannel, work.measureChannel, work.Digitizer, dummy, ref noiseFigure, ref gain);
+				    status = AxrfDll.MeasureNoiseFigureYfactor(work.sourceChannel, work.measureChannel, work.Digitizer, averageCount, ref noiseFigure, ref gain);
 				    if (!status.Success)
 					    throw new WorkerException(status, "AxrfDll.MeasureNoiseFigureYfactor call failed");
 
