@@ -604,8 +604,8 @@ namespace PelneLia
 			    // logged and reported as a finish with an unknown error code.
 			    if (e.Error is WorkerException)
 			    {
-				    WorkerException worker = e.Error as WorkerException;
-				    NotifyError(worker);
+				    WorkerException workerException = e.Error as WorkerException;
+				    NotifyError(workerException);
 			    }
 			    else
 			    {
