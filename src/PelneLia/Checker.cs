@@ -206,9 +206,9 @@ namespace PelneLia
                     // attenuator 1, chip 1, which is Attenuator1_1 + 1 + 4, or Attenuator2_2.
                     if (checkedConnection >= AxrfCalibrateDll.Checker.CheckedObject.coDrpmAttenuator1_1)
                     {
-                        int val = ((int)checkedConnection - (int)AxrfCalibrateDll.Checker.CheckedObject.coDrpmAttenuator1_1);
-                        int Attenuator = val / 2;
-                        int Chip = val % 2;
+                        int offset = ((int)checkedConnection - (int)AxrfCalibrateDll.Checker.CheckedObject.coDrpmAttenuator1_1);
+                        int Attenuator = offset / 2;
+                        int Chip = offset % 2;
                         // This relies on Attenuator1_1 through Attenuator4_4 being declared
                         // contiguously in rows of four. Inserting an enum member among them would
                         // shift every result.
