@@ -385,7 +385,7 @@ namespace PelneLia
  	                {
                         // The first operand always holds here because of the else-if, so this
                         // reduces to whether the digitizer clock is Reference.
-                        MeasureIsSourceDigitizer = ((bool)(currentConfiguration.PrimaryDigitizerConfigured
+                        MeasureIsSourceDigitizer = ((currentConfiguration.PrimaryDigitizerConfigured
                                                      && (currentConfiguration.PrimaryDigitizer.Clock
                                                      == ConfiguredChassis.SignalComponent.ExternalClock.Reference)));
                         if (currentConfiguration.PrimarySourceConfigured)
@@ -561,7 +561,7 @@ namespace PelneLia
                         // This walks coPortModule1 through coPortModule1 + RequiredPortModules -
                         // 1. It assumes the port module values are consecutive, and
                         // ParseDllConnection only maps the first four.
-                        for (AxrfCalibrateDll.Checker.CheckedObject PMChecked = AxrfCalibrateDll.Checker.CheckedObject.coPortModule1, endPMChecked = (AxrfCalibrateDll.Checker.CheckedObject)(AxrfCalibrateDll.Checker.CheckedObject.coPortModule1 + currentConfiguration.RequiredPortModules - 1);
+                        for (AxrfCalibrateDll.Checker.CheckedObject PMChecked = AxrfCalibrateDll.Checker.CheckedObject.coPortModule1, endPMChecked = AxrfCalibrateDll.Checker.CheckedObject.coPortModule1 + currentConfiguration.RequiredPortModules - 1;
                             PMChecked <= endPMChecked; PMChecked = (AxrfCalibrateDll.Checker.CheckedObject)((int)PMChecked + 1))
                         {
                             bool PMGood = goodCheckedObjects.Contains(PMChecked);
@@ -598,7 +598,7 @@ namespace PelneLia
                             bool AttenGood = goodCheckedObjects.Contains(attenuator);
                             if (AttenGood || badCheckedObjects.Contains(attenuator))
                                 backgroundWorker.ReportProgress(0, new CheckerUpdateEvent(chassisIndex, ParseDllConnection(attenuator), AttenGood));
-                            attenuator = (AxrfCalibrateDll.Checker.CheckedObject)(attenuator + 1);
+                            attenuator = attenuator + 1;
                         }
 
                     }
