@@ -195,13 +195,13 @@ namespace PelneLia {
         public double[] GetVerticalLabels(int maxSize){
             // The histogram is brought up to date first, so maxHistogramSize fits the current data.
             this.CalculateHistogram();
-            int[] tmp = new int[] { 1, 2, 5, 10, 20, 50, 100, 200, 500, 1000, 2000, 5000, 10000 };
+            int[] steps = new int[] { 1, 2, 5, 10, 20, 50, 100, 200, 500, 1000, 2000, 5000, 10000 };
             int i = 0;
             // Picks the smallest step from the table that gives no more than maxSize labels, for
             // example a max of 37 and maxSize 5 gives step 10 and labels 10, 20, 30.
-            for (; maxSize < this.maxHistogramSize / tmp[i]; i++){
+            for (; maxSize < this.maxHistogramSize / steps[i]; i++){
             }
-            int interval = tmp[i];
+            int interval = steps[i];
             i = this.maxHistogramSize / interval;
             double[] result = null;
             if(i > 0) {
@@ -248,20 +248,20 @@ namespace PelneLia {
                     this.mean = 0;
                     this.max = double.MinValue;
                     this.min = double.MaxValue;
-                    double var = 0.0;
+                    double squaredDeviations = 0.0;
                     // Welford's running update keeps the mean and sum of squared deviations
                     // without a second pass, which avoids the precision loss of the sum of
                     // squares.
                     for (uint i = 0; i < dataCount; ++i){
                         double di = values[i] - this.mean;
                         this.mean += di / (i + 1);
-                        var += di * (values[i] - this.mean);
+                        squaredDeviations += di * (values[i] - this.mean);
                         this.max = Math.Max(this.max, values[i]);
                         this.min = Math.Min(this.min, values[i]);
                     }
                     // Divides by n, giving the population standard deviation rather than the
                     // sample one.
-                    this.stdDev = Math.Sqrt(var / dataCount);
+                    this.stdDev = Math.Sqrt(squaredDeviations / dataCount);
                 }
                 this.calculatedStatistics = true;
             }
