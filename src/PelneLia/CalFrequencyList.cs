@@ -33,8 +33,7 @@ namespace PelneLia
         {
             // Three decimals, left-padded to 8 characters: 50 becomes "  50.000" and 6000 becomes
             // "6000.000". Equal values therefore always map to one key.
-            string vs = Pad(val.ToString(".000"));
-            return vs;
+            return Pad(val.ToString(".000"));
         }
 
         private string Pad(string val)
@@ -52,13 +51,13 @@ namespace PelneLia
 
         public CalFrequencyList Clone()
         {
-            CalFrequencyList val = new CalFrequencyList();
-            val.frequencies = new Dictionary<string, bool>(frequencies.Count);
+            CalFrequencyList clone = new CalFrequencyList();
+            clone.frequencies = new Dictionary<string, bool>(frequencies.Count);
             foreach (KeyValuePair<string, bool> entry in frequencies)
             {
-                val.frequencies.Add((string) entry.Key.Clone(), entry.Value);
+                clone.frequencies.Add((string) entry.Key.Clone(), entry.Value);
             }
-            return val;
+            return clone;
         }
 
         public string Add(double value)
