@@ -184,14 +184,14 @@ namespace PelneLia
                 // loop.
                 for (int i = 0; i < frequencies.Count; i++)
                 {
-                    string frequencyValue = string.Format(kFrequencyEntry, i);
-                    string checkedValue = string.Format(kFrequencyCheck, i);
+                    string valueKey = string.Format(kFrequencyEntry, i);
+                    string checkedKey = string.Format(kFrequencyCheck, i);
                     var keys = new List<string>(frequencies.Keys);
                     string name = keys[i];
                     // The padding is trimmed on save. ReadFrequencies re-pads on load, so the keys
                     // match again.
-                    section[frequencyValue] = name.Trim();
-                    section[checkedValue] = frequencies[name].ToString();
+                    section[valueKey] = name.Trim();
+                    section[checkedKey] = frequencies[name].ToString();
                 }
 
                 ini.Write(path);
@@ -217,8 +217,8 @@ namespace PelneLia
                 section = ini.GetSection(kFrequencySection);
                 for (int i = 0; i < selectedList.Count; i++)
                 {
-                    string frequencyValue = string.Format(kFrequencyEntry, i);
-                    section[frequencyValue] = ValToString(selectedList[i]);
+                    string valueKey = string.Format(kFrequencyEntry, i);
+                    section[valueKey] = ValToString(selectedList[i]);
                     section[string.Format(kFrequencyCheck, i)] = true.ToString();
                 }
 
