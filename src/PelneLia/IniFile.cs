@@ -75,9 +75,9 @@ namespace PelneLia {
                         if (tmpLine.Contains("=")){
                             // Splits on the first '=', so "a=b=c" gives key "a" and value "b=c".
                             int i = tmpLine.IndexOf('=');
-                            string name1 = tmpLine.Substring(0, i).Trim();
+                            string key = tmpLine.Substring(0, i).Trim();
                             // A line such as "=x" has no key and aborts the read.
-                            if (name1.Length == 0){
+                            if (key.Length == 0){
                                 throw new Exception(string.Format("Invalid name on line: {0}", lineCount));
                             }
                             string value = "";
@@ -88,7 +88,7 @@ namespace PelneLia {
                             }
                             // Dictionary.Add throws on a repeated key in the same section,
                             // including a key already present when merging.
-                            GetSection(section).Add(name1, value);
+                            GetSection(section).Add(key, value);
                         }
                         else {
                             // Any other non-blank line, such as a lone word, aborts the read;
