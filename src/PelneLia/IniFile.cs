@@ -300,10 +300,9 @@ namespace PelneLia {
 
         public bool TryGetEnum(string section, string key, Type type, ref int[] values) {
             if (sections.ContainsKey(section) && sections[section].ContainsKey(key)) {
-                string tmp = sections[section][key];
                 // Names are separated by single spaces; empty pieces from repeated spaces are
                 // skipped, so "A  B" gives two values.
-                String[] enumStrings = tmp.Trim().Split(' ');
+                String[] enumStrings = sections[section][key].Trim().Split(' ');
                 int count = enumStrings.GetLength(0);
                 int[] result = new int[count];
                 int j = 0;
