@@ -33,8 +33,7 @@ namespace PelneLia
         {
             // Three decimals, left-padded to 8 characters: 50 becomes "  50.000" and 6000 becomes
             // "6000.000". Equal values therefore always map to one key.
-            string vs = Pad(val.ToString(".000"));
-            return vs;
+            return Pad(val.ToString(".000"));
         }
 
         private string Pad(string val)
@@ -52,13 +51,13 @@ namespace PelneLia
 
         public CalFrequencyList Clone()
         {
-            CalFrequencyList val = new CalFrequencyList();
-            val.frequencies = new Dictionary<string, bool>(frequencies.Count);
+            CalFrequencyList clone = new CalFrequencyList();
+            clone.frequencies = new Dictionary<string, bool>(frequencies.Count);
             foreach (KeyValuePair<string, bool> entry in frequencies)
             {
-                val.frequencies.Add((string) entry.Key.Clone(), entry.Value);
+                clone.frequencies.Add((string) entry.Key.Clone(), entry.Value);
             }
-            return val;
+            return clone;
         }
 
         public string Add(double value)
@@ -185,14 +184,14 @@ namespace PelneLia
                 // loop.
                 for (int i = 0; i < frequencies.Count; i++)
                 {
-                    string frequencyValue = string.Format(kFrequencyEntry, i);
-                    string checkedValue = string.Format(kFrequencyCheck, i);
+                    string valueKey = string.Format(kFrequencyEntry, i);
+                    string checkedKey = string.Format(kFrequencyCheck, i);
                     var keys = new List<string>(frequencies.Keys);
                     string name = keys[i];
                     // The padding is trimmed on save. ReadFrequencies re-pads on load, so the keys
                     // match again.
-                    section[frequencyValue] = name.Trim();
-                    section[checkedValue] = frequencies[name].ToString();
+                    section[valueKey] = name.Trim();
+                    section[checkedKey] = frequencies[name].ToString();
                 }
 
                 ini.Write(path);
@@ -218,8 +217,8 @@ namespace PelneLia
                 section = ini.GetSection(kFrequencySection);
                 for (int i = 0; i < selectedList.Count; i++)
                 {
-                    string frequencyValue = string.Format(kFrequencyEntry, i);
-                    section[frequencyValue] = ValToString(selectedList[i]);
+                    string valueKey = string.Format(kFrequencyEntry, i);
+                    section[valueKey] = ValToString(selectedList[i]);
                     section[string.Format(kFrequencyCheck, i)] = true.ToString();
                 }
 

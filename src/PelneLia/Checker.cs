@@ -206,9 +206,9 @@ namespace PelneLia
                     // attenuator 1, chip 1, which is Attenuator1_1 + 1 + 4, or Attenuator2_2.
                     if (checkedConnection >= AxrfCalibrateDll.Checker.CheckedObject.coDrpmAttenuator1_1)
                     {
-                        int val = ((int)checkedConnection - (int)AxrfCalibrateDll.Checker.CheckedObject.coDrpmAttenuator1_1);
-                        int Attenuator = val / 2;
-                        int Chip = val % 2;
+                        int offset = ((int)checkedConnection - (int)AxrfCalibrateDll.Checker.CheckedObject.coDrpmAttenuator1_1);
+                        int Attenuator = offset / 2;
+                        int Chip = offset % 2;
                         // This relies on Attenuator1_1 through Attenuator4_4 being declared
                         // contiguously in rows of four. Inserting an enum member among them would
                         // shift every result.
@@ -385,7 +385,7 @@ namespace PelneLia
  	                {
                         // The first operand always holds here because of the else-if, so this
                         // reduces to whether the digitizer clock is Reference.
-                        MeasureIsSourceDigitizer = ((bool)(currentConfiguration.PrimaryDigitizerConfigured
+                        MeasureIsSourceDigitizer = ((currentConfiguration.PrimaryDigitizerConfigured
                                                      && (currentConfiguration.PrimaryDigitizer.Clock
                                                      == ConfiguredChassis.SignalComponent.ExternalClock.Reference)));
                         if (currentConfiguration.PrimarySourceConfigured)
@@ -561,7 +561,7 @@ namespace PelneLia
                         // This walks coPortModule1 through coPortModule1 + RequiredPortModules -
                         // 1. It assumes the port module values are consecutive, and
                         // ParseDllConnection only maps the first four.
-                        for (AxrfCalibrateDll.Checker.CheckedObject PMChecked = AxrfCalibrateDll.Checker.CheckedObject.coPortModule1, endPMChecked = (AxrfCalibrateDll.Checker.CheckedObject)(AxrfCalibrateDll.Checker.CheckedObject.coPortModule1 + currentConfiguration.RequiredPortModules - 1);
+                        for (AxrfCalibrateDll.Checker.CheckedObject PMChecked = AxrfCalibrateDll.Checker.CheckedObject.coPortModule1, endPMChecked = AxrfCalibrateDll.Checker.CheckedObject.coPortModule1 + currentConfiguration.RequiredPortModules - 1;
                             PMChecked <= endPMChecked; PMChecked = (AxrfCalibrateDll.Checker.CheckedObject)((int)PMChecked + 1))
                         {
                             bool PMGood = goodCheckedObjects.Contains(PMChecked);
@@ -598,7 +598,7 @@ namespace PelneLia
                             bool AttenGood = goodCheckedObjects.Contains(attenuator);
                             if (AttenGood || badCheckedObjects.Contains(attenuator))
                                 backgroundWorker.ReportProgress(0, new CheckerUpdateEvent(chassisIndex, ParseDllConnection(attenuator), AttenGood));
-                            attenuator = (AxrfCalibrateDll.Checker.CheckedObject)(attenuator + 1);
+                            attenuator = attenuator + 1;
                         }
 
                     }

@@ -68,15 +68,15 @@ namespace PelneLia
 			/// <param name="iniFile">INI file writer to use</param>
 			public void Write(IniFile iniFile)
 			{
-				var stuff = iniFile.GetSection(kCommon);
-				stuff[kUseAcl] = UseAcl.ToString();
-				stuff[kUseFastPower] = UseFastPower.ToString();
-				stuff[kApplyDeEmbedding] = ApplyDeEmbedding.ToString();
+				var section = iniFile.GetSection(kCommon);
+				section[kUseAcl] = UseAcl.ToString();
+				section[kUseFastPower] = UseFastPower.ToString();
+				section[kApplyDeEmbedding] = ApplyDeEmbedding.ToString();
 				// Keys take the form "RefPlaneExtFile 3" so that Read can find them by port
 				// number.
 				foreach (var port in portFiles)
 				{
-					stuff.Add(String.Format(kRefPlaneExtFile, port.Key), port.Value);
+					section.Add(String.Format(kRefPlaneExtFile, port.Key), port.Value);
 				}
 			}
 			#endregion
@@ -343,15 +343,15 @@ namespace PelneLia
 				/// <param name="iniFile">INI file writer to use</param>
 				public virtual void Write(IniFile iniFile)
 				{
-					var stuff = iniFile.GetSection(SectionName);
-					stuff[kMeasureAppend] = Append.ToString();
-					stuff[kMeasureIterations] = Iterations.ToString();
-					stuff[kMeasurePause] = Pause.ToString();
-					stuff[kSweep] = DoSweep.ToString();
+					var section = iniFile.GetSection(SectionName);
+					section[kMeasureAppend] = Append.ToString();
+					section[kMeasureIterations] = Iterations.ToString();
+					section[kMeasurePause] = Pause.ToString();
+					section[kSweep] = DoSweep.ToString();
 					// Doubles are written with ToString in the current culture. Read has to parse
 					// them back the same way for values to round-trip.
-					stuff[kSweepStep] = SweepStep.ToString();
-					stuff[kSweepStop] = SweepStop.ToString();
+					section[kSweepStep] = SweepStep.ToString();
+					section[kSweepStop] = SweepStop.ToString();
 				}
 				#endregion
 				#region Static Members
@@ -651,21 +651,21 @@ namespace PelneLia
 					// The base call writes the shared keys. This class then adds its own keys to
 					// the same section object.
 					base.Write(iniFile);
-					var stuff = iniFile.GetSection(SectionName);
-					stuff[kSourceChannel] = SourceChannel.ToString();
-					stuff[kSourceLevel] = SourceLevel.ToString();
-					stuff[kSourceFrequency] = SourceFrequency.ToString();
-					stuff[kUseSecondarySource] = UseSecondarySource.ToString();
-					stuff[kSecondarySourceLevel] = SecondarySourceLevel.ToString();
-					stuff[kSecondarySourceFrequency] = SecondarySourceFrequency.ToString();
-					stuff[kMeasureChannel] = MeasureChannel.ToString();
-					stuff[kMeasureLevel] = MeasureLevel.ToString();
-					stuff[kMeasureFrequency] = MeasureFrequency.ToString();
-					stuff[kUseIQ] = UseIQ.ToString();
-					stuff[kIQSamplingFrequency] = IQSamplingFrequency.ToString();
-					stuff[kIQSpan] = IQSpan.ToString();
-					stuff[kIQRbw] = IQRbw.ToString();
-					stuff[kIQPoints] = IQPoints.ToString();
+					var section = iniFile.GetSection(SectionName);
+					section[kSourceChannel] = SourceChannel.ToString();
+					section[kSourceLevel] = SourceLevel.ToString();
+					section[kSourceFrequency] = SourceFrequency.ToString();
+					section[kUseSecondarySource] = UseSecondarySource.ToString();
+					section[kSecondarySourceLevel] = SecondarySourceLevel.ToString();
+					section[kSecondarySourceFrequency] = SecondarySourceFrequency.ToString();
+					section[kMeasureChannel] = MeasureChannel.ToString();
+					section[kMeasureLevel] = MeasureLevel.ToString();
+					section[kMeasureFrequency] = MeasureFrequency.ToString();
+					section[kUseIQ] = UseIQ.ToString();
+					section[kIQSamplingFrequency] = IQSamplingFrequency.ToString();
+					section[kIQSpan] = IQSpan.ToString();
+					section[kIQRbw] = IQRbw.ToString();
+					section[kIQPoints] = IQPoints.ToString();
 				}
 				#endregion
 
@@ -982,29 +982,29 @@ namespace PelneLia
 					{
 						MeasureLevel = temp2;
 					}
-					string temp3 = "";
-					if (iniFile.TryGet(SectionName, kAclStandard, ref temp3))
+					string aclStandardName = "";
+					if (iniFile.TryGet(SectionName, kAclStandard, ref aclStandardName))
 					{
 						// Enum.Parse is case-sensitive here and throws on an unknown name. The
 						// exception ends the whole Read.
-						AclStandard = (AxrfDllInterface.AclStandardType)Enum.Parse(typeof(AxrfDllInterface.AclStandardType), temp3);
+						AclStandard = (AxrfDllInterface.AclStandardType)Enum.Parse(typeof(AxrfDllInterface.AclStandardType), aclStandardName);
 					}
 					// Starts at -1 so that nothing is assigned unless the key parses. The property
 					// is set only when TryGetEnum succeeds.
-					int temp4 = -1;
-					if (iniFile.TryGetEnum(SectionName, kHistogramDataItem, typeof(MeasureSParamResult.DataItems), ref temp4))
+					int histogramItem = -1;
+					if (iniFile.TryGetEnum(SectionName, kHistogramDataItem, typeof(MeasureSParamResult.DataItems), ref histogramItem))
 					{
-						HistogramDataItem = (MeasureSParamResult.DataItems)temp4;
+						HistogramDataItem = (MeasureSParamResult.DataItems)histogramItem;
 					}
-					int[] temp5 = null;
+					int[] sweepItems = null;
 					// A parsed list replaces the whole default selection, whatever its length.
-					if (iniFile.TryGetEnum(SectionName, kSweepGraphDataItem, typeof(MeasureSParamResult.DataItems), ref temp5))
+					if (iniFile.TryGetEnum(SectionName, kSweepGraphDataItem, typeof(MeasureSParamResult.DataItems), ref sweepItems))
 					{
-						var count = temp5.GetLength(0);
+						var count = sweepItems.GetLength(0);
 						sweepDataItems = new MeasureSParamResult.DataItems[count];
 						for (var i = 0; i < count; i++)
 						{
-							sweepDataItems[i] = (MeasureSParamResult.DataItems)temp5[i];
+							sweepDataItems[i] = (MeasureSParamResult.DataItems)sweepItems[i];
 						}
 					}
 				}
@@ -1015,17 +1015,17 @@ namespace PelneLia
 				public override void Write(IniFile iniFile)
 				{
 					base.Write(iniFile);
-					var stuff = iniFile.GetSection(SectionName);
-					stuff[kSourceChannel] = SourceChannel.ToString();
-					stuff[kSourceLevel] = SourceLevel.ToString();
-					stuff[kSourceFrequency] = Frequency.ToString();
-					stuff[kMeasureLevel] = MeasureLevel.ToString();
-					stuff[kAclStandard] = AclStandard.ToString();
-					stuff[kHistogramDataItem] = HistogramDataItem.ToString();
+					var section = iniFile.GetSection(SectionName);
+					section[kSourceChannel] = SourceChannel.ToString();
+					section[kSourceLevel] = SourceLevel.ToString();
+					section[kSourceFrequency] = Frequency.ToString();
+					section[kMeasureLevel] = MeasureLevel.ToString();
+					section[kAclStandard] = AclStandard.ToString();
+					section[kHistogramDataItem] = HistogramDataItem.ToString();
 					// No selection is saved as an empty value.
 					if (sweepDataItems == null || sweepDataItems.GetLength(0) == 0)
 					{
-						stuff[kSweepGraphDataItem] = "";
+						section[kSweepGraphDataItem] = "";
 					}
 					else
 					{
@@ -1036,7 +1036,7 @@ namespace PelneLia
 							// Gain become " Figure Gain".
 							sb.AppendFormat(" {0}", i.ToString());
 						}
-						stuff[kSweepGraphDataItem] = sb.ToString();
+						section[kSweepGraphDataItem] = sb.ToString();
 					}
 				}
 				#endregion
@@ -1201,12 +1201,12 @@ namespace PelneLia
 					{
 						Frequency = temp2;
 					}
-					string temp3 = "";
-					if (iniFile.TryGet(SectionName, kAclStandard, ref temp3))
+					string aclStandardName = "";
+					if (iniFile.TryGet(SectionName, kAclStandard, ref aclStandardName))
 					{
 						// An unknown ACL standard name throws here and stops the whole settings
 						// Read.
-						AclStandard = (AxrfDllInterface.AclStandardType)Enum.Parse(typeof(AxrfDllInterface.AclStandardType), temp3);
+						AclStandard = (AxrfDllInterface.AclStandardType)Enum.Parse(typeof(AxrfDllInterface.AclStandardType), aclStandardName);
 					}
 				}
 				/// <summary>
@@ -1216,11 +1216,11 @@ namespace PelneLia
 				public override void Write(IniFile iniFile)
 				{
 					base.Write(iniFile);
-					var stuff = iniFile.GetSection(SectionName);
-					stuff[kSourceChannel] = SourceChannel.ToString();
-					stuff[kSourceLevel] = SourceLevel.ToString();
-					stuff[kSourceFrequency] = Frequency.ToString();
-					stuff[kAclStandard] = AclStandard.ToString();
+					var section = iniFile.GetSection(SectionName);
+					section[kSourceChannel] = SourceChannel.ToString();
+					section[kSourceLevel] = SourceLevel.ToString();
+					section[kSourceFrequency] = Frequency.ToString();
+					section[kAclStandard] = AclStandard.ToString();
 				}
 				#endregion
 				#region Public Properties
@@ -1365,20 +1365,20 @@ namespace PelneLia
 					{
 						NumberPoints = temp3;
 					}
-					int temp4 = -1;
-					if (iniFile.TryGetEnum(SectionName, kHistogramDataItem, typeof(MeasureNoiseResult.DataItems), ref temp4))
+					int histogramItem = -1;
+					if (iniFile.TryGetEnum(SectionName, kHistogramDataItem, typeof(MeasureNoiseResult.DataItems), ref histogramItem))
 					{
-						HistogramDataItem = (MeasureNoiseResult.DataItems)temp4;
+						HistogramDataItem = (MeasureNoiseResult.DataItems)histogramItem;
 					}
-					int[] temp5 = null;
+					int[] sweepItems = null;
 					// A parsed list replaces the default two-item selection.
-					if (iniFile.TryGetEnum(SectionName, kSweepGraphDataItem, typeof(MeasureNoiseResult.DataItems), ref temp5))
+					if (iniFile.TryGetEnum(SectionName, kSweepGraphDataItem, typeof(MeasureNoiseResult.DataItems), ref sweepItems))
 					{
-						var count = temp5.GetLength(0);
+						var count = sweepItems.GetLength(0);
 						sweepDataItems = new MeasureNoiseResult.DataItems[count];
 						for (var i = 0; i < count; i++)
 						{
-							sweepDataItems[i] = (MeasureNoiseResult.DataItems)temp5[i];
+							sweepDataItems[i] = (MeasureNoiseResult.DataItems)sweepItems[i];
 						}
 					}
 				}
@@ -1389,15 +1389,15 @@ namespace PelneLia
 				public override void Write(IniFile iniFile)
 				{
 					base.Write(iniFile);
-					var stuff = iniFile.GetSection(SectionName);
-					stuff[kSourceChannel] = SourceChannel.ToString();
-					stuff[kMeasureChannel] = MeasureChannel.ToString();
-					stuff[kMeasureFrequency] = Frequency.ToString();
-					stuff[kNumberPoints] = NumberPoints.ToString();
-					stuff[kHistogramDataItem] = HistogramDataItem.ToString();
+					var section = iniFile.GetSection(SectionName);
+					section[kSourceChannel] = SourceChannel.ToString();
+					section[kMeasureChannel] = MeasureChannel.ToString();
+					section[kMeasureFrequency] = Frequency.ToString();
+					section[kNumberPoints] = NumberPoints.ToString();
+					section[kHistogramDataItem] = HistogramDataItem.ToString();
 					if (sweepDataItems == null || sweepDataItems.GetLength(0) == 0)
 					{
-						stuff[kSweepGraphDataItem] = "";
+						section[kSweepGraphDataItem] = "";
 					}
 					else
 					{
@@ -1406,7 +1406,7 @@ namespace PelneLia
 						{
 							sb.AppendFormat(" {0}", i.ToString());
 						}
-						stuff[kSweepGraphDataItem] = sb.ToString();
+						section[kSweepGraphDataItem] = sb.ToString();
 					}
 				}
 				#endregion
@@ -1591,39 +1591,39 @@ namespace PelneLia
 					CsvFileName = temp2;
 				}
 				// Channels
-				short temp3 = 0;
+				short count = 0;
 				// The count is read as a short. A negative count reads no channels. Channel keys
 				// are numbered from 1, for example "Channel 1".
-				if (iniFile.TryGet(kCalibrateChannels, kCalibrateChannelCount, ref temp3))
+				if (iniFile.TryGet(kCalibrateChannels, kCalibrateChannelCount, ref count))
 				{
-					ushort temp4 = 0;
-					var temp5 = new List<ushort>();
-					for (int i = 0; i < temp3; i++)
+					ushort channel = 0;
+					var channels = new List<ushort>();
+					for (int i = 0; i < count; i++)
 					{
-						if (iniFile.TryGet(kCalibrateChannels, String.Format(kCalibrateChannelName, i + 1), ref temp4))
+						if (iniFile.TryGet(kCalibrateChannels, String.Format(kCalibrateChannelName, i + 1), ref channel))
 						{
 							// An unreadable channel entry is skipped, so the list can be shorter
 							// than the count. The next Write renumbers the entries without gaps.
-							temp5.Add(temp4);
+							channels.Add(channel);
 						}
 					}
 					// Replaces the selection, even with an empty list when no entries parsed.
-					SelectedChannels = temp5;
+					SelectedChannels = channels;
 				}
 				// Frequencies
-				if (iniFile.TryGet(kCalibrateFreqs, kCalibrateFrequencyCount, ref temp3))
+				if (iniFile.TryGet(kCalibrateFreqs, kCalibrateFrequencyCount, ref count))
 				{
-					double temp7 = 0;
-					bool temp6 = false;
-					for (int i = 0; i < temp3; i++)
+					double freq = 0;
+					bool check = false;
+					for (int i = 0; i < count; i++)
 					{
 						// A frequency is added only when both its value key and its check key
 						// parse.
-						if (iniFile.TryGet(kCalibrateFreqs, String.Format(kCalibrateFrequencyName, i + 1), ref temp7) &&
-							iniFile.TryGet(kCalibrateFreqs, String.Format(kCalibrateFrequencyCheck, i + 1), ref temp6))
+						if (iniFile.TryGet(kCalibrateFreqs, String.Format(kCalibrateFrequencyName, i + 1), ref freq) &&
+							iniFile.TryGet(kCalibrateFreqs, String.Format(kCalibrateFrequencyCheck, i + 1), ref check))
 						{
 							// Adds to the existing list. It does not clear it first.
-							Frequencies.Add(temp7, temp6);
+							Frequencies.Add(freq, check);
 						}
 					}
 				}
@@ -1883,10 +1883,10 @@ namespace PelneLia
 		/// </summary>
 		private void ReadTevSettings()
 		{
-			string txtFile = GetTevSettingsFileName();
-			if (File.Exists(txtFile))
+			string fileName = GetTevSettingsFileName();
+			if (File.Exists(fileName))
 			{
-				var ini = new IniFile(txtFile);
+				var ini = new IniFile(fileName);
 				// Read Cal old selected channels
 				short count = 0;// Written as a short
 				if (ini.TryGet(kOldCalibrateSection, kOldCalibrateChannelCount, ref count))
