@@ -222,7 +222,7 @@ namespace PelneLia
                     // sorted ascending.
                     foreach (double scan in value)
                     {
-                        frequency = (double)scan;
+                        frequency = scan;
                         if (frequency <= kMaxFrequency && frequency >= kMinFrequency && !frequencies.Contains(frequency))
                         {
                             frequencies.Add(frequency);
@@ -569,9 +569,9 @@ namespace PelneLia
                 AxrfDllInterface.AxrfDll.SetRunMode(AxrfDllInterface.AXRF_RUN_MODE.AXRF_NORMAL);
                 // channelsToReset is never null here, because PrepareCalibration creates it in the
                 // same step that sets calHasBeenSetUp.
-                foreach (UInt16 chanIndex in channelsToReset)
+                foreach (UInt16 channel in channelsToReset)
                 {
-                    AxrfDllInterface.AxrfDll.ResetRfPortModule(chanIndex);
+                    AxrfDllInterface.AxrfDll.ResetRfPortModule(channel);
                 }
                 channelsToReset = null;
                 previousSampleCount = 0;
@@ -846,9 +846,9 @@ namespace PelneLia
             // Skipped when setup never completed, since channelsToReset may not be populated.
             if (hasSetupFirst)
             {
-                foreach (UInt16 chanIndex in channelsToReset)
+                foreach (UInt16 channel in channelsToReset)
                 {
-                    AxrfDllInterface.AxrfDll.ResetRfPortModule(chanIndex);
+                    AxrfDllInterface.AxrfDll.ResetRfPortModule(channel);
                 }
             }        
         }
