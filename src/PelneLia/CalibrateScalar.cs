@@ -132,8 +132,8 @@ namespace PelneLia
             double frequency = 0.0;
             double result = 0.0;
             double factorValue = 0.0;
-            double[] factor = new double[2];
-            double[] level = new double[2];
+            double[] lowLimit = new double[2];
+            double[] hiLimit = new double[2];
             AxrfCalibrateDll.AxrfCalResult calResult = AxrfCalibrateDll.AxrfCalResult.Pass;
             if (!this.measureOnly)
             {
@@ -181,8 +181,8 @@ namespace PelneLia
                                                                               frequencyIndex,
                                                                               ref result,
                                                                               ref factorValue,
-                                                                              factor,
-                                                                              level,
+                                                                              lowLimit,
+                                                                              hiLimit,
                                                                               ref calResult);
 
                                 if (status.Success)
@@ -199,8 +199,8 @@ namespace PelneLia
                                                                                             result,
                                                                                             factorValue,
                                                                                             0.0,
-                                                                                            factor,
-                                                                                            level,
+                                                                                            lowLimit,
+                                                                                            hiLimit,
                                                                                             calResult));
                                 }
                                 else
@@ -269,7 +269,7 @@ namespace PelneLia
                             {
                                 // With the auto-calibration library, the level is measured and
                                 // written into rangeLevel, and the limit arrays are filled.
-                                status = AxrfCalibrateDll.MeasureCalLevel(channel, rangeIndex, frequencyIndex, ref rangeLevel, factor, level, ref calResult);
+                                status = AxrfCalibrateDll.MeasureCalLevel(channel, rangeIndex, frequencyIndex, ref rangeLevel, lowLimit, hiLimit, ref calResult);
                                 if (!status.Success)
                                 {
                                     // Should be quite rare
@@ -283,8 +283,8 @@ namespace PelneLia
                                 // example, a level of -10.0 gives limits of -10.5 and -9.5. Only
                                 // the first element of each limit array is set.
                                 rangeLevel = calLevel;
-                                factor[0] = calLevel - 0.5;
-                                level[0] = calLevel + 0.5;
+                                lowLimit[0] = calLevel - 0.5;
+                                hiLimit[0] = calLevel + 0.5;
                             }
 
                             sourceLevel[frequencyIndex] = rangeLevel;
@@ -300,8 +300,8 @@ namespace PelneLia
                                                                                     rangeLevel,
                                                                                     0.0,
                                                                                     0.0,
-                                                                                    factor,
-                                                                                    level,
+                                                                                    lowLimit,
+                                                                                    hiLimit,
                                                                                     calResult));
                             if (worker.CancellationPending)
                             {
@@ -329,8 +329,8 @@ namespace PelneLia
                                                                         sourceLevel[frequencyIndex],
                                                                         ref result,
                                                                         ref factorValue,
-                                                                        factor,
-                                                                        level,
+                                                                        lowLimit,
+                                                                        hiLimit,
                                                                         ref calResult);
                             if (!status.Success)
                             {
@@ -350,8 +350,8 @@ namespace PelneLia
                                                                                     result,
                                                                                     factorValue,
                                                                                     sourceLevel[frequencyIndex],
-                                                                                    factor,
-                                                                                    level,
+                                                                                    lowLimit,
+                                                                                    hiLimit,
                                                                                     calResult));
                             if (worker.CancellationPending)
                             {
