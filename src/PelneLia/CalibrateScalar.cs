@@ -128,7 +128,7 @@ namespace PelneLia
             SubSystemChannelList subsystem = calibrate.CurrentSubsystem;
             ushort totalChannels = (ushort)subsystem.channelIndices.Count;
             ushort totalFrequencies = (ushort)Frequencies.Count;
-            ushort sectionIndex = 0;
+            ushort digitizer = (ushort)DigitizerIndex.Primary;
             double frequency = 0.0;
             double result = 0.0;
             double factorValue = 0.0;
@@ -175,7 +175,7 @@ namespace PelneLia
                                 }
 
                                 status = AxrfCalibrateDll.CalibrateSourcePath(source,
-                                                                              sectionIndex,
+                                                                              digitizer,
                                                                               channel,
                                                                               rangeIndex,
                                                                               frequencyIndex,
@@ -322,7 +322,7 @@ namespace PelneLia
 
                             // Calibrates the path against the level recorded for the same range
                             // and frequency in the loop above.
-                            status = AxrfCalibrateDll.CalibrateMeasurePath(sectionIndex,
+                            status = AxrfCalibrateDll.CalibrateMeasurePath(digitizer,
                                                                         channel,
                                                                         rangeIndex,
                                                                         frequencyIndex,
