@@ -153,10 +153,10 @@ namespace PelneLia
                 // Perform the SourcePath action
                 foreach (AxrfCalibrateDll.AxrfSignalSource source in sourceSelections)
                 {
-                    foreach (ushort channel in subsystem.channelIndices)
+                    foreach (ushort channelIndex in subsystem.channelIndices)
                     {
-                        ushort channelValue = 0;
-                        status = AxrfCalibrateDll.GetChannelNumberFromIndex(channel, ref channelValue);
+                        ushort channel = 0;
+                        status = AxrfCalibrateDll.GetChannelNumberFromIndex(channelIndex, ref channel);
                         if (!status.Success)
                         {
                             // Should be rarely needed
@@ -176,7 +176,7 @@ namespace PelneLia
 
                                 status = AxrfCalibrateDll.CalibrateSourcePath(source,
                                                                               digitizer,
-                                                                              channel,
+                                                                              channelIndex,
                                                                               rangeIndex,
                                                                               frequencyIndex,
                                                                               ref result,
@@ -187,9 +187,9 @@ namespace PelneLia
 
                                 if (status.Success)
                                 {
-                                    worker.ReportProgress(0, new CalibrateScalarResultEvent(channel,
+                                    worker.ReportProgress(0, new CalibrateScalarResultEvent(channelIndex,
                                                                                             totalChannels,
-                                                                                            channelValue,
+                                                                                            channel,
                                                                                             frequencyIndex,
                                                                                             totalFrequencies,
                                                                                             frequency,
@@ -217,7 +217,7 @@ namespace PelneLia
                         }
                         // Isolates the channel once all its ranges and frequencies are done. The
                         // returned status is not checked.
-                        status = AxrfDllInterface.AxrfDll.Isolate(channelValue);
+                        status = AxrfDllInterface.AxrfDll.Isolate(channel);
                     }
                 }
             }
@@ -227,10 +227,10 @@ namespace PelneLia
                 // path loop.
                 double[] sourceLevel = new double[this.Frequencies.Count];
                 // Perform the MeasurePath and MeasureLevel actions
-                foreach (ushort channel in subsystem.channelIndices)
+                foreach (ushort channelIndex in subsystem.channelIndices)
                 {
-                    ushort channelValue = 0;
-                    status = AxrfCalibrateDll.GetChannelNumberFromIndex(channel, ref channelValue);
+                    ushort channel = 0;
+                    status = AxrfCalibrateDll.GetChannelNumberFromIndex(channelIndex, ref channel);
                     if (!status.Success)
                     {
                         // Should be rarely needed
@@ -242,7 +242,7 @@ namespace PelneLia
                         double rangeLevel = 0.0;
                         // rangeLevel starts at the nominal level for the range. The measure step
                         // may overwrite it with the measured level.
-                        status = AxrfCalibrateDll.GetMeasureLevel(channel, rangeIndex, ref rangeLevel);
+                        status = AxrfCalibrateDll.GetMeasureLevel(channelIndex, rangeIndex, ref rangeLevel);
                         if (!status.Success)
                         {
                             // Should be rarely needed
@@ -258,7 +258,7 @@ namespace PelneLia
                                 throw new WorkerException(status, "AxrfCalibrateDll.GetFrequencyFromIndex call failed");
                             }
                             double calLevel = 0.0;
-                            status = AxrfCalibrateDll.GetMeasureSourceLevel(channel, rangeIndex, frequencyIndex, ref calLevel);
+                            status = AxrfCalibrateDll.GetMeasureSourceLevel(channelIndex, rangeIndex, frequencyIndex, ref calLevel);
                             if (!status.Success)
                             {
                                 // Should be rarely needed
@@ -269,7 +269,7 @@ namespace PelneLia
                             {
                                 // With the auto-calibration library, the level is measured and
                                 // written into rangeLevel, and the limit arrays are filled.
-                                status = AxrfCalibrateDll.MeasureCalLevel(channel, rangeIndex, frequencyIndex, ref rangeLevel, lowLimit, hiLimit, ref calResult);
+                                status = AxrfCalibrateDll.MeasureCalLevel(channelIndex, rangeIndex, frequencyIndex, ref rangeLevel, lowLimit, hiLimit, ref calResult);
                                 if (!status.Success)
                                 {
                                     // Should be quite rare
@@ -288,9 +288,9 @@ namespace PelneLia
                             }
 
                             sourceLevel[frequencyIndex] = rangeLevel;
-                            worker.ReportProgress(0, new CalibrateScalarResultEvent(channel,
+                            worker.ReportProgress(0, new CalibrateScalarResultEvent(channelIndex,
                                                                                     totalChannels,
-                                                                                    channelValue,
+                                                                                    channel,
                                                                                     frequencyIndex,
                                                                                     totalFrequencies,
                                                                                     frequencyValue,
@@ -323,7 +323,7 @@ namespace PelneLia
                             // Calibrates the path against the level recorded for the same range
                             // and frequency in the loop above.
                             status = AxrfCalibrateDll.CalibrateMeasurePath(digitizer,
-                                                                        channel,
+                                                                        channelIndex,
                                                                         rangeIndex,
                                                                         frequencyIndex,
                                                                         sourceLevel[frequencyIndex],
@@ -338,9 +338,9 @@ namespace PelneLia
                                 throw new WorkerException(status, "AxrfCalibrateDll.CalibrateMeasurePath call failed");
                             }
 
-                            worker.ReportProgress(0, new CalibrateScalarResultEvent(channel,
+                            worker.ReportProgress(0, new CalibrateScalarResultEvent(channelIndex,
                                                                                     totalChannels,
-                                                                                    channelValue,
+                                                                                    channel,
                                                                                     frequencyIndex,
                                                                                     totalFrequencies,
                                                                                     frequencyValue,
