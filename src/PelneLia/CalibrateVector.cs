@@ -150,7 +150,7 @@ namespace PelneLia
                     AxrfDllInterface.AclStandardType.Load,
                     AxrfDllInterface.AclStandardType.Through
                 };
-            UInt16 range = 0; // (no range as applies to all)
+            UInt16 digitizer = (UInt16)AxrfDllInterface.DigitizerIndex.Primary;
             // Use temporary wide spectrum level for results (arbitrary maximum of 12288 values)
             // Note not actually using MeasureSamples length with arbitrary large array
             double[] levels = new double[12288]; 
@@ -176,7 +176,7 @@ namespace PelneLia
                     for (UInt16 rangeIndex = 0; rangeIndex < rangeTotal; rangeIndex++)
                     {
                         double rangeMax = 0;
-                        status = AxrfDllInterface.AxrfCalibrateDll.GetVectorLevel(range, channelIndex, rangeIndex,
+                        status = AxrfDllInterface.AxrfCalibrateDll.GetVectorLevel(digitizer, channelIndex, rangeIndex,
                             ref rangeMax);
                         if (!status.Success)
                         {
@@ -199,7 +199,7 @@ namespace PelneLia
                             bool overRange = false;
                             AxrfDllInterface.AxrfCalibrateDll.AxrfCalResult calResult = AxrfDllInterface.AxrfCalibrateDll.AxrfCalResult.Pass;
 
-                            status = AxrfDllInterface.AxrfCalibrateDll.CalibrateVector(load, range, channelIndex,
+                            status = AxrfDllInterface.AxrfCalibrateDll.CalibrateVector(load, digitizer, channelIndex,
                                 rangeIndex, frequencyIndex, results, ref overRange, levels, ref calResult);
                             if (status.Success)
                             {
