@@ -157,7 +157,7 @@ namespace PelneLia
 
             // Settle time scales with the number of points. Example: 4 channels x 2 ranges x 50
             // frequencies = 400, so 800 ms is slept after each load.
-            int fixedDelay = channelTotal * rangeTotal * frequencyTotal;
+            int pointCount = channelTotal * rangeTotal * frequencyTotal;
 
             foreach (AxrfDllInterface.AclStandardType load in loads)
             {
@@ -237,7 +237,7 @@ namespace PelneLia
                 }
 
                 // Delay after each load type change (relative to number of calibration points) to ensure switch is settled
-                Thread.Sleep(fixedDelay * 2);
+                Thread.Sleep(pointCount * 2);
             }
         }
 
