@@ -134,7 +134,7 @@ namespace PelneLia
                 foreach (Double freq in task.Frequencies)
                 {
                     double muxFrequency;
-                    double sourceFrequency = (double)freq;
+                    double sourceFrequency = freq;
                     if (sweep == true)
                     {
                         muxFrequency = sourceFrequency;
