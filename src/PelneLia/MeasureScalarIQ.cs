@@ -92,13 +92,13 @@ namespace PelneLia
         /// <summary>
         /// Overload that passes the sample count negotiated by SetupScalarIQ to the IQ trigger.
         /// </summary>
-        protected AxrfDllInterface.AxrfDllStatus SetupTrigger(ushort channel, uint samplePOints)
+        protected AxrfDllInterface.AxrfDllStatus SetupTrigger(ushort channel, uint samplePoints)
         {
             AxrfDllInterface.AxrfDllStatus aes = new AxrfDllInterface.AxrfDllStatus();
             if (Iterations == 1)
             {
                 AxrfDllInterface.AXRF_TRIGGER_SOURCE triggerType = (ExternalTrigger == true) ? AxrfDllInterface.AXRF_TRIGGER_SOURCE.AXRF_TRIGGER_FRONT : AxrfDllInterface.AXRF_TRIGGER_SOURCE.AXRF_TRIGGER_SOFTWARE;
-                aes = AxrfDllInterface.AxrfDll.ArmScalarIQMeasureTrigger(channel, Digitizer, samplePOints, triggerType, AxrfDllInterface.AXRF_TRIGGER_POLRATIY.AXRF_TRIGGER_POSITIVE, 1.0);
+                aes = AxrfDllInterface.AxrfDll.ArmScalarIQMeasureTrigger(channel, Digitizer, samplePoints, triggerType, AxrfDllInterface.AXRF_TRIGGER_POLRATIY.AXRF_TRIGGER_POSITIVE, 1.0);
             }
             return aes;
         }
