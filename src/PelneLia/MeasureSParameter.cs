@@ -300,7 +300,7 @@ namespace PelneLia
         {
             AxrfDllStatus status = new AxrfDllStatus();
             System.ComponentModel.BackgroundWorker worker = sender as System.ComponentModel.BackgroundWorker;
-            MeasureSParameter par = workArgs.Argument as MeasureSParameter;
+            MeasureSParameter measure = workArgs.Argument as MeasureSParameter;
             // Sample count sizes the per-frequency magnitude/angle buffer below.
             UInt32 samples = AxrfDll.GetMeasureSamples();
 
@@ -334,19 +334,18 @@ namespace PelneLia
             }
 
             // Only the source channel is reset for this measurement.
-            ushort[] resetChannels = { par.sourceChannel };
+            ushort[] resetChannels = { measure.sourceChannel };
 
-            par.SetChannelsToReset(resetChannels);
+            measure.SetChannelsToReset(resetChannels);
 
             // Outer loop is the repeat pass and inner loop the frequency, so results arrive pass
             // by pass with every frequency in each pass; an empty frequency list reports nothing.
-            for (uint iterations = 0; iterations < par.Iterations; iterations++)
+            for (uint iteration = 0; iteration < measure.Iterations; iteration++)
             {
-                foreach (double freqD in par.Frequencies)
+                foreach (double freq in measure.Frequencies)
                 {
-                    double freq = (double)freqD;
                     // setup
-                    status = AxrfDll.MeasureSparametersSetup(par.sourceChannel, par.Digitizer, par.sourceLevel, par.measureLevel, freq);
+                    status = AxrfDll.MeasureSparametersSetup(measure.sourceChannel, measure.Digitizer, measure.sourceLevel, measure.measureLevel, freq);
                     if (!status.Success)
                     {
                         throw (new SystemWorker.WorkerException(status, "AxrfDll.MeasureSparametersSetup call failed"));
@@ -359,7 +358,7 @@ namespace PelneLia
                     double[] resultArray = new double[6 * samples];
                     // Results come back in log-polar form, i.e. magnitude and angle rather than
                     // real and imaginary parts.
-                    status = AxrfDll.MeasureSparametersArray(par.sourceChannel, par.Digitizer, AXRF_SPARAM_FORMAT.AXRF_LOG_POLAR, result, resultArray);
+                    status = AxrfDll.MeasureSparametersArray(measure.sourceChannel, measure.Digitizer, AXRF_SPARAM_FORMAT.AXRF_LOG_POLAR, result, resultArray);
                     if (!status.Success)
                     {
                         throw (new SystemWorker.WorkerException(status, "AxrfDll.MeasureSparametersArray call failed"));
@@ -377,7 +376,7 @@ namespace PelneLia
 
                     // Iteration index is zero-based and goes out with the total pass count for
                     // progress display.
-                    worker.ReportProgress(0, new MeasureSParameterResultEvent(par.sourceChannel, freq, iterations, par.Iterations, returnResult, resultArray));
+                    worker.ReportProgress(0, new MeasureSParameterResultEvent(measure.sourceChannel, freq, iteration, measure.Iterations, returnResult, resultArray));
                     // Cancellation is only seen after a frequency's result is reported, so a
                     // pending setup or measure call always finishes first.
                     if (worker.CancellationPending)
