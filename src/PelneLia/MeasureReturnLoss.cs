@@ -116,8 +116,8 @@ namespace PelneLia
 
         public override AxrfDllStatus CheckStartStatus()
         {
-            AxrfDllStatus result = base.CheckStartStatus();
-            if (result.Success)
+            AxrfDllStatus status = base.CheckStartStatus();
+            if (status.Success)
             {
                 // The check is repeated here because the field defaults may never have passed
                 // through the setters. A source level left at 0.0 passes.
@@ -129,16 +129,16 @@ namespace PelneLia
                     if (good)
                         good &= AclStandard != AclStandardType.Undefined;
                 if (!good)
-                    result = new AxrfDllStatus(AxrfDllStatus.ErrorCode.afAXRF_eBadParametersInternalError);
+                    status = new AxrfDllStatus(AxrfDllStatus.ErrorCode.afAXRF_eBadParametersInternalError);
             }
-            return result;
+            return status;
         }
 
         protected override void worker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs workArgs)
         {
             // A default status has to mean success. Otherwise a unit that is already initialised
             // would fail the check below.
-            AxrfDllStatus result = new AxrfDllStatus();
+            AxrfDllStatus status = new AxrfDllStatus();
             System.ComponentModel.BackgroundWorker worker = sender as System.ComponentModel.BackgroundWorker;
             MeasureReturnLoss work = workArgs.Argument as MeasureReturnLoss;
             uint measureSamples = AxrfDll.GetMeasureSamples();
@@ -147,36 +147,36 @@ namespace PelneLia
                 if (!AutoCal.IsInitialised())
                 {
                     worker.ReportProgress(0, MakeActivityEvent(SystemWorker.SystemActivityUpdateEvent.ActivityType.WorkSetup, "Initialising ACL"));
-                    result = AutoCal.Initialise(UseAcl);
+                    status = AutoCal.Initialise(UseAcl);
                 }
-                if (result.Success)
+                if (status.Success)
                 {
                     worker.ReportProgress(0, MakeActivityEvent(SystemWorker.SystemActivityUpdateEvent.ActivityType.WorkSetup,
                         string.Format("Connecting channel {0} to {1}", sourceChannel + 1, aclStandard.ToString())));
-                    result = AutoCal.ConnectStandard((ACL_CHANNEL)ChannelNoToAclPort(sourceChannel), (ACL_STANDARD)aclStandard);
-                    if (!result.Success)
-                        throw new SystemWorker.WorkerException(result, string.Format("Connecting ACL channels failed."));
+                    status = AutoCal.ConnectStandard((ACL_CHANNEL)ChannelNoToAclPort(sourceChannel), (ACL_STANDARD)aclStandard);
+                    if (!status.Success)
+                        throw new SystemWorker.WorkerException(status, string.Format("Connecting ACL channels failed."));
                 }
                 else
-                    throw new SystemWorker.WorkerException(result, string.Format("Initialising ACL failed."));
+                    throw new SystemWorker.WorkerException(status, string.Format("Initialising ACL failed."));
             }
             // The channel is marked to be reset when the work ends.
             work.SetChannelsToReset(new ushort[] { work.sourceChannel });
             for (uint iteration = 0; iteration < work.Iterations; iteration++)
                 foreach (double frequency in work.Frequencies)
                 {
-                    result = AxrfDll.MeasureReturnLossSetup(work.sourceChannel, work.Digitizer, work.sourceLevel, frequency);
-                    if (!result.Success)
-                        throw new SystemWorker.WorkerException(result, "AxrfDll.MeasureReturnLossSetup call failed");
+                    status = AxrfDll.MeasureReturnLossSetup(work.sourceChannel, work.Digitizer, work.sourceLevel, frequency);
+                    if (!status.Success)
+                        throw new SystemWorker.WorkerException(status, "AxrfDll.MeasureReturnLossSetup call failed");
                     PauseBeforeMeasure();
                     AxrfDllInterface.DllTypes.ComplexNumber resultComplex = new AxrfDllInterface.DllTypes.ComplexNumber();
                     // The buffer holds 2 values per sample. Example: 1024 samples need 2048
                     // doubles.
                     double[] resultArray = new double[2 * measureSamples];
                     AXRF_RL_FORMAT format = AXRF_RL_FORMAT.AXRF_RLDB;
-                    result = AxrfDll.MeasureReturnLossArray(work.sourceChannel, work.Digitizer, format, ref resultComplex, resultArray);
-                    if (!result.Success)
-                        throw new SystemWorker.WorkerException(result, "AxrfDll.MeasureReturnLossArray call failed");
+                    status = AxrfDll.MeasureReturnLossArray(work.sourceChannel, work.Digitizer, format, ref resultComplex, resultArray);
+                    if (!status.Success)
+                        throw new SystemWorker.WorkerException(status, "AxrfDll.MeasureReturnLossArray call failed");
                     // A new copy is made so the event does not share the struct the call filled
                     // in.
                     var resultFloat = new AxrfDllInterface.DllTypes.ComplexNumber
