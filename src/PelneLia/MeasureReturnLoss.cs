@@ -179,13 +179,13 @@ namespace PelneLia
                         throw new SystemWorker.WorkerException(status, "AxrfDll.MeasureReturnLossArray call failed");
                     // A new copy is made so the event does not share the struct the call filled
                     // in.
-                    var resultFloat = new AxrfDllInterface.DllTypes.ComplexNumber
+                    var resultCopy = new AxrfDllInterface.DllTypes.ComplexNumber
                     {
                         real = resultComplex.real,
                         imaginary = resultComplex.imaginary
                     };
                     worker.ReportProgress(0, new MeasureReturnLossResultEvent(work.sourceChannel, frequency, iteration, work.Iterations,
-                        resultFloat, resultArray));
+                        resultCopy, resultArray));
                     // Cancellation is checked only after each frequency, so a call that is already
                     // running is allowed to finish first.
                     if (worker.CancellationPending)
