@@ -187,7 +187,7 @@ namespace PelneLia
       if (columns > 1)
       {
         // The Count row has a value only in column 0, so its second cell is grayed out.
-        DataGridViewCell cell = grid.Rows[offset + 7].Cells[1];
+        DataGridViewCell cell = grid.Rows[offset + (int)StatisticRows.Count].Cells[1];
         cell.Style.BackColor = SystemColors.Control;
         cell.Style.ForeColor = SystemColors.GrayText;
       }
@@ -203,18 +203,18 @@ namespace PelneLia
       if (MeasureMode != Mode.SingleSpot && result != null)
       {
         SetStatisticsValue(rowOffset, column, result.Mean);
-        SetStatisticsValue(rowOffset + 1, column, result.Max);
-        SetStatisticsValue(rowOffset + 2, column, result.Min);
-        SetStatisticsValue(rowOffset + 3, column, result.Max - result.Min);
-        SetStatisticsValue(rowOffset + 4, column, result.StdDev);
+        SetStatisticsValue(rowOffset + (int)StatisticRows.Max, column, result.Max);
+        SetStatisticsValue(rowOffset + (int)StatisticRows.Min, column, result.Min);
+        SetStatisticsValue(rowOffset + (int)StatisticRows.Range, column, result.Max - result.Min);
+        SetStatisticsValue(rowOffset + (int)StatisticRows.StdDev, column, result.StdDev);
         if (column == 0)
         {
           SetStatisticsCount(result.Count);
         }
         if (MeasureMode == Mode.RepeatSpot)
         {
-          SetStatisticsValue(rowOffset + 5, column, result.HighLimit);
-          SetStatisticsValue(rowOffset + 6, column, result.LowLimit);
+          SetStatisticsValue(rowOffset + (int)StatisticRows.HighLimit, column, result.HighLimit);
+          SetStatisticsValue(rowOffset + (int)StatisticRows.LowLimit, column, result.LowLimit);
         }
       }
     }
@@ -237,7 +237,7 @@ namespace PelneLia
     protected void SetStatisticsCount(int count)
     {
       // Not range-checked; the statistics rows must already exist.
-      grid.Rows[rowOffset + 7].Cells[0].Value = count.ToString("d");
+      grid.Rows[rowOffset + (int)StatisticRows.Count].Cells[0].Value = count.ToString("d");
     }
 
     /// <summary>
@@ -655,7 +655,7 @@ namespace PelneLia
       }
       // Only the first seven rows are styled here; Count keeps its own styling from
       // SetupStatisticsRows.
-      for (int row = rowOffset; row < rowOffset + 7; row++)
+      for (int row = rowOffset; row < rowOffset + (int)StatisticRows.Count; row++)
       {
         bool enabled = enabledRows[row - rowOffset];
         grid.Rows[row].HeaderCell.Style.BackColor = enabled ? SystemColors.Window : SystemColors.Control;
