@@ -19,11 +19,11 @@ namespace PelneLia
 
       // Seventeen labels from 0 to 1024 in steps of 64, spread across the 1024-point FFT axis.
       ifSpotLabels = new double[17];
-      double freq = 0;
+      double bin = 0;
       for (int i = 0; i < 17; i++)
       {
-        ifSpotLabels[i] = freq;
-        freq += 64;
+        ifSpotLabels[i] = bin;
+        bin += 64;
       }
     }
     #endregion
