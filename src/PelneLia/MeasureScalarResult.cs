@@ -102,9 +102,9 @@ namespace PelneLia
         }
         else if (msg.Task == SystemWorker.Task.MeasureScalarIQ)
         {
-          MeasureScalarIQ.MeasureScalarIQResultEvent e2 = e as MeasureScalarIQ.MeasureScalarIQResultEvent;
+          MeasureScalarIQ.MeasureScalarIQResultEvent iqEvent = e as MeasureScalarIQ.MeasureScalarIQResultEvent;
           SetupSpotGraph("Scalar - IQ data", "Power [dBm]", "##0.00;-##0.00", "Frequency [kHz]", "##0.000;-##0.000");
-          SetSpotGraphData(msg.ResultArray, e2.Frequencies);
+          SetSpotGraphData(msg.ResultArray, iqEvent.Frequencies);
         }
         // A single spot always counts as one reading.
         SetStatisticsCount(1);
