@@ -333,10 +333,10 @@ namespace PelneLia
 
 			// The event delivers S11, S21, S12, S22 in that order. The CSV and SnP lines keep this
 			// order, which is also the Touchstone 2-port column order.
-			var latestS11 = result.Result[0];
-			var latestS21 = result.Result[1];
-			var latestS12 = result.Result[2];
-			var latestS22 = result.Result[3];
+			var latestS11 = result.Result[(int)MeasureSParameter.MeasureSParameterResultEvent.SParamIndex.S11];
+			var latestS21 = result.Result[(int)MeasureSParameter.MeasureSParameterResultEvent.SParamIndex.S21];
+			var latestS12 = result.Result[(int)MeasureSParameter.MeasureSParameterResultEvent.SParamIndex.S12];
+			var latestS22 = result.Result[(int)MeasureSParameter.MeasureSParameterResultEvent.SParamIndex.S22];
 			AddCsvLine(string.Format("{0},{1:.0},{2:0.000},{3:0.000},{4:0.000},{5:0.000},{6:0.000},{7:0.000},{8:0.000},{9:0.000}",
 							result.Channel + 1,
 							result.Frequency / 1.0e6,
