@@ -128,12 +128,12 @@ namespace PelneLia
             SubSystemChannelList subsystem = calibrate.CurrentSubsystem;
             ushort totalChannels = (ushort)subsystem.channelIndices.Count;
             ushort totalFrequencies = (ushort)Frequencies.Count;
-            ushort sectionIndex = 0;
+            ushort digitizer = (ushort)DigitizerIndex.Primary;
             double frequency = 0.0;
             double result = 0.0;
             double factorValue = 0.0;
-            double[] factor = new double[2];
-            double[] level = new double[2];
+            double[] lowLimit = new double[2];
+            double[] hiLimit = new double[2];
             AxrfCalibrateDll.AxrfCalResult calResult = AxrfCalibrateDll.AxrfCalResult.Pass;
             if (!this.measureOnly)
             {
@@ -153,10 +153,10 @@ namespace PelneLia
                 // Perform the SourcePath action
                 foreach (AxrfCalibrateDll.AxrfSignalSource source in sourceSelections)
                 {
-                    foreach (ushort channel in subsystem.channelIndices)
+                    foreach (ushort channelIndex in subsystem.channelIndices)
                     {
-                        ushort channelValue = 0;
-                        status = AxrfCalibrateDll.GetChannelNumberFromIndex(channel, ref channelValue);
+                        ushort channel = 0;
+                        status = AxrfCalibrateDll.GetChannelNumberFromIndex(channelIndex, ref channel);
                         if (!status.Success)
                         {
                             // Should be rarely needed
@@ -175,21 +175,21 @@ namespace PelneLia
                                 }
 
                                 status = AxrfCalibrateDll.CalibrateSourcePath(source,
-                                                                              sectionIndex,
-                                                                              channel,
+                                                                              digitizer,
+                                                                              channelIndex,
                                                                               rangeIndex,
                                                                               frequencyIndex,
                                                                               ref result,
                                                                               ref factorValue,
-                                                                              factor,
-                                                                              level,
+                                                                              lowLimit,
+                                                                              hiLimit,
                                                                               ref calResult);
 
                                 if (status.Success)
                                 {
-                                    worker.ReportProgress(0, new CalibrateScalarResultEvent(channel,
+                                    worker.ReportProgress(0, new CalibrateScalarResultEvent(channelIndex,
                                                                                             totalChannels,
-                                                                                            channelValue,
+                                                                                            channel,
                                                                                             frequencyIndex,
                                                                                             totalFrequencies,
                                                                                             frequency,
@@ -199,8 +199,8 @@ namespace PelneLia
                                                                                             result,
                                                                                             factorValue,
                                                                                             0.0,
-                                                                                            factor,
-                                                                                            level,
+                                                                                            lowLimit,
+                                                                                            hiLimit,
                                                                                             calResult));
                                 }
                                 else
@@ -217,7 +217,7 @@ namespace PelneLia
                         }
                         // Isolates the channel once all its ranges and frequencies are done. The
                         // returned status is not checked.
-                        status = AxrfDllInterface.AxrfDll.Isolate(channelValue);
+                        status = AxrfDllInterface.AxrfDll.Isolate(channel);
                     }
                 }
             }
@@ -227,10 +227,10 @@ namespace PelneLia
                 // path loop.
                 double[] sourceLevel = new double[this.Frequencies.Count];
                 // Perform the MeasurePath and MeasureLevel actions
-                foreach (ushort channel in subsystem.channelIndices)
+                foreach (ushort channelIndex in subsystem.channelIndices)
                 {
-                    ushort channelValue = 0;
-                    status = AxrfCalibrateDll.GetChannelNumberFromIndex(channel, ref channelValue);
+                    ushort channel = 0;
+                    status = AxrfCalibrateDll.GetChannelNumberFromIndex(channelIndex, ref channel);
                     if (!status.Success)
                     {
                         // Should be rarely needed
@@ -242,7 +242,7 @@ namespace PelneLia
                         double rangeLevel = 0.0;
                         // rangeLevel starts at the nominal level for the range. The measure step
                         // may overwrite it with the measured level.
-                        status = AxrfCalibrateDll.GetMeasureLevel(channel, rangeIndex, ref rangeLevel);
+                        status = AxrfCalibrateDll.GetMeasureLevel(channelIndex, rangeIndex, ref rangeLevel);
                         if (!status.Success)
                         {
                             // Should be rarely needed
@@ -258,7 +258,7 @@ namespace PelneLia
                                 throw new WorkerException(status, "AxrfCalibrateDll.GetFrequencyFromIndex call failed");
                             }
                             double calLevel = 0.0;
-                            status = AxrfCalibrateDll.GetMeasureSourceLevel(channel, rangeIndex, frequencyIndex, ref calLevel);
+                            status = AxrfCalibrateDll.GetMeasureSourceLevel(channelIndex, rangeIndex, frequencyIndex, ref calLevel);
                             if (!status.Success)
                             {
                                 // Should be rarely needed
@@ -269,7 +269,7 @@ namespace PelneLia
                             {
                                 // With the auto-calibration library, the level is measured and
                                 // written into rangeLevel, and the limit arrays are filled.
-                                status = AxrfCalibrateDll.MeasureCalLevel(channel, rangeIndex, frequencyIndex, ref rangeLevel, factor, level, ref calResult);
+                                status = AxrfCalibrateDll.MeasureCalLevel(channelIndex, rangeIndex, frequencyIndex, ref rangeLevel, lowLimit, hiLimit, ref calResult);
                                 if (!status.Success)
                                 {
                                     // Should be quite rare
@@ -283,14 +283,14 @@ namespace PelneLia
                                 // example, a level of -10.0 gives limits of -10.5 and -9.5. Only
                                 // the first element of each limit array is set.
                                 rangeLevel = calLevel;
-                                factor[0] = calLevel - 0.5;
-                                level[0] = calLevel + 0.5;
+                                lowLimit[0] = calLevel - 0.5;
+                                hiLimit[0] = calLevel + 0.5;
                             }
 
                             sourceLevel[frequencyIndex] = rangeLevel;
-                            worker.ReportProgress(0, new CalibrateScalarResultEvent(channel,
+                            worker.ReportProgress(0, new CalibrateScalarResultEvent(channelIndex,
                                                                                     totalChannels,
-                                                                                    channelValue,
+                                                                                    channel,
                                                                                     frequencyIndex,
                                                                                     totalFrequencies,
                                                                                     frequencyValue,
@@ -300,8 +300,8 @@ namespace PelneLia
                                                                                     rangeLevel,
                                                                                     0.0,
                                                                                     0.0,
-                                                                                    factor,
-                                                                                    level,
+                                                                                    lowLimit,
+                                                                                    hiLimit,
                                                                                     calResult));
                             if (worker.CancellationPending)
                             {
@@ -322,15 +322,15 @@ namespace PelneLia
 
                             // Calibrates the path against the level recorded for the same range
                             // and frequency in the loop above.
-                            status = AxrfCalibrateDll.CalibrateMeasurePath(sectionIndex,
-                                                                        channel,
+                            status = AxrfCalibrateDll.CalibrateMeasurePath(digitizer,
+                                                                        channelIndex,
                                                                         rangeIndex,
                                                                         frequencyIndex,
                                                                         sourceLevel[frequencyIndex],
                                                                         ref result,
                                                                         ref factorValue,
-                                                                        factor,
-                                                                        level,
+                                                                        lowLimit,
+                                                                        hiLimit,
                                                                         ref calResult);
                             if (!status.Success)
                             {
@@ -338,9 +338,9 @@ namespace PelneLia
                                 throw new WorkerException(status, "AxrfCalibrateDll.CalibrateMeasurePath call failed");
                             }
 
-                            worker.ReportProgress(0, new CalibrateScalarResultEvent(channel,
+                            worker.ReportProgress(0, new CalibrateScalarResultEvent(channelIndex,
                                                                                     totalChannels,
-                                                                                    channelValue,
+                                                                                    channel,
                                                                                     frequencyIndex,
                                                                                     totalFrequencies,
                                                                                     frequencyValue,
@@ -350,8 +350,8 @@ namespace PelneLia
                                                                                     result,
                                                                                     factorValue,
                                                                                     sourceLevel[frequencyIndex],
-                                                                                    factor,
-                                                                                    level,
+                                                                                    lowLimit,
+                                                                                    hiLimit,
                                                                                     calResult));
                             if (worker.CancellationPending)
                             {

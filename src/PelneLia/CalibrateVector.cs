@@ -150,14 +150,14 @@ namespace PelneLia
                     AxrfDllInterface.AclStandardType.Load,
                     AxrfDllInterface.AclStandardType.Through
                 };
-            UInt16 range = 0; // (no range as applies to all)
+            UInt16 digitizer = (UInt16)AxrfDllInterface.DigitizerIndex.Primary;
             // Use temporary wide spectrum level for results (arbitrary maximum of 12288 values)
             // Note not actually using MeasureSamples length with arbitrary large array
             double[] levels = new double[12288]; 
 
             // Settle time scales with the number of points. Example: 4 channels x 2 ranges x 50
             // frequencies = 400, so 800 ms is slept after each load.
-            int fixedDelay = channelTotal * rangeTotal * frequencyTotal;
+            int pointCount = channelTotal * rangeTotal * frequencyTotal;
 
             foreach (AxrfDllInterface.AclStandardType load in loads)
             {
@@ -176,7 +176,7 @@ namespace PelneLia
                     for (UInt16 rangeIndex = 0; rangeIndex < rangeTotal; rangeIndex++)
                     {
                         double rangeMax = 0;
-                        status = AxrfDllInterface.AxrfCalibrateDll.GetVectorLevel(range, channelIndex, rangeIndex,
+                        status = AxrfDllInterface.AxrfCalibrateDll.GetVectorLevel(digitizer, channelIndex, rangeIndex,
                             ref rangeMax);
                         if (!status.Success)
                         {
@@ -199,7 +199,7 @@ namespace PelneLia
                             bool overRange = false;
                             AxrfDllInterface.AxrfCalibrateDll.AxrfCalResult calResult = AxrfDllInterface.AxrfCalibrateDll.AxrfCalResult.Pass;
 
-                            status = AxrfDllInterface.AxrfCalibrateDll.CalibrateVector(load, range, channelIndex,
+                            status = AxrfDllInterface.AxrfCalibrateDll.CalibrateVector(load, digitizer, channelIndex,
                                 rangeIndex, frequencyIndex, results, ref overRange, levels, ref calResult);
                             if (status.Success)
                             {
@@ -237,7 +237,7 @@ namespace PelneLia
                 }
 
                 // Delay after each load type change (relative to number of calibration points) to ensure switch is settled
-                Thread.Sleep(fixedDelay * 2);
+                Thread.Sleep(pointCount * 2);
             }
         }
 

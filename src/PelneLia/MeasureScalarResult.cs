@@ -19,11 +19,11 @@ namespace PelneLia
 
       // Seventeen labels from 0 to 1024 in steps of 64, spread across the 1024-point FFT axis.
       ifSpotLabels = new double[17];
-      double freq = 0;
+      double bin = 0;
       for (int i = 0; i < 17; i++)
       {
-        ifSpotLabels[i] = freq;
-        freq += 64;
+        ifSpotLabels[i] = bin;
+        bin += 64;
       }
     }
     #endregion
@@ -102,9 +102,9 @@ namespace PelneLia
         }
         else if (msg.Task == SystemWorker.Task.MeasureScalarIQ)
         {
-          MeasureScalarIQ.MeasureScalarIQResultEvent e2 = e as MeasureScalarIQ.MeasureScalarIQResultEvent;
+          MeasureScalarIQ.MeasureScalarIQResultEvent iqEvent = e as MeasureScalarIQ.MeasureScalarIQResultEvent;
           SetupSpotGraph("Scalar - IQ data", "Power [dBm]", "##0.00;-##0.00", "Frequency [kHz]", "##0.000;-##0.000");
-          SetSpotGraphData(msg.ResultArray, e2.Frequencies);
+          SetSpotGraphData(msg.ResultArray, iqEvent.Frequencies);
         }
         // A single spot always counts as one reading.
         SetStatisticsCount(1);
