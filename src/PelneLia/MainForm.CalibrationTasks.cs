@@ -37,7 +37,7 @@ namespace PelneLia
             calibrateScalar.MeasureOnly = checkMeasureOnly.Checked;
             bool connectExternalCalibrator = checkCalibrateACL.Checked;
             bool appendResults = checkAppendFactors.Checked;
-            List<double> frequenciesMHz = GetSelectedCalFrequencies();
+            List<double> frequencies = GetSelectedCalFrequencies();
             List<ushort> calChannels = GetSelectedCalChannels();
             List<List<ushort>> channelOctaves = SortChannelsInOctaves(calChannels);
             int resultCount = 0;
@@ -46,10 +46,10 @@ namespace PelneLia
             {
                 // The total is summed over all three calibrations before starting, so the count
                 // passed to StartFirstCalibrationTask covers the whole sequence.
-                resultCount += GetResultCount(cal, frequenciesMHz, calChannels);
+                resultCount += GetResultCount(cal, frequencies, calChannels);
                 cal.AppendData = appendResults;
                 cal.UseAcl = connectExternalCalibrator;
-                cal.Frequencies = frequenciesMHz;
+                cal.Frequencies = frequencies;
             }
 
             SystemWorker.Task failingTask = SystemWorker.Task.None;
@@ -81,23 +81,23 @@ namespace PelneLia
                             // Results are written after the last octave and after any octave whose
                             // next octave is on a different chassis. For example, octaves on
                             // chassis 0, 0, 1 write after the second and third octave only.
-                            bool promptToConnect = octave == channelOctaves.Count - 1;
-                            if (!promptToConnect)
+                            bool writeFactors = octave == channelOctaves.Count - 1;
+                            if (!writeFactors)
                             {
                                 ushort chassisForThisOctave = configuration.GetChassisIndexConfiguredWithChannel(channelOctaves[octave][0]);
                                 ushort chassisForNextOctave = configuration.GetChassisIndexConfiguredWithChannel(
                                                                         channelOctaves[octave + 1][0]);
-                                promptToConnect = chassisForThisOctave != chassisForNextOctave;
+                                writeFactors = chassisForThisOctave != chassisForNextOctave;
                             }
                             // When the default files are not writable, per-task writes are
                             // suppressed and the final WriteTask saves all factors under the new
                             // names.
-                            promptToConnect = promptToConnect && canWriteCalFactors;
+                            writeFactors = writeFactors && canWriteCalFactors;
                             // Every octave after the first appends, so later groups do not
                             // overwrite the factors of earlier ones even when the operator did not
                             // ask to append.
-                            calibrationTasks.Add(new CalibrateTask(cal, frequenciesMHz, channelOctaves[octave],
-                                                                    appendResults || octave > 0, promptToConnect));
+                            calibrationTasks.Add(new CalibrateTask(cal, frequencies, channelOctaves[octave],
+                                                                    appendResults || octave > 0, writeFactors));
                         }
                     }
                 }
@@ -113,7 +113,7 @@ namespace PelneLia
                     {
                         break;
                     }
-                    calibrationTasks.Add(new CalibrateTask(cal, frequenciesMHz, calChannels,
+                    calibrationTasks.Add(new CalibrateTask(cal, frequencies, calChannels,
                                                             appendResults, canWriteCalFactors));
                 }
             }
