@@ -707,7 +707,7 @@ namespace PelneLia
 			}
 			// True while a task is still running; it decides below whether the sequence is torn
 			// down and which controls are enabled.
-			bool handleTransitionToIdle = !SystemIsReady;
+			bool stillBusy = !SystemIsReady;
 			if (calibration != null)
 			{
 				if (e.Busy)
@@ -727,8 +727,7 @@ namespace PelneLia
 					}
 					else if (e.Cancelled)
 					{
-						string kNameUnknownCancelled = "Cancelled";
-						string msg = kNameUnknownCancelled;
+						string msg = "Cancelled";
 						// An index of -1 means no queued task is current, so the generic
 						// "Cancelled" text is used.
 						if (currentTaskIndex != -1)
@@ -753,8 +752,8 @@ namespace PelneLia
 							{
 								// Once the started task leaves the worker busy, the loop stops and
 								// this handler runs again when that task finishes.
-								handleTransitionToIdle = SystemWorker.Busy;
-								if (!handleTransitionToIdle)
+								stillBusy = SystemWorker.Busy;
+								if (!stillBusy)
 								{
 									currentTaskIndex++;
 								}
@@ -763,7 +762,7 @@ namespace PelneLia
 							{
 								// A failed start drops the rest of the queue and falls through to
 								// the idle reset below.
-								handleTransitionToIdle = false;
+								stillBusy = false;
 								break;
 							}
 						}
@@ -771,7 +770,7 @@ namespace PelneLia
 					// Runs after an error, a cancel, or once no task is left running: calibration
 					// state is reset and the task queue cleared, so the next run starts from index
 					// -1.
-					if (!handleTransitionToIdle)
+					if (!stillBusy)
 					{
 						Calibrate.Reset();
 						progressCalibrate.Value = 0;
@@ -795,12 +794,12 @@ namespace PelneLia
 
 			// Cancel is enabled only while a calibration is running; the options below are locked
 			// for that time.
-			btnCalCancel.Enabled = handleTransitionToIdle;
-			checkAppendFactors.Enabled = !handleTransitionToIdle;
-			checkMeasureOnly.Enabled = !handleTransitionToIdle;
-			checkCalibrateACL.Enabled = !handleTransitionToIdle;
+			btnCalCancel.Enabled = stillBusy;
+			checkAppendFactors.Enabled = !stillBusy;
+			checkMeasureOnly.Enabled = !stillBusy;
+			checkCalibrateACL.Enabled = !stillBusy;
 			// Some fixed enables
-			bool enableCal = (listCalFrequencies.CheckedIndices.Count > 0) && !handleTransitionToIdle;
+			bool enableCal = (listCalFrequencies.CheckedIndices.Count > 0) && !stillBusy;
 			EnableButtonsBasedOnChannelCount(enableCal);
 		}
 
