@@ -145,8 +145,8 @@ namespace PelneLia
 		{
 			// Append is only offered when more than one result is produced, either through several
 			// iterations or a sweep.
-			bool leavingAB = (numericScalarIterations.Value > 1 || checkScalarSweep.Checked) && SystemIsReady;
-			checkScalarAppend.Enabled = leavingAB;
+			bool appendEnabled = (numericScalarIterations.Value > 1 || checkScalarSweep.Checked) && SystemIsReady;
+			checkScalarAppend.Enabled = appendEnabled;
 		}
 
 		private void buttonCancelMeasureScalar_Click(object sender, System.EventArgs e)
@@ -168,33 +168,33 @@ namespace PelneLia
 		{
 			// IQ mode uses the IQ measurer and sets its span and sampling frequency in MHz and RBW
 			// in kHz. For example, a span of 5 gives 5.0e6 Hz and an RBW of 10 gives 1.0e4 Hz.
-			MeasureScalar calc = scalarMeasure;
+			MeasureScalar measurement = scalarMeasure;
 			if (checkMeasureScalarIQ.Checked)
 			{
-				calc = scalarIQMeasure;
+				measurement = scalarIQMeasure;
 				scalarIQMeasure.IQSpan = 1.0e6 * (double)(decimal)numericScalarIQSpan.Value;
 				scalarIQMeasure.IQSamplingFrequency = 1.0e6 * (double)(decimal)numericScalarIQFrequency.Value;
 				scalarIQMeasure.IQRbw = 1.0e3 * (double)(decimal)numericScalarIQRbw.Value;
 			}
-			calc.SourceChannel = ComboChannelToIndex(comboScalarSource);
-			calc.SourceLevel = (double)(decimal)numericScalarSource1Level.Value;
+			measurement.SourceChannel = ComboChannelToIndex(comboScalarSource);
+			measurement.SourceLevel = (double)(decimal)numericScalarSource1Level.Value;
 			List<double> frequencies = GetSweepFrequencies(checkScalarSweep.Checked, numericScalarSource1Frequency.Value, numericScalarSweepStep.Value, numericScalarSweepStop.Value);
-			calc.Frequencies = frequencies;
-			calc.FastPowerSampleFrequency = 1.0e6 * (double)(decimal)numericScalarFastPowerFrequency.Value;
-			calc.UseSecondarySource = checkScalarTwoTone.Checked;
+			measurement.Frequencies = frequencies;
+			measurement.FastPowerSampleFrequency = 1.0e6 * (double)(decimal)numericScalarFastPowerFrequency.Value;
+			measurement.UseSecondarySource = checkScalarTwoTone.Checked;
 			if (checkScalarTwoTone.Checked)
 			{
-				calc.SecondarySourceLevel = (double)(decimal)numericScalarSource2Level.Value;
-				calc.SecondarySourceFrequency = 1.0e6 * (double)(decimal)numericScalarSource2Frequency.Value;
+				measurement.SecondarySourceLevel = (double)(decimal)numericScalarSource2Level.Value;
+				measurement.SecondarySourceFrequency = 1.0e6 * (double)(decimal)numericScalarSource2Frequency.Value;
 			}
-			calc.MeasureChannel = ComboChannelToIndex(comboScalarMeasure);
-			calc.MeasureLevel = (double)(decimal)numericScalarMeasureLevel.Value;
-			calc.MeasureFrequency = 1.0e6 * (double)(decimal)numericScalarMeasureFrequency.Value;
-			calc.UseAcl = settings.Common.UseAcl;
-			calc.Iterations = (uint)numericScalarIterations.Value;
-			calc.Pause = (uint)numericScalarWait.Value;
-			calc.FastPower = configuration.FastPower;
-			AxrfDllInterface.AxrfDllStatus status = calc.CheckStartStatus();
+			measurement.MeasureChannel = ComboChannelToIndex(comboScalarMeasure);
+			measurement.MeasureLevel = (double)(decimal)numericScalarMeasureLevel.Value;
+			measurement.MeasureFrequency = 1.0e6 * (double)(decimal)numericScalarMeasureFrequency.Value;
+			measurement.UseAcl = settings.Common.UseAcl;
+			measurement.Iterations = (uint)numericScalarIterations.Value;
+			measurement.Pause = (uint)numericScalarWait.Value;
+			measurement.FastPower = configuration.FastPower;
+			AxrfDllInterface.AxrfDllStatus status = measurement.CheckStartStatus();
 			// Progress and result storage are only prepared once the start check passes; a failed
 			// check or start is handed to ReportStartFailure.
 			if (status.Success)
@@ -202,12 +202,12 @@ namespace PelneLia
 				progressMeasureScalar.Value = 0;
 				// One progress step for each frequency in each iteration. The product is worked
 				// out in long before the cast: 10 iterations over 201 frequencies gives 2010.
-				progressMeasureScalar.Maximum = (int)((long)calc.Iterations * frequencies.Count);
-				ResultKeeper.Mode mode = ResultKeeper.GetMode((uint)frequencies.Count, calc.Iterations);
+				progressMeasureScalar.Maximum = (int)((long)measurement.Iterations * frequencies.Count);
+				ResultKeeper.Mode mode = ResultKeeper.GetMode((uint)frequencies.Count, measurement.Iterations);
 				measureScalarResult.PrepareForResults(mode, checkScalarAppend.Checked, frequencies);
-				status = calc.Start();
+				status = measurement.Start();
 			}
-			ReportStartFailure(calc.InstanceTask, status);
+			ReportStartFailure(measurement.InstanceTask, status);
 		}
 
 		private void scalar_OnSystemActivityUpdate(object source, SystemWorker.SystemActivityUpdateEvent e)
@@ -251,8 +251,8 @@ namespace PelneLia
 				}
 				numericSParamSweepStop.Minimum = numericSParamFrequency.Value;
 			}
-			bool leavingAB = (numericSParamIterations.Value > 1 || checkSParamSweep.Checked) && SystemIsReady;
-			checkSParamAppend.Enabled = leavingAB;
+			bool appendEnabled = (numericSParamIterations.Value > 1 || checkSParamSweep.Checked) && SystemIsReady;
+			checkSParamAppend.Enabled = appendEnabled;
 			return enable;
 		}
 
@@ -297,8 +297,8 @@ namespace PelneLia
 
 		private void numericSParamIterations_ValueChanged(object sender, System.EventArgs e)
 		{
-			bool leavingAB = (numericSParamIterations.Value > 1 || checkSParamSweep.Checked) && SystemIsReady;
-			checkSParamAppend.Enabled = leavingAB;
+			bool appendEnabled = (numericSParamIterations.Value > 1 || checkSParamSweep.Checked) && SystemIsReady;
+			checkSParamAppend.Enabled = appendEnabled;
 		}
 
 		private void buttonCancelMeasureSParam_Click(object sender, System.EventArgs e)
@@ -409,8 +409,8 @@ namespace PelneLia
 				}
 				numericReturnLossSweepStop.Minimum = numericReturnLossFrequency.Value;
 			}
-			bool leavingAB = (numericReturnLossIterations.Value > 1 || checkReturnLossSweep.Checked) && SystemIsReady;
-			checkReturnLossAppend.Enabled = leavingAB;
+			bool appendEnabled = (numericReturnLossIterations.Value > 1 || checkReturnLossSweep.Checked) && SystemIsReady;
+			checkReturnLossAppend.Enabled = appendEnabled;
 			return enable;
 		}	
 	
@@ -447,8 +447,8 @@ namespace PelneLia
 
 		private void numericReturnLossIterations_ValueChanged(object sender, System.EventArgs e)
 		{
-			bool leavingAB = (numericReturnLossIterations.Value > 1 || checkReturnLossSweep.Checked) && SystemIsReady;
-			checkReturnLossAppend.Enabled = leavingAB;
+			bool appendEnabled = (numericReturnLossIterations.Value > 1 || checkReturnLossSweep.Checked) && SystemIsReady;
+			checkReturnLossAppend.Enabled = appendEnabled;
 		}
 
 		private void buttonCancelMeasureReturnLoss_Click(object sender, System.EventArgs e)
@@ -519,8 +519,8 @@ namespace PelneLia
 				}
 				numericNoiseSweepStop.Minimum = numericNoiseFrequency.Value;
 			}
-			bool leavingAB = (numericNoiseIterations.Value > 1 || checkNoiseSweep.Checked) && SystemIsReady;
-			checkNoiseAppend.Enabled = leavingAB;
+			bool appendEnabled = (numericNoiseIterations.Value > 1 || checkNoiseSweep.Checked) && SystemIsReady;
+			checkNoiseAppend.Enabled = appendEnabled;
 			return enable;
 		}	
 	
@@ -555,8 +555,8 @@ namespace PelneLia
 
 		private void numericNoiseIterations_ValueChanged(object sender, System.EventArgs e)
 		{
-			bool leavingAB = (numericNoiseIterations.Value > 1 || checkNoiseSweep.Checked) && SystemIsReady;
-			checkNoiseAppend.Enabled = leavingAB;
+			bool appendEnabled = (numericNoiseIterations.Value > 1 || checkNoiseSweep.Checked) && SystemIsReady;
+			checkNoiseAppend.Enabled = appendEnabled;
 		}
 
 		private void buttonCancelMeasureNoise_Click(object sender, System.EventArgs e)
