@@ -172,24 +172,24 @@ namespace PelneLia
 			if (checkMeasureScalarIQ.Checked)
 			{
 				measurement = scalarIQMeasure;
-				scalarIQMeasure.IQSpan = 1.0e6 * (double)(decimal)numericScalarIQSpan.Value;
-				scalarIQMeasure.IQSamplingFrequency = 1.0e6 * (double)(decimal)numericScalarIQFrequency.Value;
-				scalarIQMeasure.IQRbw = 1.0e3 * (double)(decimal)numericScalarIQRbw.Value;
+				scalarIQMeasure.IQSpan = 1.0e6 * (double)numericScalarIQSpan.Value;
+				scalarIQMeasure.IQSamplingFrequency = 1.0e6 * (double)numericScalarIQFrequency.Value;
+				scalarIQMeasure.IQRbw = 1.0e3 * (double)numericScalarIQRbw.Value;
 			}
 			measurement.SourceChannel = ComboChannelToIndex(comboScalarSource);
-			measurement.SourceLevel = (double)(decimal)numericScalarSource1Level.Value;
+			measurement.SourceLevel = (double)numericScalarSource1Level.Value;
 			List<double> frequencies = GetSweepFrequencies(checkScalarSweep.Checked, numericScalarSource1Frequency.Value, numericScalarSweepStep.Value, numericScalarSweepStop.Value);
 			measurement.Frequencies = frequencies;
-			measurement.FastPowerSampleFrequency = 1.0e6 * (double)(decimal)numericScalarFastPowerFrequency.Value;
+			measurement.FastPowerSampleFrequency = 1.0e6 * (double)numericScalarFastPowerFrequency.Value;
 			measurement.UseSecondarySource = checkScalarTwoTone.Checked;
 			if (checkScalarTwoTone.Checked)
 			{
-				measurement.SecondarySourceLevel = (double)(decimal)numericScalarSource2Level.Value;
-				measurement.SecondarySourceFrequency = 1.0e6 * (double)(decimal)numericScalarSource2Frequency.Value;
+				measurement.SecondarySourceLevel = (double)numericScalarSource2Level.Value;
+				measurement.SecondarySourceFrequency = 1.0e6 * (double)numericScalarSource2Frequency.Value;
 			}
 			measurement.MeasureChannel = ComboChannelToIndex(comboScalarMeasure);
-			measurement.MeasureLevel = (double)(decimal)numericScalarMeasureLevel.Value;
-			measurement.MeasureFrequency = 1.0e6 * (double)(decimal)numericScalarMeasureFrequency.Value;
+			measurement.MeasureLevel = (double)numericScalarMeasureLevel.Value;
+			measurement.MeasureFrequency = 1.0e6 * (double)numericScalarMeasureFrequency.Value;
 			measurement.UseAcl = settings.Common.UseAcl;
 			measurement.Iterations = (uint)numericScalarIterations.Value;
 			measurement.Pause = (uint)numericScalarWait.Value;
@@ -315,10 +315,10 @@ namespace PelneLia
 		private void buttonMeasureSParam_Click(object sender, System.EventArgs e)
 		{
 			sParamMeasure.SourceChannel = ComboChannelToIndex(comboSParamSource);
-			sParamMeasure.SourceLevel = (double)(decimal)numericSParamSourceLevel.Value;
+			sParamMeasure.SourceLevel = (double)numericSParamSourceLevel.Value;
 			List<double> frequencies = GetSweepFrequencies(checkSParamSweep.Checked, numericSParamFrequency.Value, numericSParamSweepStep.Value, numericSParamSweepStop.Value);
 			sParamMeasure.Frequencies = frequencies;
-			sParamMeasure.MeasureLevel = (double)(decimal)numericSParamMeasureLevel.Value;
+			sParamMeasure.MeasureLevel = (double)numericSParamMeasureLevel.Value;
 			// The ACL standard is taken from the combo index as it stands, so the combo order must
 			// follow the enum order; with nothing chosen this is -1.
 			sParamMeasure.AclStandard = (AxrfDllInterface.AclStandardType)comboMeasureSParamACLStandard.SelectedIndex;
@@ -465,7 +465,7 @@ namespace PelneLia
 		private void buttonMeasureReturnLoss_Click(object sender, System.EventArgs e)
 		{
 			returnLossMeasure.SourceChannel = ComboChannelToIndex(comboReturnLossSource);
-			returnLossMeasure.SourceLevel = (double)(decimal)numericReturnLossSourceLevel.Value;
+			returnLossMeasure.SourceLevel = (double)numericReturnLossSourceLevel.Value;
 			List<double> frequencies = GetSweepFrequencies(checkReturnLossSweep.Checked, numericReturnLossFrequency.Value, numericReturnLossSweepStep.Value, numericReturnLossSweepStop.Value);
 			returnLossMeasure.Frequencies = frequencies;
 			returnLossMeasure.AclStandard = (AxrfDllInterface.AclStandardType)comboMeasureReturnLossACLStandard.SelectedIndex;
@@ -580,7 +580,7 @@ namespace PelneLia
 			noiseMeasure.Iterations = (uint)numericNoiseIterations.Value;
 			noiseMeasure.Pause = (uint)numericNoiseWait.Value;
 			// The sample frequency comes from the noise tab's fast-power field, in MHz.
-			noiseMeasure.FastPowerSampleFrequency = 1.0e6 * (double)(decimal)numericNoiseFastPowerFrequency.Value;
+			noiseMeasure.FastPowerSampleFrequency = 1.0e6 * (double)numericNoiseFastPowerFrequency.Value;
 			AxrfDllInterface.AxrfDllStatus status = noiseMeasure.CheckStartStatus();
 			if (status.Success)
 			{
