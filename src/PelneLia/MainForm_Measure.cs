@@ -75,8 +75,8 @@ namespace PelneLia
             numericScalarMeasureFrequency.Value = (decimal)( settings.Measure.Scalar.MeasureFrequency / 1e6 );
 
             checkScalarUseAcl.Checked = settings.Common.UseAcl;
-            numericScalarIterations.Value = (decimal)settings.Measure.Scalar.Iterations;
-            numericScalarWait.Value = (decimal)settings.Measure.Scalar.Pause;
+            numericScalarIterations.Value = settings.Measure.Scalar.Iterations;
+            numericScalarWait.Value = settings.Measure.Scalar.Pause;
             checkScalarAppend.Checked = settings.Measure.Scalar.Append;
 
             checkScalarSweep.Checked = settings.Measure.Scalar.DoSweep;
@@ -101,9 +101,9 @@ namespace PelneLia
             // The combo item order must match the AclStandardType enum values, because the index
             // and the enum are cast directly into each other.
             comboMeasureSParamACLStandard.SelectedIndex = (int)settings.Measure.SParameter.AclStandard;
-            numericSParamIterations.Value = (decimal)settings.Measure.SParameter.Iterations;
+            numericSParamIterations.Value = settings.Measure.SParameter.Iterations;
             checkSParamUseAcl.Checked = settings.Common.UseAcl;
-            numericSParamWait.Value = (decimal)settings.Measure.SParameter.Pause;
+            numericSParamWait.Value = settings.Measure.SParameter.Pause;
             checkSParamAppend.Checked = settings.Measure.SParameter.Append;
 
             checkSParamSweep.Checked = settings.Measure.SParameter.DoSweep;
@@ -128,9 +128,9 @@ namespace PelneLia
             numericReturnLossFrequency.Value = (decimal)( settings.Measure.ReturnLoss.Frequency / 1e6 );
 
             comboMeasureReturnLossACLStandard.SelectedIndex = (int)settings.Measure.ReturnLoss.AclStandard;
-            numericReturnLossIterations.Value = (decimal)settings.Measure.ReturnLoss.Iterations;
+            numericReturnLossIterations.Value = settings.Measure.ReturnLoss.Iterations;
             checkReturnLossUseAcl.Checked = settings.Common.UseAcl;
-            numericReturnLossWait.Value = (decimal)settings.Measure.ReturnLoss.Pause;
+            numericReturnLossWait.Value = settings.Measure.ReturnLoss.Pause;
             checkReturnLossAppend.Checked = settings.Measure.ReturnLoss.Append;
 
             checkReturnLossSweep.Checked = settings.Measure.ReturnLoss.DoSweep;
@@ -141,9 +141,9 @@ namespace PelneLia
 
             // noise
             numericNoiseFrequency.Value = (decimal)( settings.Measure.Noise.Frequency / 1e6 );
-            numericNoisePoints.Value = (decimal)settings.Measure.Noise.NumberPoints;
-            numericNoiseIterations.Value = (decimal)settings.Measure.Noise.Iterations;
-            numericNoiseWait.Value = (decimal)settings.Measure.Noise.Pause;
+            numericNoisePoints.Value = settings.Measure.Noise.NumberPoints;
+            numericNoiseIterations.Value = settings.Measure.Noise.Iterations;
+            numericNoiseWait.Value = settings.Measure.Noise.Pause;
             checkNoiseAppend.Checked = settings.Measure.Noise.Append;
 
             checkNoiseSweep.Checked = settings.Measure.Noise.DoSweep;
@@ -236,12 +236,12 @@ namespace PelneLia
 
             // Raising Minimum also pulls up any current Value below it, because NumericUpDown
             // keeps Value within its range.
-            numericScalarSource1Frequency.Minimum = (decimal)( configuration.MinimumFrequency );
-            numericScalarSource2Frequency.Minimum = (decimal)( configuration.MinimumFrequency );
-            numericScalarMeasureFrequency.Minimum = (decimal)( configuration.MinimumFrequency );
-            numericSParamFrequency.Minimum = (decimal)( configuration.MinimumFrequency );
-            numericReturnLossFrequency.Minimum = (decimal)( configuration.MinimumFrequency );
-            numericNoiseFrequency.Minimum = (decimal)( configuration.MinimumFrequency );
+            numericScalarSource1Frequency.Minimum = configuration.MinimumFrequency;
+            numericScalarSource2Frequency.Minimum = configuration.MinimumFrequency;
+            numericScalarMeasureFrequency.Minimum = configuration.MinimumFrequency;
+            numericSParamFrequency.Minimum = configuration.MinimumFrequency;
+            numericReturnLossFrequency.Minimum = configuration.MinimumFrequency;
+            numericNoiseFrequency.Minimum = configuration.MinimumFrequency;
          }
 
          if (SystemIsReady)
