@@ -91,8 +91,8 @@ namespace PelneLia
                     }
                     else if (string.IsNullOrEmpty(warningMessage) == false)
                     {
-                        string f = string.Format("{0} {1}.\n", SystemWorker.GetTaskName(e.Task), e.Cancelled ? "cancelled" : "failed") + warningMessage;
-                        MessageBox.Show(f, "Warning", MessageBoxButtons.OK);
+                        string warningText = string.Format("{0} {1}.\n", SystemWorker.GetTaskName(e.Task), e.Cancelled ? "cancelled" : "failed") + warningMessage;
+                        MessageBox.Show(warningText, "Warning", MessageBoxButtons.OK);
                     }
                 }
 
@@ -161,8 +161,8 @@ namespace PelneLia
 
         private void aboutPelneLiaToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            About f = new About();
-            f.ShowDialog();
+            About aboutBox = new About();
+            aboutBox.ShowDialog();
         }
 
         private void mainTabControl_SelectedIndexChanged(object sender, EventArgs e)
@@ -377,7 +377,7 @@ namespace PelneLia
                     // The stored type from a previous session is reselected, which fires
                     // systemTypeCombo_SelectedIndexChanged and rebuilds the subsystem UI. It is
                     // assumed to be one of the possible types, or the lookup throws.
-                    comboSystemType.SelectedIndex = systemTypeIndicesReverse[(Configuration.SystemType)configuration.Type];
+                    comboSystemType.SelectedIndex = systemTypeIndicesReverse[configuration.Type];
                 }
                 initialiseConfigBtn.Enabled = configuration.HasValidConfiguration && !SystemWorker.Busy;
                 UpdateConfigurationStatusLight();
@@ -496,7 +496,7 @@ namespace PelneLia
 
         void SetConfigErrorsTooltip()
         {
-            string toolStipText = null;
+            string toolTipText = null;
             StringBuilder sb = new StringBuilder();
             List<string> errorList = configuration.NonChassisValidationErrors;
 
@@ -538,9 +538,9 @@ namespace PelneLia
             // The tooltip is cleared to null, not set to empty, when there are no errors.
             if (sb.Length > 0)
             {
-                toolStipText = sb.ToString();
+                toolTipText = sb.ToString();
             }
-            configurationStatusLight.ToolTipText = toolStipText; ;
+            configurationStatusLight.ToolTipText = toolTipText;
         }
 
         void configuration_OnSystemActivityUpdate(object source, SystemWorker.SystemActivityUpdateEvent e)
@@ -828,8 +828,8 @@ namespace PelneLia
                     DataGridView gridView = sender as DataGridView;
                     // EditedFormattedValue is read because Value still holds the state from before
                     // the click until the edit is committed.
-                    bool cb = (bool)gridView.Rows[e.RowIndex].Cells[deEmbedGridCheckCol.Index].EditedFormattedValue;
-                    if (cb)
+                    bool isChecked = (bool)gridView.Rows[e.RowIndex].Cells[deEmbedGridCheckCol.Index].EditedFormattedValue;
+                    if (isChecked)
                     {
                         configuration.SetPortCharacteristicsFile(ch, (string)gridView.Rows[e.RowIndex].Cells[deEmbedGridFileCol.Index].Value);
                     }
