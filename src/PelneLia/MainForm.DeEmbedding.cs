@@ -11,7 +11,7 @@ namespace PelneLia
         private bool SetPortCharacteristicsFile(ushort port, string file)
         {
             // An empty file clears the channel's characteristics.
-            var text = "";
+            var relativeFile = "";
             if (!string.IsNullOrEmpty(file))
             {
                 var calPath = ConfigurationFile.CalPath;
@@ -28,22 +28,22 @@ namespace PelneLia
                 // Stores the path relative to the calibration folder; the extra character drops
                 // the separator. Example: calPath "C:\Cal" (6 chars) and file "C:\Cal\x\a.s2p"
                 // give "x\a.s2p".
-                text = file.Remove(0, calPath.Length + 1);
+                relativeFile = file.Remove(0, calPath.Length + 1);
             }
 
-            settings.Common.SetPortCharacteristicsFile(port, text);
+            settings.Common.SetPortCharacteristicsFile(port, relativeFile);
             var dataGridViewCheckBoxCell =
                 deEmbeddingGrid.Rows[port].Cells[deEmbedGridCheckCol.Index] as DataGridViewCheckBoxCell;
             // EditedFormattedValue includes an uncommitted checkbox edit. The active configuration
             // changes only for a checked channel.
             if (dataGridViewCheckBoxCell != null && (bool) dataGridViewCheckBoxCell.EditedFormattedValue)
             {
-                configuration.SetPortCharacteristicsFile(port, text);
+                configuration.SetPortCharacteristicsFile(port, relativeFile);
                 // Clearing the file also unchecks the channel.
-                dataGridViewCheckBoxCell.Value = !string.IsNullOrEmpty(text);
+                dataGridViewCheckBoxCell.Value = !string.IsNullOrEmpty(relativeFile);
             }
 
-            deEmbeddingGrid.Rows[port].Cells[deEmbedGridFileCol.Index].Value = text;
+            deEmbeddingGrid.Rows[port].Cells[deEmbedGridFileCol.Index].Value = relativeFile;
             return true;
         }
 
@@ -76,8 +76,7 @@ namespace PelneLia
                 dialogResult == DialogResult.OK;
                 dialogResult = dlg.ShowDialog())
             {
-                var fileName = dlg.FileName;
-                if (SetPortCharacteristicsFile(port, fileName))
+                if (SetPortCharacteristicsFile(port, dlg.FileName))
                 {
                     return dialogResult;
                 }
