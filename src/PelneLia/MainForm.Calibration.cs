@@ -440,10 +440,10 @@ namespace PelneLia
                 return;
             if (status.Status == AxrfDllInterface.AxrfDllStatus.ErrorCode.afAXRF_eCalConnectionCancelled)
             {
-                string str = string.Format("{0} cancelled", SystemWorker.GetTaskName(reportTask));
-                this.calibrationResultKeeper.AddCsvLine(str);
+                string message = string.Format("{0} cancelled", SystemWorker.GetTaskName(reportTask));
+                this.calibrationResultKeeper.AddCsvLine(message);
                 this.rtfHelp.AppendLineBreak();
-                this.rtfHelp.AppendLine(str);
+                this.rtfHelp.AppendLine(message);
             }
             else
                 this.ReportStartFailure(reportTask, status);
@@ -542,11 +542,11 @@ namespace PelneLia
             // The subsystem number comes from the first channel divided by the chassis' ports per
             // subsystem, plus one. Example: with 4 ports per module and 2 modules, channel 9 gives
             // subsystem 2.
-            ushort key = calibrate.Channels[0];
-            ConfiguredChassis configuredChassis = this.configuration.GetConfiguredChassis(this.configuration.GetChassisIndexConfiguredWithChannel(key));
-            int subsystem = key / (configuredChassis.PortsPerModule * configuredChassis.RequiredPortModules) + 1;
-            string str = string.Format("{0} factors for subsystem #{1} written to \"{2}\"", SystemWorker.GetTaskName(e.Task), subsystem, e.FilePath);
-            this.rtfHelp.AppendLine(str);
+            ushort firstChannel = calibrate.Channels[0];
+            ConfiguredChassis configuredChassis = this.configuration.GetConfiguredChassis(this.configuration.GetChassisIndexConfiguredWithChannel(firstChannel));
+            int subsystem = firstChannel / (configuredChassis.PortsPerModule * configuredChassis.RequiredPortModules) + 1;
+            string message = string.Format("{0} factors for subsystem #{1} written to \"{2}\"", SystemWorker.GetTaskName(e.Task), subsystem, e.FilePath);
+            this.rtfHelp.AppendLine(message);
         }
 
         #endregion
@@ -563,8 +563,7 @@ namespace PelneLia
             // holds the limits for the factor.
             bool pass = scalarResultEvent.LowLimit[0] <= scalarResultEvent.Result && scalarResultEvent.HiLimit[0] >= scalarResultEvent.Result;
             string min = scalarResultEvent.LowLimit[0].ToString("F2");
-            double resultValue = scalarResultEvent.Result;
-            string result = resultValue.ToString("F2");
+            string result = scalarResultEvent.Result.ToString("F2");
             string max = scalarResultEvent.HiLimit[0].ToString("F2");
             bool hasFactor = true;
             string testFormat = null;
