@@ -45,7 +45,7 @@ namespace PelneLia
 
         private void PrintHeading()
         {
-            this.rtfHelp.AppendTextBold("Test\tParameters\tMin\t\tResult\t\tMax\t\tPass/Fail");
+            this.rtfHelp.AppendTextBold(tableHeadings);
             this.rtfHelp.AppendLineBreak();
         }
 
@@ -268,7 +268,7 @@ namespace PelneLia
         private bool AskForCalFileNames(Dictionary<SystemWorker.Task, string> names)
         {
             SaveFileDialog saveFileDialog = new SaveFileDialog();
-            saveFileDialog.Filter = "Calibration frequency file (*.cal)|*.cal|All Files (*.*)|*.*";
+            saveFileDialog.Filter = calFactorFileFilter;
             int selectedCount = 0;
             if (names.ContainsKey(SystemWorker.Task.CalibrateScalar))
             {
