@@ -175,7 +175,6 @@ namespace PelneLia
       private System.Windows.Forms.Label labelMeasureSParamACLStandard;
       private System.Windows.Forms.ComboBox comboMeasureSParamACLStandard;
       private System.Windows.Forms.ComboBox comboMeasureReturnLossACLStandard;
-      private System.Windows.Forms.Label label9;
       private System.Windows.Forms.TabControl tabMeasureScalarResult;
       private System.Windows.Forms.TabPage tabMeasureScalarResultText;
       private System.Windows.Forms.TextBox textMeasureScalarResult;
