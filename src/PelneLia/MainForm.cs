@@ -331,7 +331,7 @@ namespace PelneLia
       /// the ref parameters. By default a failure is "Fail" shown in red. The returned label ends
       /// in tabs so the result lines up with the tab stops set on the checker text box.
       /// </summary>
-      private string ConnectionString(Checker.CheckerUpdateEvent result, ref string resultText, ref bool redFailure)
+      private string ConnectionLabel(Checker.CheckerUpdateEvent result, ref string resultText, ref bool redFailure)
       {
          resultText = (result.Passed ? "Pass" : "Fail");
          // Every branch except the attenuator range keeps this default, so a non-passing result is
@@ -646,8 +646,8 @@ namespace PelneLia
                // routine results
                string resultText = null;
                bool redFailure = true;
-               string systemText = ConnectionString(e, ref resultText, ref redFailure);
-               checkerRtfHelper.AppendText(systemText);
+               string connectionLabel = ConnectionLabel(e, ref resultText, ref redFailure);
+               checkerRtfHelper.AppendText(connectionLabel);
                if (e.Passed)
                {
                   checkerRtfHelper.AppendLineGreen(resultText);
