@@ -344,9 +344,9 @@ namespace PelneLia
 
 		private void comboSParamHistogram_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			int n = comboSParamHistogram.SelectedIndex;
+			int index = comboSParamHistogram.SelectedIndex;
 			// -1 (no selection) leaves the histogram item as it is.
-			if (n > -1) measureSParamResult.HistogramDataItem = (MeasureSParamResult.DataItems)n;
+			if (index > -1) measureSParamResult.HistogramDataItem = (MeasureSParamResult.DataItems)index;
 		}
 
 		private void checkSParamSweepGraph_CheckedChanged(object sender, System.EventArgs e)
