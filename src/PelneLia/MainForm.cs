@@ -175,7 +175,6 @@ namespace PelneLia
       private System.Windows.Forms.Label labelMeasureSParamACLStandard;
       private System.Windows.Forms.ComboBox comboMeasureSParamACLStandard;
       private System.Windows.Forms.ComboBox comboMeasureReturnLossACLStandard;
-      private System.Windows.Forms.Label label9;
       private System.Windows.Forms.TabControl tabMeasureScalarResult;
       private System.Windows.Forms.TabPage tabMeasureScalarResultText;
       private System.Windows.Forms.TextBox textMeasureScalarResult;
@@ -332,7 +331,7 @@ namespace PelneLia
       /// the ref parameters. By default a failure is "Fail" shown in red. The returned label ends
       /// in tabs so the result lines up with the tab stops set on the checker text box.
       /// </summary>
-      private string ConnectionString(Checker.CheckerUpdateEvent result, ref string resultText, ref bool redFailure)
+      private string ConnectionLabel(Checker.CheckerUpdateEvent result, ref string resultText, ref bool redFailure)
       {
          resultText = (result.Passed ? "Pass" : "Fail");
          // Every branch except the attenuator range keeps this default, so a non-passing result is
@@ -647,8 +646,8 @@ namespace PelneLia
                // routine results
                string resultText = null;
                bool redFailure = true;
-               string systemText = ConnectionString(e, ref resultText, ref redFailure);
-               checkerRtfHelper.AppendText(systemText);
+               string connectionLabel = ConnectionLabel(e, ref resultText, ref redFailure);
+               checkerRtfHelper.AppendText(connectionLabel);
                if (e.Passed)
                {
                   checkerRtfHelper.AppendLineGreen(resultText);
