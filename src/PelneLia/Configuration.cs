@@ -593,7 +593,7 @@ namespace PelneLia
         /// <summary>
         /// Check if the class is initialised.
         /// </summary>
-        public bool IsInitilaised
+        public bool IsInitialised
         {
             get { return isInitialised; }
         }

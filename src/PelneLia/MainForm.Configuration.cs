@@ -442,7 +442,7 @@ namespace PelneLia
         /// </summary>
         void UpdateConfigurationStatusLight()
         {
-            if (configuration.IsInitilaised)
+            if (configuration.IsInitialised)
             {
                 SystemWorker.Task[] taskList = new SystemWorker.Task[] { SystemWorker.Task.CalibrateScalar, SystemWorker.Task.CalibrateVector, SystemWorker.Task.CalibrateNoise };
                 StringBuilder sb = new StringBuilder();
@@ -957,7 +957,7 @@ namespace PelneLia
             {
                 // Ready means initialised and no task running. The save, copy and clear menu items
                 // are disabled unless this holds.
-                return configuration.IsInitilaised && SystemWorker.Busy == false;
+                return configuration.IsInitialised && SystemWorker.Busy == false;
             }
         }
 

@@ -433,7 +433,7 @@ namespace PelneLia
             checker.OnCheckerUpdate += new Checker.CheckerUpdateHandler(chassisChecker.OnCheckerUpdate);
             // The check can only be started once the configuration is initialised.
             // HandleSystemBusyChecker and HandleSystemTypeChangeChecker keep this rule after that.
-            btnChecker.Enabled = configuration.IsInitilaised;
+            btnChecker.Enabled = configuration.IsInitialised;
 
             // better formatting of text
             textChecker.SelectionTabs = new int[] { 100, 210 };
@@ -482,7 +482,7 @@ namespace PelneLia
             }
          }
 
-         btnChecker.Enabled = !e.Busy && configuration.IsInitilaised;
+         btnChecker.Enabled = !e.Busy && configuration.IsInitialised;
 
          if (configuration.HasValidConfiguration)
          {
@@ -499,7 +499,7 @@ namespace PelneLia
 
       private void HandleSystemTypeChangeChecker()
       {
-         btnChecker.Enabled = !SystemWorker.Busy && configuration.IsInitilaised;
+         btnChecker.Enabled = !SystemWorker.Busy && configuration.IsInitialised;
       }
 
       /// <summary>

@@ -67,7 +67,7 @@ namespace PelneLia.Tests
                     chassis.SetPortModule(1, chassis.PortModules[0]);
                 }
                 configuration.Start();
-                Assert.True(configuration.IsInitilaised);
+                Assert.True(configuration.IsInitialised);
             }
 
             SystemWorker.SystemWorkingUpdateEvent finished;

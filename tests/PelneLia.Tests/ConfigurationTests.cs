@@ -84,7 +84,7 @@ namespace PelneLia.Tests
 
             Assert.Contains(error, chassis.ValidationErrors);
             Assert.False(configuration.HasValidConfiguration);
-            Assert.False(configuration.IsInitilaised);
+            Assert.False(configuration.IsInitialised);
         }
 
         [Fact]
@@ -201,7 +201,7 @@ namespace PelneLia.Tests
             // A file chosen for channel 2 with its Use box ticked, as the grid sets it
             Assert.True(settings.Common.SetPortCharacteristicsFile(1, DeEmbedFile));
             configuration.SetPortCharacteristicsFile(1, DeEmbedFile);
-            Assert.False(configuration.IsInitilaised);
+            Assert.False(configuration.IsInitialised);
             configuration.Start();
             configuration.DeEmbeddingEnabled = true;
             Assert.True(configuration.DeEmbeddingEnabled);
@@ -245,7 +245,7 @@ namespace PelneLia.Tests
             Assert.Equal(new[] { true, false }, working.Select(e => e.Busy));
             Assert.True(working.Last().Success);
             // The Checker, Calibrate and Measure buttons follow initialised and not busy.
-            Assert.True(configuration.IsInitilaised && !SystemWorker.Busy);
+            Assert.True(configuration.IsInitialised && !SystemWorker.Busy);
             var state = new AxrfDllInterface.AxrfCalibrateDll.CalState[3];
             Assert.True(AxrfDllInterface.AxrfCalibrateDll.GetCalDataState(0, state).Success);
         }
@@ -284,9 +284,9 @@ namespace PelneLia.Tests
             ushort attenuation = module.GetAttenuation(0);
 
             module.SetAttenuation(0, (ushort)(attenuation == 0 ? 1 : 0));
-            Assert.False(configuration.IsInitilaised);
+            Assert.False(configuration.IsInitialised);
             module.SetAttenuation(0, attenuation);
-            Assert.True(configuration.IsInitilaised);
+            Assert.True(configuration.IsInitialised);
         }
 
         [Fact]

@@ -32,7 +32,7 @@ namespace PelneLia.Tests
             }
             Assert.True(configuration.CheckStartStatus().Success, string.Join("; ", chassis.ValidationErrors));
             configuration.Start();
-            Assert.True(configuration.IsInitilaised);
+            Assert.True(configuration.IsInitialised);
             return configuration;
         }
     }
